@@ -826,7 +826,7 @@ namespace XTest
 				// not list calls that are ending.
 				if (m_ActiveCall == null || m_CallState == CallState.Disconnected || m_CallState == CallState.Disconnecting)
 					return null;
-				return new CallInformation(m_ActiveCall.CalledNumber, m_ActiveCall.CallingNumber, (m_CallState == CallState.Connected), m_CallDirectionOutgoing, m_ActiveCall);
+				return new CallInformation(m_ActiveCall.CalledNumber, m_ActiveCall.CallingNumber, (m_CallState == CallState.Connected), !m_CallDirectionOutgoing, m_ActiveCall);
 			}
 		}
 		/// <summary>

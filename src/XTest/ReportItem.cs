@@ -354,7 +354,7 @@ namespace XTest
 					for (int i = 0; i < array.Length; i++)
 					{
 						string text3 = array[i];
-                        text += string.Format(@"{0}<Capability Value=""{1}""></Capability>", indent2, Report.ToXml(text3)) + Environment.NewLine;
+                        text += string.Format(@"{0}<Capability Value=""{1}""></Capability>", indent2, text3) + Environment.NewLine;
 					}
                     text += string.Format(@"{0}</FaxRemoteCapabilities>", indent) + Environment.NewLine;
 				}

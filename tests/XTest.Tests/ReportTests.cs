@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml;
 using Xunit;
@@ -29,6 +30,20 @@ namespace XTest.Tests
             {
                 File.Delete(report.XmlFilename);
             }
+        }
+
+        [Fact]
+        public void FaxCapabilityIsEscapedOnce()
+        {
+            byte[] dis = new byte[16];
+            dis[15] = 0x2; // bit 122, "K>4"
+            ReportItem item = new ReportItem(DateTime.Now, "1", "2", true, 1);
+            item.MediaSoftFax();
+            item.FaxRemoteCapabilities = FaxCapabilities.Decode(dis);
+
+            XmlDocument document = new XmlDocument();
+            document.LoadXml(item.GetDetailsTag(""));
+            Assert.NotNull(document.SelectSingleNode("//Capability[@Value='K>4']"));
         }
     }
 }
