@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using XCsdk.net.XCwrapper;
+using static XCsdk.net.XCwrapper;
 using XTest.Properties;
 
 namespace XTest

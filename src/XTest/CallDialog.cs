@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using XCsdk.net.Framework;
-using XCsdk.net.XCwrapper;
+using static XCsdk.net.XCwrapper;
 
 namespace XTest
 {

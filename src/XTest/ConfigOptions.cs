@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using XCsdk.net.XCwrapper;
+using static XCsdk.net.XCwrapper;
 
 namespace XTest
 {

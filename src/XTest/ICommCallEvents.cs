@@ -2,7 +2,7 @@ using System;
 using XCsdk.XCprotocol.Call;
 using XCsdk.XCprotocol.Fax;
 using XCsdk.XCprotocol;
-using XCsdk.net.XCwrapper;
+using static XCsdk.net.XCwrapper;
 
 namespace XTest
 {

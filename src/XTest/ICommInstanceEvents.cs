@@ -1,5 +1,5 @@
 using System;
-using XCsdk.net.XCwrapper;
+using static XCsdk.net.XCwrapper;
 
 namespace XTest
 {
