@@ -2,7 +2,6 @@
 // the enums, structs, delegate and handle constant the Framework and XTest use. Only the
 // members a line of the program names are declared.
 using System;
-using System.Runtime.InteropServices;
 
 namespace XCsdk.XCprotocol { }
 namespace XCsdk.XCprotocol.Call { }
@@ -14,7 +13,6 @@ namespace XCsdk.net
     {
         public static readonly IntPtr INVALID_APP_CALL_HANDLE = IntPtr.Zero;
 
-        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         public delegate void EventCallback(IntPtr hApp, Event EventCode, IntPtr EventParam1, IntPtr EventParam2);
 
         public enum ReturnCode : uint
@@ -65,6 +63,7 @@ namespace XCsdk.net
         [Flags]
         public enum DeviceStatusEvents : uint { }
         public enum Extension : uint { ReinitNotify = 1, FaxFormats, InbandDetection, InbandDriverCng, InbandDisableCng, InbandFallback }
+        /// <summary>In bit/s; Max33460 is V.34's 33600.</summary>
         public enum FaxMaxSpeed : uint { Automatic = 0, Max2400 = 2400, Max4800 = 4800, Max7200 = 7200, Max9600 = 9600, Max14400 = 14400, Max28800 = 28800, Max33460 = 33600 }
         [Flags]
         public enum FaxOptions : uint { Default = 0, DisableECM = 1, DisableMMR = 2, DisableMR = 4 }
@@ -108,7 +107,6 @@ namespace XCsdk.net
         public enum VoiceDataSource : uint { Memory = 0 }
         public enum VoicePositionFormat : uint { Bytes = 0 }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct CallInfo
         {
             public uint Size;
@@ -120,7 +118,6 @@ namespace XCsdk.net
             public bool bECMActive, bMMRActive, bMRActive, bPollingActive;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct LineDeviceInfo
         {
             public uint Size, Channels, CapiControllerId, SerialNumber, HardwareLineIndex;
@@ -129,7 +126,6 @@ namespace XCsdk.net
                 bTransferSupported, bForwardSupported, bCallDeflectionSupported, bManagementSupported;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct LineDeviceParamsFax
         {
             public uint Size;
@@ -138,7 +134,6 @@ namespace XCsdk.net
             public FaxOptions FaxOptions;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct LineDeviceParamsVoice
         {
             public uint Size;
@@ -147,13 +142,11 @@ namespace XCsdk.net
         }
 
         /// <summary>The time of a message waiting request (as a SYSTEMTIME without the day of week).</summary>
-        [StructLayout(LayoutKind.Sequential)]
         public struct MWITime
         {
             public ushort Year, Month, Day, Hour, Minute, Second, Milliseconds;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct MWIActivateParams
         {
             public uint Size;
@@ -164,7 +157,6 @@ namespace XCsdk.net
             public MWITime Time;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct MWIDeactivateParams
         {
             public uint Size;
@@ -173,27 +165,23 @@ namespace XCsdk.net
             public uint Service, Handle;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct ConferenceInfo
         {
             public uint Size;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct ConferenceMemberRights
         {
             public IntPtr hdCall;
             public ConferenceRight Rights;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct ConferenceSupervisor
         {
             public IntPtr hdSupervisor, hdTalkTo;
             public bool bEnable;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct ConferenceMemberInfo
         {
             public IntPtr haCall, hdCall;
@@ -202,47 +190,39 @@ namespace XCsdk.net
         }
 
         /// <summary>One length byte followed by up to 255 data bytes.</summary>
-        [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct BinaryData
         {
             public byte nDataLength;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 255)]
             public byte[] Data;
         }
 
         /// <summary>A codec with its sample rate and packetization interval.</summary>
-        [StructLayout(LayoutKind.Sequential)]
         public struct CodecInfo
         {
             public Codec Codec;
             public uint SampleRate, PacketizationInterval;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct CodecList
         {
             public uint Count;
             public CodecInfo Codecs;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct NumberInformation
         {
             public NumberPresentation Presentation;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct ToneDetectorResults
         {
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct VoicePosition
         {
             public uint Size;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct VoiceDescriptorMemory
         {
             public uint Size;
@@ -253,31 +233,26 @@ namespace XCsdk.net
             public IntPtr pBuffer;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct VoiceDescriptorFile
         {
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct RtpStatistics
         {
             public uint PacketsTotal, PacketsEarly, PacketsError, PacketsLate, PacketsOverlapping, PacketLossConditions, JitterAvarage, JitterMax;
             public CodecInfo TxActiveCodec, RxActiveCodec;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct T38Statistics
         {
             public uint PacketsReceived, PacketsMalformed, PacketsRecovered, PacketsLost;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct FaxPageQualityDetails
         {
             public uint TotalScanLines, TotalBytes, ErrorScanLines, ErrorBytes, ConsecutiveErrors, ConsecutiveErrorBytes;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
         public struct SIPSignalingDetails
         {
             public uint Size;
