@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Concurrent;
+using Xunit;
+using static XCsdk.net.XCwrapper;
+
+namespace XTest.Tests
+{
+    /// <summary>
+    /// Calls on the SDK stand-in's simulated lines, placed and taken through CommInstance and
+    /// CommCall as the call dialog does. Line device 1 is the SIP line, 2 the ISDN line.
+    /// </summary>
+    public class CallTests : IDisposable
+    {
+        /// <summary>Records a call's events for the test to wait on.</summary>
+        class Party : ICommCallEvents
+        {
+            readonly BlockingCollection<string> m_Events = new BlockingCollection<string>();
+            internal CommCall Call;
+
+            /// <summary>Waits for the event, passing over others.</summary>
+            internal void Expect(string Event)
+            {
+                string next;
+                while (m_Events.TryTake(out next, 5000))
+                {
+                    if (next == Event)
+                        return;
+                }
+                Assert.Fail("No " + Event);
+            }
+
+            public void OnCallProgress(CallState NewState) { m_Events.Add(NewState.ToString()); }
+            public void OnCallInfo() { m_Events.Add("CallInfo"); }
+            public void OnEarlyDataChannelConnected() { }
+            public void OnCallConnected() { m_Events.Add("CallConnected"); }
+            public void OnCallDisconnected()
+            {
+                CallInfo info;
+                Call.GetCallInfo(out info);
+                m_Events.Add("CallDisconnected " + (info.dwISDNCause & 0x7F) + " " + info.DisconnectReason);
+            }
+            public void OnCallHoldNotify() { m_Events.Add("HoldNotify"); }
+            public void OnCallRetrievedNotify() { m_Events.Add("RetrievedNotify"); }
+            public void OnSendVoiceEnded(SendVoiceEndReason Reason) { }
+            public void OnSendVoiceCanceled() { }
+            public void OnDTMFReceived(uint DTMFDigit) { m_Events.Add("DTMF " + (char)DTMFDigit); }
+            public void OnDataAvailable(uint DataAvailable) { }
+            public void OnFaxPageSent() { }
+            public void OnFaxSent() { }
+            public void OnFaxPageReceived() { }
+            public void OnFaxReceived() { }
+            public void OnFaxDocumentSent() { }
+            public void OnDetailedFaxStatus(FaxStatusType Type) { }
+            public void OnRtpStatistics() { }
+            public void OnT38Statistics() { }
+            public void OnSIPSignaling(IntPtr MessageHandle)
+            {
+                SIPSignalingDetails details = new SIPSignalingDetails();
+                bool received;
+                string message = Call.GetSIPSignaling(MessageHandle, out received, ref details);
+                m_Events.Add((received ? "< " : "> ") + message.Substring(0, message.IndexOf('\r')));
+            }
+        }
+
+        /// <summary>The program's host part: offered calls get a CommCall, MWI results are kept.</summary>
+        class Host : ICommInstanceEvents
+        {
+            internal readonly BlockingCollection<Party> Offered = new BlockingCollection<Party>();
+            internal readonly BlockingCollection<string> Mwi = new BlockingCollection<string>();
+
+            public void OnIncomingCall(IntPtr hSdkCall, ref CallInfo info)
+            {
+                Party party = new Party();
+                party.Call = new CommCall(party, hSdkCall);
+                Offered.Add(party);
+            }
+            public void OnMwiCompleted(uint Handle, uint Reason) { Mwi.Add(Handle + " " + Reason); }
+            public void OnReInitializeNotify() { }
+        }
+
+        readonly Host m_Host = new Host();
+        readonly CommInstance m_Instance;
+
+        public CallTests()
+        {
+            Properties.Settings.Default.ControllerNumber = 1;
+            Properties.Settings.Default.IncomingUseAllController = false;
+            Properties.Settings.Default.SignalIncomingCalls = true;
+            Properties.Settings.Default.LocalPhoneNumber = "100";
+            m_Instance = new CommInstance(m_Host);
+            Assert.True(m_Instance.Start());
+            m_Instance.SetOptions(Properties.Settings.Default);
+        }
+
+        public void Dispose()
+        {
+            Assert.True(m_Instance.Stop());
+        }
+
+        Party Dial(string Number)
+        {
+            Party caller = new Party();
+            caller.Call = new CommCall(caller, m_Instance);
+            caller.Call.LineDevice = m_Instance.LineDevice;
+            caller.Call.CallingName = "Alice";
+            caller.Call.Dial(Number);
+            return caller;
+        }
+
+        Party TakeOffered()
+        {
+            Party called;
+            Assert.True(m_Host.Offered.TryTake(out called, 5000));
+            return called;
+        }
+
+        Party[] Connect(string Number)
+        {
+            Party caller = Dial(Number);
+            Party called = TakeOffered();
+            called.Call.Answer(CallType.Voice);
+            caller.Expect("CallConnected");
+            called.Expect("CallConnected");
+            return new[] { caller, called };
+        }
+
+        [Fact]
+        public void SetOptionsChoosesTheControllerAndListensThere()
+        {
+            Properties.Settings.Default.ControllerNumber = 2;
+            m_Instance.SetOptions(Properties.Settings.Default);
+            Assert.Equal(2u, m_Instance.LineDevice);
+            Assert.Equal(2u, m_Instance.Channels);
+            Assert.False(m_Instance.IsSipDevice);
+            Assert.False(m_Instance.IsMessageWaitingSupported);
+
+            Party caller = new Party();
+            caller.Call = new CommCall(caller, m_Instance);
+            caller.Call.Dial("200");
+            caller.Expect("CallDisconnected 18 NormalCallClearing");
+
+            Properties.Settings.Default.ControllerNumber = 3;
+            m_Instance.SetOptions(Properties.Settings.Default);
+            Assert.Equal(1u, m_Instance.LineDevice);
+            Assert.Equal(8u, m_Instance.Channels);
+            Assert.True(m_Instance.IsSipDevice);
+            Assert.True(m_Instance.IsMessageWaitingSupported);
+        }
+
+        [Fact]
+        public void CallIsOfferedBackAlertedAnsweredAndHungUp()
+        {
+            Party caller = Dial("200");
+            Party called = TakeOffered();
+            Assert.Equal("200", called.Call.CalledNumber);
+            Assert.Equal("100", called.Call.CallingNumber);
+            Assert.Equal("Alice", called.Call.CallingName);
+            called.Call.Alert();
+            caller.Expect("Ringing");
+            called.Call.Answer(CallType.Voice);
+            caller.Expect("Connected");
+            caller.Expect("CallConnected");
+            called.Expect("CallConnected");
+            called.Call.Disconnect();
+            called.Expect("CallDisconnected 16 ActiveDisconnect");
+            caller.Expect("CallDisconnected 16 NormalCallClearing");
+        }
+
+        [Fact]
+        public void RejectEndsTheCallerWithCallRejected()
+        {
+            Party caller = Dial("200");
+            TakeOffered().Call.Reject(false);
+            caller.Expect("CallDisconnected 21 NormalCallClearing");
+        }
+
+        [Fact]
+        public void HoldAndRetrieveReachTheFarEnd()
+        {
+            Party[] call = Connect("200");
+            call[0].Call.Hold();
+            call[0].Expect("OnHold");
+            call[1].Expect("HoldNotify");
+            call[0].Call.Retrieve();
+            call[0].Expect("Connected");
+            call[1].Expect("RetrievedNotify");
+        }
+
+        [Fact]
+        public void DtmfDigitsReachTheFarEnd()
+        {
+            Party[] call = Connect("200");
+            call[1].Call.ReportDTMF(true);
+            call[0].Call.SendDTMF("4#");
+            call[1].Expect("DTMF 4");
+            call[1].Expect("DTMF #");
+        }
+
+        [Fact]
+        public void BlindTransferOffersTheFarEndToTheNewNumber()
+        {
+            Party[] call = Connect("200");
+            call[1].Call.BlindCallTransfer("300", TransferOption.CallDeflection);
+            call[1].Expect("CallDisconnected 16 ActiveDisconnect");
+            Party third = TakeOffered();
+            Assert.Equal("300", third.Call.CalledNumber);
+            Assert.Equal("100", third.Call.CallingNumber);
+            third.Call.Answer(CallType.Voice);
+            call[0].Expect("CallInfo");
+            Assert.Equal("300", call[0].Call.ConnectedNumber);
+        }
+
+        [Fact]
+        public void DeflectionOffersTheCallToTheNewNumber()
+        {
+            Party caller = Dial("200");
+            TakeOffered().Call.BlindCallTransfer("300", TransferOption.CallDeflection);
+            Party deflected = TakeOffered();
+            Assert.Equal("300", deflected.Call.CalledNumber);
+            Assert.Equal("200", deflected.Call.RedirectingNumber);
+            deflected.Call.Alert();
+            caller.Expect("Ringing");
+        }
+
+        [Fact]
+        public void AttendedTransferJoinsTheFarEnds()
+        {
+            Party[] first = Connect("201");
+            Party[] second = Connect("202");
+            first[0].Call.CompleteCallTransfer(second[0].Call);
+            first[0].Expect("CallDisconnected 16 ActiveDisconnect");
+            second[0].Expect("CallDisconnected 16 ActiveDisconnect");
+            second[1].Call.ReportDTMF(true);
+            first[1].Call.SendDTMF("7");
+            second[1].Expect("DTMF 7");
+        }
+
+        [Fact]
+        public void SipMessagesOfTheCallAreReported()
+        {
+            Party caller = Dial("200");
+            Party called = TakeOffered();
+            SIPSignalingDetails details = new SIPSignalingDetails();
+            bool received;
+            SipMessage invite = new SipMessage(DateTime.Now, called.Call.GetSIPSignaling(IntPtr.Zero, out received, ref details), received, "UDP");
+            Assert.True(invite.Received && invite.Invite);
+            Assert.Equal("Alice", invite.CallingName);
+            Assert.NotEqual("", invite.Contact + invite.UserAgent + invite.MediaPort);
+            called.Call.Alert();
+            called.Call.Answer(CallType.Voice);
+            caller.Call.Disconnect();
+            foreach (string message in new[] { "> INVITE sip:200@127.0.0.1 SIP/2.0", "< SIP/2.0 180 Ringing", "< SIP/2.0 200 OK",
+                "> ACK sip:200@127.0.0.1 SIP/2.0", "> BYE sip:200@127.0.0.1 SIP/2.0", "< SIP/2.0 200 OK" })
+                caller.Expect(message);
+        }
+
+        [Fact]
+        public void MessageWaitingCompletesOnTheSipLineOnly()
+        {
+            Assert.True(m_Instance.MwiActivate(1, "200", "", "900", 2, 7));
+            Assert.True(m_Instance.MwiActivate(2, "200", "", "900", 2, 8));
+            Assert.True(m_Instance.MwiDeactivate(1, "200", "900", 9));
+            string result;
+            Assert.True(m_Host.Mwi.TryTake(out result, 5000));
+            Assert.Equal("7 0", result);
+            Assert.True(m_Host.Mwi.TryTake(out result, 5000));
+            Assert.NotEqual("8 0", result);
+            Assert.True(m_Host.Mwi.TryTake(out result, 5000));
+            Assert.Equal("9 0", result);
+        }
+    }
+}
