@@ -45,6 +45,7 @@ namespace XCsdk.net.Simulation
         {
             State = NewState;
             Post(Event.CallProgress, (uint)NewState);
+            StateChanged();
         }
 
         internal bool Active
@@ -54,7 +55,7 @@ namespace XCsdk.net.Simulation
 
         bool Offered
         {
-            get { return !Outgoing && (State == CallState.Offering || State == CallState.Ringing); }
+            get { return !Outgoing && (State == CallState.Offering || State == CallState.Proceeding || State == CallState.Ringing); }
         }
 
         internal T Get<T>(CallPropertyType Type, T Default)
@@ -318,6 +319,8 @@ namespace XCsdk.net.Simulation
             a.Far = b;
             b.Far = a;
             Post(Event.TransferCompleted, (uint)ReturnCode.Success);
+            a.Post(Event.CallDisconnectNotify);
+            b.Post(Event.CallDisconnectNotify);
             a.Post(Event.CallTransferredNotify);
             b.Post(Event.CallTransferredNotify);
             End(16, DisconnectReason.ActiveDisconnect);
@@ -333,6 +336,8 @@ namespace XCsdk.net.Simulation
             {
                 if (Far.ReportDtmf)
                     Far.Post(Event.DTMFReceived, digit);
+                Dtmf(digit, false);
+                Far.Dtmf(digit, true);
             }
             Post(Event.SendDTMFToneEnded);
             return ReturnCode.Success;
@@ -348,5 +353,36 @@ namespace XCsdk.net.Simulation
             Closed = true;
             Sim.Calls.Remove(Handle);
         }
+
+        // Hooks for the media of the call (XCwrapper.Media.cs) and the other features (CallExtras.cs).
+        // Audio passes between the ends as 8 kHz 16-bit linear samples, one 20 ms frame at a time.
+
+        /// <summary>Audio reaching this call from the line; whatever carries audio to a call calls Deliver.</summary>
+        internal event Action<short[]> Delivered;
+
+        internal void Deliver(short[] Samples)
+        {
+            if (Delivered != null)
+                Delivered(Samples);
+        }
+
+        /// <summary>Sends audio from this end: the far end hears it while both ends are connected.</summary>
+        internal void Transmit(short[] Samples)
+        {
+            if (State == CallState.Connected && Far != null && Far.State == CallState.Connected)
+                Far.Deliver(Samples);
+        }
+
+        /// <summary>
+        /// The fax documents still to send, each a list of files: the fax sender takes them in
+        /// order (FaxDocumentSent after each), and AppendFax adds to them.
+        /// </summary>
+        internal readonly List<List<string>> FaxDocuments = new List<List<string>>();
+
+        /// <summary>Runs after each change of state that the call reports.</summary>
+        partial void StateChanged();
+
+        /// <summary>Runs for each DTMF digit this call sends or receives.</summary>
+        partial void Dtmf(char Digit, bool Received);
     }
 }

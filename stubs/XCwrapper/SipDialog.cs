@@ -84,6 +84,10 @@ namespace XCsdk.net.Simulation
             Call.Sip.Add(new SipEntry { Text = Text, Received = Received });
             if (Call.Line.ReportSip)
                 Call.Post(Event.SIPSignaling, (uint)Call.Sip.Count);
+            Kept(Call, Received);
         }
+
+        /// <summary>Runs for each message a call keeps (the last of its Sip list).</summary>
+        static partial void Kept(Call Call, bool Received);
     }
 }

@@ -16,7 +16,6 @@ namespace XCsdk.net
         public static ReturnCode SendFax(IntPtr hdCall, string Filename, FaxFormat Format) { return ReturnCode.ErrorInvalidState; }
         public static ReturnCode SendMultipleFaxFiles(IntPtr hdCall, int Count, string[] Files, FaxFormat Format) { return ReturnCode.ErrorInvalidState; }
         public static ReturnCode ReceiveFax(IntPtr hdCall, string Filename, FaxFormat Format) { return ReturnCode.ErrorInvalidState; }
-        public static ReturnCode ReceiveData(IntPtr hdCall, byte[] Data, uint Capacity, out uint Received) { Received = 0; return ReturnCode.ErrorInvalidState; }
         public static ReturnCode GetCallProperties(IntPtr hdCall, CallPropertyType Type, ref RtpStatistics Value, uint Size) { return ReturnCode.ErrorInvalidState; }
         public static ReturnCode GetCallProperties(IntPtr hdCall, CallPropertyType Type, ref T38Statistics Value, uint Size) { return ReturnCode.ErrorInvalidState; }
         public static ReturnCode GetCallProperties(IntPtr hdCall, CallPropertyType Type, IntPtr Buffer, uint Size) { return ReturnCode.ErrorInvalidState; }

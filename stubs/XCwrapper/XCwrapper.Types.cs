@@ -58,10 +58,10 @@ namespace XCsdk.net
 
         public enum ConferencePropertyType : uint { MemberRights = 1, Supervisor, MaxMembers, Options, DefRights, NumMembers, Members }
         public enum DeviceStatusType : uint { Layer1Status = 1, Layer2Status }
-        public enum Layer1Status : uint { }
-        public enum Layer2Status : uint { }
+        public enum Layer1Status : uint { Deactivated = 0, Activated }
+        public enum Layer2Status : uint { Deactivated = 0, Activated }
         [Flags]
-        public enum DeviceStatusEvents : uint { }
+        public enum DeviceStatusEvents : uint { None = 0, Layer1 = 1, Layer2 = 2 }
         public enum Extension : uint { ReinitNotify = 1, FaxFormats, InbandDetection, InbandDriverCng, InbandDisableCng, InbandFallback }
         /// <summary>In bit/s; Max33460 is V.34's 33600.</summary>
         public enum FaxMaxSpeed : uint { Automatic = 0, Max2400 = 2400, Max4800 = 4800, Max7200 = 7200, Max9600 = 9600, Max14400 = 14400, Max28800 = 28800, Max33460 = 33600 }
@@ -77,16 +77,25 @@ namespace XCsdk.net
         public enum FaxFormat : uint { Autodetect = 0, TIFF_G4 }
         public enum AudioFormat : uint { Raw_PCM_8K16BitMono = 0, Raw_PCM_8K8BitMono, Raw_aLaw8K8BitMono, Raw_uLaw8K8BitMono }
         public enum Codec : uint { Unknown = 0, PlatformDefined, G711alaw, G711ulaw, GSM, Linear, G722, G729, iLBC, Speex, MPA }
-        public enum ContinuousTone : uint { }
-        public enum Volume : uint { }
-        public enum Direction : uint { }
-        public enum ProcessingGroup : uint { }
+        /// <summary>Tones of fixed frequencies: dial, ringback and busy (350+440, 440+480, 480+620 Hz), fax CNG (1100 Hz) and CED (2100 Hz), a beep (1000 Hz).</summary>
+        public enum ContinuousTone : uint { None = 0, DialTone, RingbackTone, BusyTone, FaxCNG, FaxCED, Beep }
+        /// <summary>Gain in 3 dB steps around Normal; InterConnect added to a level sets the gain of the line interconnect instead.</summary>
+        public enum Volume : uint { Mute = 0, Minus12dB, Minus9dB, Minus6dB, Minus3dB, Normal, Plus3dB, Plus6dB, Plus9dB, Plus12dB, InterConnect = 0x100 }
         [Flags]
-        public enum TerminationDigit : uint { }
-        public enum ConferenceRight : uint { }
+        public enum Direction : uint { Play = 1, Record = 2, Both = 3 }
+        public enum ProcessingGroup : uint { Received = 0, Sent }
+        /// <summary>One bit a digit, in the order 0-9, *, #, A-D.</summary>
         [Flags]
-        public enum ConferenceOption : uint { }
-        public enum RecordEndReason : uint { }
+        public enum TerminationDigit : uint
+        {
+            None = 0, Digit0 = 1, Digit1 = 2, Digit2 = 4, Digit3 = 8, Digit4 = 0x10, Digit5 = 0x20, Digit6 = 0x40, Digit7 = 0x80,
+            Digit8 = 0x100, Digit9 = 0x200, Star = 0x400, Pound = 0x800, DigitA = 0x1000, DigitB = 0x2000, DigitC = 0x4000, DigitD = 0x8000
+        }
+        [Flags]
+        public enum ConferenceRight : uint { None = 0, Listen = 1, Speak = 2, ListenSpeak = 3 }
+        [Flags]
+        public enum ConferenceOption : uint { Default = 0 }
+        public enum RecordEndReason : uint { Stopped = 0, MaxRecordTime, CallDisconnected }
         public enum SendVoiceEndReason : uint { }
         public enum CallState : uint { Null = 0, Offering, Proceeding, Ringing, Connected, Disconnecting, Disconnected, OnHold }
         [Flags]
@@ -167,7 +176,8 @@ namespace XCsdk.net
 
         public struct ConferenceInfo
         {
-            public uint Size;
+            public uint Size, NumMembers, MaxMembers;
+            public IntPtr hdMaster;
         }
 
         public struct ConferenceMemberRights
@@ -214,13 +224,17 @@ namespace XCsdk.net
             public NumberPresentation Presentation;
         }
 
+        /// <summary>The detected frequencies in Hz (Frequency2 0 for a single tone), level in dBm0, duration in 10 ms.</summary>
         public struct ToneDetectorResults
         {
+            public uint Frequency1, Frequency2, Duration;
+            public int Level;
         }
 
+        /// <summary>A place in the voice being sent or recorded: the 1-based number of its file or buffer, and the byte offset in it.</summary>
         public struct VoicePosition
         {
-            public uint Size;
+            public uint Size, FileNameId, Offset;
         }
 
         public struct VoiceDescriptorMemory
@@ -233,8 +247,14 @@ namespace XCsdk.net
             public IntPtr pBuffer;
         }
 
+        /// <summary>A WAV file, or raw audio in DataFormat.</summary>
         public struct VoiceDescriptorFile
         {
+            public uint Size;
+            public AudioFormat DataFormat;
+            public VoicePositionFormat PositionFormat;
+            public uint StartOffset, Duration;
+            public string FileName;
         }
 
         public struct RtpStatistics

@@ -9,7 +9,7 @@ namespace XTest.Tests
     /// Calls on the SDK stand-in's simulated lines, placed and taken through CommInstance and
     /// CommCall as the call dialog does. Line device 1 is the SIP line, 2 the ISDN line.
     /// </summary>
-    public class CallTests : IDisposable
+    public partial class CallTests : IDisposable
     {
         /// <summary>Records a call's events for the test to wait on.</summary>
         class Party : ICommCallEvents

@@ -821,7 +821,7 @@ namespace XCsdk.net.Framework
 
             // The consultation object must be unattached, because this method gives it the native
             // handle created by the SDK. A handle it already holds would be lost.
-            if (IntPtr.Zero != ConsultationCall.SdkHandle)
+            if (IntPtr.Zero != ConsultationCall.m_hSdkHandle)
             {
                 // Thrown without a message. The cause is always an already attached consultation
                 // call.
@@ -831,9 +831,10 @@ namespace XCsdk.net.Framework
             IntPtr hSdkConsultationCall;
             // The consultation object's application handle is passed so that events for the new
             // call reach that object, not this one.
-            XCwrapper.ReturnCode retVal = XCwrapper.SetupCallTransfer(this.m_hSdkHandle, ConsultationCall.AppHandle, out hSdkConsultationCall, DestinationNumber);
+            XCwrapper.ReturnCode retVal = XCwrapper.SetupCallTransfer(this.m_hSdkHandle, ConsultationCall.AllocHandle(), out hSdkConsultationCall, DestinationNumber);
             if (XCwrapper.ReturnCode.Success != retVal)
             {
+                ConsultationCall.FreeHandle();
                 throw new XCsdkException("SetupCallTransfer", retVal);
             }
 
