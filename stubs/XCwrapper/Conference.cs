@@ -37,6 +37,12 @@ namespace XCsdk.net.Simulation
             Sim.Conferences[Handle] = this;
         }
 
+        /// <summary>The member with the call handle, null where it is none.</summary>
+        internal Call Member(IntPtr hdCall)
+        {
+            return Members.Keys.FirstOrDefault(m => m.Handle == hdCall);
+        }
+
         internal void Post(Event Code, uint Param)
         {
             Sim.Post(m_Events, Code, AppHandle, (IntPtr)Param, null);

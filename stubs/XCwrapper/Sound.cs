@@ -5,56 +5,45 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using static XCsdk.net.XCwrapper;
 
 namespace XCsdk.net.Simulation
 {
     /// <summary>
     /// What a call or conference sends (voice clips, a tone), records and detects. Audio is 8 kHz
-    /// 16-bit linear samples; Send carries this end's frames away, Hear takes what reaches it.
+    /// 16-bit linear samples: the send action carries this end's frames away, Hear takes what
+    /// reaches it.
     /// </summary>
     internal sealed class Sound
     {
         internal const int Rate = 8000, Frame = 160, Window = 400;
         /// <summary>Power of a 0 dBm0 sine (A-law full scale is +3.14 dBm0).</summary>
         const double ZeroDbm0 = 22702.0 * 22702.0 / 2;
+        /// <summary>The frequencies of each ContinuousTone.</summary>
         static readonly double[][] s_Tones = { null, new[] { 350.0, 440 }, new[] { 440.0, 480 }, new[] { 480.0, 620 }, new[] { 1100.0 }, new[] { 2100.0 }, new[] { 1000.0 } };
 
         readonly Action<short[]> m_Send;
         readonly Action<Event, uint> m_Post;
         internal double PlayGain = 1, RecordGain = 1;
-
-        /// <summary>One voice buffer or file being sent; Width is the bytes of a sample in its format.</summary>
-        sealed class Clip
-        {
-            internal short[] Samples;
-            internal int Width;
-        }
-
-        readonly List<Clip> m_Clips = new List<Clip>();
+        /// <summary>The clips being sent, each with the bytes of a sample in its format.</summary>
+        readonly List<KeyValuePair<short[], int>> m_Clips = new List<KeyValuePair<short[], int>>();
         int m_Clip, m_At;
         bool m_Paused;
         double[] m_Tone;
         long m_ToneAt, m_ToneLeft;
-
         string m_File;
         AudioFormat m_Format;
         List<byte> m_Recorded;
         bool m_RecordPaused;
         Alarm m_RecordAlarm;
-
         internal bool ReportTones;
         ContinuousTone m_Reported;
         readonly List<short> m_Window = new List<short>();
-        /// <summary>The running detector: 1 single tone, 2 dual tone, 0 none.</summary>
-        int m_Detect;
+        /// <summary>The running detector's number of tones (0: none) and limits, and the tone it is timing.</summary>
+        int m_Detect, m_MinSnr, m_MinLevel, m_MaxDiff;
         uint m_MinDuration;
-        int m_MinSnr, m_MinLevel, m_MaxDiff;
         ToneDetectorResults m_Candidate;
-        bool m_Found;
         internal ToneDetectorResults? Result;
-
         /// <summary>Received data and audio the application fetches after DataAvailable.</summary>
         internal readonly List<byte> Rx = new List<byte>();
 
@@ -72,22 +61,22 @@ namespace XCsdk.net.Simulation
 
         // Sending
 
-        internal bool Sending
+        bool Sending
         {
             get { return m_Clips.Count > 0; }
         }
 
-        /// <summary>Adds audio to what is being sent, and starts sending where nothing was.</summary>
+        /// <summary>Adds audio to what is being sent (StartOffset and Duration in bytes), and starts sending where nothing was.</summary>
         internal ReturnCode Append(byte[] Data, AudioFormat Format, uint StartOffset, uint Duration)
         {
-            int width = Width(Format);
             int start = (int)Math.Min(StartOffset, (uint)Data.Length);
-            int length = (Duration == 0) ? Data.Length - start : (int)Math.Min(Duration, (uint)(Data.Length - start));
-            m_Clips.Add(new Clip { Samples = Decode(Data.Skip(start).Take(length).ToArray(), Format), Width = width });
+            int length = (int)Math.Min((Duration == 0) ? uint.MaxValue : Duration, (uint)(Data.Length - start));
+            m_Clips.Add(new KeyValuePair<short[], int>(Decode(Data.Skip(start).Take(length).ToArray(), Format), Width(Format)));
             Sim.Sending(this);
             return ReturnCode.Success;
         }
 
+        /// <summary>Pauses or continues the voice; continuing raises SendVoiceRestarted.</summary>
         internal ReturnCode Pause(bool Pause)
         {
             if (!Sending || m_Paused == Pause)
@@ -98,27 +87,27 @@ namespace XCsdk.net.Simulation
             return ReturnCode.Success;
         }
 
-        internal void GetPosition(ref VoicePosition Position)
+        internal ReturnCode GetPosition(ref VoicePosition Position)
         {
             Position.FileNameId = Sending ? (uint)m_Clip + 1 : 0;
-            Position.Offset = Sending ? (uint)(m_At * m_Clips[m_Clip].Width) : 0;
+            Position.Offset = Sending ? (uint)(m_At * m_Clips[m_Clip].Value) : 0;
+            return ReturnCode.Success;
         }
 
         /// <summary>Moves to a place ahead of (Forward) or behind the one being sent.</summary>
         internal ReturnCode Seek(VoicePosition Position, bool Forward)
         {
             int clip = (int)Position.FileNameId - 1;
-            if (!Sending || clip < 0 || clip >= m_Clips.Count || Position.Offset / m_Clips[clip].Width >= m_Clips[clip].Samples.Length)
-                return ReturnCode.ErrorInvalidState;
-            int at = (int)Position.Offset / m_Clips[clip].Width;
+            int at = (clip < 0 || clip >= m_Clips.Count) ? -1 : (int)Position.Offset / m_Clips[clip].Value;
             int order = (clip != m_Clip) ? clip.CompareTo(m_Clip) : at.CompareTo(m_At);
-            if (order != 0 && (order > 0) != Forward)
+            if (at < 0 || at >= m_Clips[clip].Key.Length || (order != 0 && (order > 0) != Forward))
                 return ReturnCode.ErrorInvalidState;
             m_Clip = clip;
             m_At = at;
             return ReturnCode.Success;
         }
 
+        /// <summary>Sends the tone for MaxSeconds (0: until it is stopped).</summary>
         internal ReturnCode StartTone(ContinuousTone Tone, uint MaxSeconds)
         {
             if ((uint)Tone == 0 || (uint)Tone >= s_Tones.Length)
@@ -139,20 +128,18 @@ namespace XCsdk.net.Simulation
             return ReturnCode.Success;
         }
 
-        /// <summary>
-        /// Sends the next frame of voice and tone; false once nothing is left to send.
-        /// </summary>
+        /// <summary>Sends the next frame of voice and tone; false once nothing is left to send.</summary>
         internal bool Tick()
         {
             short[] frame = new short[Frame];
             bool voice = Sending && !m_Paused;
             for (int n = 0; voice && n < Frame; ++n)
             {
-                for (; m_Clip < m_Clips.Count && m_At >= m_Clips[m_Clip].Samples.Length; m_At = 0)
+                for (; m_Clip < m_Clips.Count && m_At >= m_Clips[m_Clip].Key.Length; m_At = 0)
                     ++m_Clip;
                 if (m_Clip == m_Clips.Count)
                     break;
-                frame[n] = m_Clips[m_Clip].Samples[m_At++];
+                frame[n] = m_Clips[m_Clip].Key[m_At++];
             }
             for (int n = 0; m_Tone != null && n < Frame; ++n, ++m_ToneAt)
                 frame[n] = Clip16(frame[n] + m_Tone.Sum(f => 6000 * Math.Sin(2 * Math.PI * f * m_ToneAt / Rate)));
@@ -181,25 +168,18 @@ namespace XCsdk.net.Simulation
 
         // Recording
 
+        /// <summary>Records into the file for MaxSeconds (0: until stopped); an appended file must hold audio in the format asked.</summary>
         internal ReturnCode Record(string Filename, AudioFormat Format, uint MaxSeconds, bool Append)
         {
-            if (m_Recorded != null || !Writable(Filename))
+            AudioFormat format = Format;
+            byte[] kept = (Append && File.Exists(Filename)) ? ReadWave(Filename, out format) : new byte[0];
+            if (m_Recorded != null || kept == null || format != Format || !Write(Filename, new byte[0]))
                 return ReturnCode.ErrorInvalidState;
-            List<byte> data = new List<byte>();
-            if (Append && File.Exists(Filename))
-            {
-                AudioFormat format;
-                byte[] kept = ReadWave(Filename, out format);
-                if (kept == null || format != Format)
-                    return ReturnCode.ErrorInvalidState;
-                data.AddRange(kept);
-            }
             m_File = Filename;
             m_Format = Format;
-            m_Recorded = data;
+            m_Recorded = new List<byte>(kept);
             m_RecordPaused = false;
-            if (MaxSeconds != 0)
-                m_RecordAlarm = new Alarm(MaxSeconds * 1000, () => StopRecording(RecordEndReason.MaxRecordTime));
+            m_RecordAlarm = (MaxSeconds == 0) ? null : new Alarm(MaxSeconds * 1000, () => StopRecording(RecordEndReason.MaxRecordTime));
             return ReturnCode.Success;
         }
 
@@ -211,6 +191,7 @@ namespace XCsdk.net.Simulation
             return ReturnCode.Success;
         }
 
+        /// <summary>The bytes of audio in the file being recorded.</summary>
         internal ReturnCode GetRecordPosition(ref VoicePosition Position)
         {
             Position.FileNameId = (m_Recorded == null) ? 0u : 1u;
@@ -225,40 +206,21 @@ namespace XCsdk.net.Simulation
                 return ReturnCode.ErrorInvalidState;
             if (m_RecordAlarm != null)
                 m_RecordAlarm.Stop();
-            int width = Width(m_Format);
-            ushort tag = (ushort)((m_Format == AudioFormat.Raw_aLaw8K8BitMono) ? 6 : (m_Format == AudioFormat.Raw_uLaw8K8BitMono) ? 7 : 1);
-            MemoryStream wave = new MemoryStream();
-            using (BinaryWriter writer = new BinaryWriter(wave))
-            {
-                writer.Write(0x46464952u);
-                writer.Write((uint)(36 + m_Recorded.Count));
-                writer.Write(0x45564157u);
-                writer.Write(0x20746d66u);
-                writer.Write(16u);
-                writer.Write(tag);
-                writer.Write((ushort)1);
-                writer.Write((uint)Rate);
-                writer.Write((uint)(Rate * width));
-                writer.Write((ushort)width);
-                writer.Write((ushort)(8 * width));
-                writer.Write(0x61746164u);
-                writer.Write((uint)m_Recorded.Count);
-                writer.Write(m_Recorded.ToArray());
-            }
-            if (Writable(m_File))
-                File.WriteAllBytes(m_File, wave.ToArray());
+            int width = Width(m_Format), tag = (m_Format == AudioFormat.Raw_aLaw8K8BitMono) ? 6 : (m_Format == AudioFormat.Raw_uLaw8K8BitMono) ? 7 : 1;
+            byte[] header = new uint[] { 0x46464952u, 36u + (uint)m_Recorded.Count, 0x45564157u, 0x20746d66u, 16u, (uint)(tag | 1 << 16), Rate, (uint)(Rate * width),
+                (uint)(width | 8 * width << 16), 0x61746164u, (uint)m_Recorded.Count }.SelectMany(u => BitConverter.GetBytes(u)).ToArray();
+            Write(m_File, header.Concat(m_Recorded).ToArray());
             m_Recorded = null;
-            m_RecordAlarm = null;
             m_Post(Event.RecordVoiceEnded, (uint)Reason);
             return ReturnCode.Success;
         }
 
-        static bool Writable(string Filename)
+        static bool Write(string Filename, byte[] Data)
         {
             try
             {
-                using (File.Open(Filename, FileMode.OpenOrCreate))
-                    return true;
+                File.WriteAllBytes(Filename, Data);
+                return true;
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
             {
@@ -266,16 +228,37 @@ namespace XCsdk.net.Simulation
             }
         }
 
+        /// <summary>The data of an 8 kHz mono WAV file and its format; null where it is none of the formats.</summary>
+        internal static byte[] ReadWave(string Filename, out AudioFormat Format)
+        {
+            Format = AudioFormat.Raw_PCM_8K16BitMono;
+            byte[] file = File.ReadAllBytes(Filename);
+            int tag = 0, bits = 0;
+            for (int at = 12; file.Length >= 12 && BitConverter.ToUInt32(file, 8) == 0x45564157 && at + 8 <= file.Length; at += 8 + Math.Max(0, BitConverter.ToInt32(file, at + 4)))
+            {
+                if (BitConverter.ToUInt32(file, at) == 0x20746d66)
+                {
+                    tag = BitConverter.ToUInt16(file, at + 8);
+                    bits = BitConverter.ToUInt16(file, at + 22);
+                }
+                else if (BitConverter.ToUInt32(file, at) == 0x61746164 && (tag == 6 || tag == 7 || (tag == 1 && (bits == 8 || bits == 16))))
+                {
+                    Format = (tag == 6) ? AudioFormat.Raw_aLaw8K8BitMono : (tag == 7) ? AudioFormat.Raw_uLaw8K8BitMono : (bits == 8) ? AudioFormat.Raw_PCM_8K8BitMono : Format;
+                    return file.Skip(at + 8).Take(BitConverter.ToInt32(file, at + 4)).ToArray();
+                }
+            }
+            return null;
+        }
+
         // Hearing
 
-        /// <summary>Takes a frame that reached this end: it is recorded and searched for tones.</summary>
+        /// <summary>Takes a frame that reached this end: it is recorded and searched for tones, 50 ms at a time.</summary>
         internal void Hear(short[] Samples)
         {
             if (m_Recorded != null && !m_RecordPaused)
                 m_Recorded.AddRange(Encode(Scale(Samples, RecordGain), m_Format));
-            if (!ReportTones && m_Detect == 0)
-                return;
-            m_Window.AddRange(Samples);
+            if (ReportTones || m_Detect != 0)
+                m_Window.AddRange(Samples);
             if (m_Window.Count < Window)
                 return;
             short[] window = m_Window.ToArray();
@@ -283,12 +266,12 @@ namespace XCsdk.net.Simulation
             double total = window.Sum(s => (double)s * s) / window.Length;
             if (ReportTones)
             {
+                // A tone whose frequencies carry nearly all of the audio, above -40 dBm0.
                 ContinuousTone tone = ContinuousTone.None;
                 for (int t = 1; t < s_Tones.Length; ++t)
                 {
                     double[] power = s_Tones[t].Select(f => Power(window, f)).ToArray();
-                    if (total > ZeroDbm0 / 10000 && power.Sum() > 0.8 * total && power.All(p => p > 0.25 * total / power.Length))
-                        tone = (ContinuousTone)t;
+                    tone = (total > ZeroDbm0 / 10000 && power.Sum() > 0.8 * total && power.All(p => p > 0.25 * total / power.Length)) ? (ContinuousTone)t : tone;
                 }
                 if (tone != m_Reported && tone != ContinuousTone.None)
                     m_Post(Event.ToneDetected, (uint)tone);
@@ -298,6 +281,7 @@ namespace XCsdk.net.Simulation
                 Detect(window, total);
         }
 
+        /// <summary>Starts a detector of one or two tones (MinDuration in 10 ms, MinSnr in dB, MinLevel in dBm0, MaxDiff in Hz).</summary>
         internal ReturnCode StartDetector(int Tones, uint MinDuration, int MinSnr, int MinLevel, int MaxDiff)
         {
             m_Detect = Tones;
@@ -306,54 +290,44 @@ namespace XCsdk.net.Simulation
             m_MinLevel = MinLevel;
             m_MaxDiff = Math.Max(MaxDiff, 10);
             m_Candidate = new ToneDetectorResults();
-            m_Found = false;
             return ReturnCode.Success;
         }
 
         internal ReturnCode StopDetector()
         {
-            if (m_Detect == 0)
-                return ReturnCode.ErrorInvalidState;
+            ReturnCode rc = (m_Detect == 0) ? ReturnCode.ErrorInvalidState : ReturnCode.Success;
             m_Detect = 0;
-            return ReturnCode.Success;
+            return rc;
         }
 
         /// <summary>
         /// Finds the strongest one or two frequencies of the window (10 Hz steps from 200 to
-        /// 3400 Hz, then 1 Hz steps about each); a tone that meets the level and signal-to-noise limits for MinDuration is
-        /// reported once with GenericToneDetected.
+        /// 3400 Hz, then 1 Hz steps about each). A tone that meets the level and signal-to-noise
+        /// limits for MinDuration is reported once with GenericToneDetected.
         /// </summary>
         void Detect(short[] Window, double Total)
         {
-            double[] power = new double[321];
-            for (int i = 0; i < power.Length; ++i)
-                power[i] = Power(Window, 200 + 10 * i);
-            int first = Array.IndexOf(power, power.Max()), second = -1;
-            for (int i = 0; m_Detect == 2 && i < power.Length; ++i)
-            {
-                if (Math.Abs(i - first) > 6 && (second < 0 || power[i] > power[second]))
-                    second = i;
-            }
+            double[] power = Enumerable.Range(0, 321).Select(i => Power(Window, 200 + 10 * i)).ToArray();
+            int first = Array.IndexOf(power, power.Max());
+            int second = (m_Detect == 1) ? -1 : Enumerable.Range(0, power.Length).Where(i => Math.Abs(i - first) > 6).OrderByDescending(i => power[i]).First();
             int[] hz = ((second < 0) ? new[] { first } : new[] { first, second })
                 .Select(i => Enumerable.Range(200 + 10 * i - 9, 19).OrderByDescending(f => Power(Window, f)).First()).OrderBy(f => f).ToArray();
             double tone = hz.Sum(f => Power(Window, f));
             int level = (int)Math.Round(10 * Math.Log10(tone / ZeroDbm0 + 1e-12));
             double snr = 10 * Math.Log10(tone / Math.Max(Total - tone, Total / 1e6));
-            bool found = level >= m_MinLevel && snr >= m_MinSnr && (second < 0 || power[second] > 0.1 * power[first]);
             uint f1 = (uint)hz[0], f2 = (second < 0) ? 0 : (uint)hz[1];
-            if (!found)
+            if (level < m_MinLevel || snr < m_MinSnr || (second >= 0 && power[second] < 0.1 * power[first]))
             {
                 m_Candidate = new ToneDetectorResults();
-                m_Found = false;
                 return;
             }
-            if (Math.Abs((int)f1 - (int)m_Candidate.Frequency1) > m_MaxDiff || Math.Abs((int)f2 - (int)m_Candidate.Frequency2) > m_MaxDiff)
+            if (Math.Abs(f1 - (double)m_Candidate.Frequency1) > m_MaxDiff || Math.Abs(f2 - (double)m_Candidate.Frequency2) > m_MaxDiff)
                 m_Candidate = new ToneDetectorResults { Frequency1 = f1, Frequency2 = f2 };
+            bool reported = m_Candidate.Duration > 0 && m_Candidate.Duration >= m_MinDuration;
             m_Candidate.Duration += (uint)(Window.Length * 100 / Rate);
             m_Candidate.Level = level;
-            if (!m_Found && m_Candidate.Duration >= m_MinDuration)
+            if (!reported && m_Candidate.Duration >= m_MinDuration)
             {
-                m_Found = true;
                 Result = m_Candidate;
                 m_Post(Event.GenericToneDetected, 0);
             }
@@ -387,8 +361,8 @@ namespace XCsdk.net.Simulation
         /// <summary>The gain of a Volume level: 3 dB a step from Normal, none for Mute.</summary>
         internal static double Gain(Volume Level)
         {
-            uint step = (uint)Level & 0xFF;
-            return (step == 0) ? 0 : Math.Pow(10, 3 * ((int)step - (int)Volume.Normal) / 20.0);
+            int step = (int)Level & 0xFF;
+            return (step == 0) ? 0 : Math.Pow(10, 3 * (step - (int)Volume.Normal) / 20.0);
         }
 
         static int Width(AudioFormat Format)
@@ -398,108 +372,40 @@ namespace XCsdk.net.Simulation
 
         internal static byte[] Encode(short[] Samples, AudioFormat Format)
         {
-            switch (Format)
-            {
-                case AudioFormat.Raw_PCM_8K16BitMono:
-                    return Samples.SelectMany(s => BitConverter.GetBytes(s)).ToArray();
-                case AudioFormat.Raw_PCM_8K8BitMono:
-                    return Samples.Select(s => (byte)((s >> 8) + 128)).ToArray();
-                case AudioFormat.Raw_aLaw8K8BitMono:
-                    return Samples.Select(s => ALaw(s)).ToArray();
-                default:
-                    return Samples.Select(s => ULaw(s)).ToArray();
-            }
+            return (Format == AudioFormat.Raw_PCM_8K16BitMono) ? Samples.SelectMany(s => BitConverter.GetBytes(s)).ToArray()
+                : Samples.Select(s => (Format == AudioFormat.Raw_PCM_8K8BitMono) ? (byte)((s >> 8) + 128) : G711(s, Format == AudioFormat.Raw_aLaw8K8BitMono)).ToArray();
         }
 
-        internal static short[] Decode(byte[] Data, AudioFormat Format)
+        static short[] Decode(byte[] Data, AudioFormat Format)
         {
-            switch (Format)
-            {
-                case AudioFormat.Raw_PCM_8K16BitMono:
-                    return Enumerable.Range(0, Data.Length / 2).Select(i => BitConverter.ToInt16(Data, 2 * i)).ToArray();
-                case AudioFormat.Raw_PCM_8K8BitMono:
-                    return Data.Select(b => (short)((b - 128) << 8)).ToArray();
-                case AudioFormat.Raw_aLaw8K8BitMono:
-                    return Data.Select(b => FromALaw(b)).ToArray();
-                default:
-                    return Data.Select(b => FromULaw(b)).ToArray();
-            }
+            if (Format == AudioFormat.Raw_PCM_8K16BitMono)
+                return Enumerable.Range(0, Data.Length / 2).Select(i => BitConverter.ToInt16(Data, 2 * i)).ToArray();
+            return Data.Select(b => (Format == AudioFormat.Raw_PCM_8K8BitMono) ? (short)((b - 128) << 8) : G711(b, Format == AudioFormat.Raw_aLaw8K8BitMono)).ToArray();
         }
 
-        static short FromALaw(byte Code)
+        /// <summary>
+        /// G.711 A-law or µ-law of a sample: the sign, a segment of 3 bits and 4 bits within it,
+        /// with every other bit (A-law) or all bits (µ-law) inverted.
+        /// </summary>
+        static byte G711(short Sample, bool ALaw)
         {
-            int code = Code ^ 0x55, segment = (code & 0x70) >> 4;
-            int value = ((code & 0x0F) << 4) + ((segment == 0) ? 8 : 0x108);
-            value = (segment > 1) ? value << (segment - 1) : value;
-            return (short)(((code & 0x80) != 0) ? value : -value);
-        }
-
-        static short FromULaw(byte Code)
-        {
-            int code = ~Code, value = (((code & 0x0F) << 3) + 0x84) << ((code & 0x70) >> 4);
-            return (short)(((code & 0x80) != 0) ? 0x84 - value : value - 0x84);
-        }
-
-        /// <summary>G.711 A-law of a sample.</summary>
-        static byte ALaw(short Sample)
-        {
-            int value = Sample >> 3, mask = 0xD5;
-            if (value < 0)
-            {
-                mask = 0x55;
-                value = -value - 1;
-            }
+            int value = ALaw ? Sample >> 3 : Math.Min(Math.Abs(Sample >> 2), 8159) + 33, sign = ((Sample >= 0) == ALaw) ? 0x80 : 0;
+            value = ALaw ? ((Sample < 0) ? -value - 1 : value) : value;
             int segment = 0;
-            while (segment < 8 && value >= (0x20 << segment))
+            while (segment < 8 && value >= (ALaw ? 0x20 : 0x40) << segment)
                 ++segment;
-            if (segment >= 8)
-                return (byte)(0x7F ^ mask);
-            int code = (segment << 4) | ((segment < 2 ? value >> 1 : value >> segment) & 0x0F);
-            return (byte)(code ^ mask);
+            int code = (segment >= 8) ? 0x7F : (segment << 4) | ((ALaw && segment < 2 ? value >> 1 : value >> (segment + (ALaw ? 0 : 1))) & 0x0F);
+            return (byte)((code | sign) ^ (ALaw ? 0x55 : 0xFF));
         }
 
-        /// <summary>G.711 µ-law of a sample.</summary>
-        static byte ULaw(short Sample)
+        static short G711(byte Code, bool ALaw)
         {
-            int value = Sample >> 2, mask = 0xFF;
-            if (value < 0)
-            {
-                mask = 0x7F;
-                value = -value;
-            }
-            value = Math.Min(value, 8159) + 0x21;
-            int segment = 0;
-            while (segment < 8 && value >= (0x40 << segment))
-                ++segment;
-            if (segment >= 8)
-                return (byte)(0x7F ^ mask);
-            return (byte)(((segment << 4) | ((value >> (segment + 1)) & 0x0F)) ^ mask);
-        }
-
-        /// <summary>The data of a WAV file and its format; null where it is no 8 kHz mono WAV file of those formats.</summary>
-        internal static byte[] ReadWave(string Filename, out AudioFormat Format)
-        {
-            Format = AudioFormat.Raw_PCM_8K16BitMono;
-            byte[] file = File.ReadAllBytes(Filename);
-            if (file.Length < 12 || BitConverter.ToUInt32(file, 0) != 0x46464952 || BitConverter.ToUInt32(file, 8) != 0x45564157)
-                return null;
-            int tag = 0, bits = 0;
-            for (int at = 12; at + 8 <= file.Length; at += 8 + (int)BitConverter.ToUInt32(file, at + 4))
-            {
-                uint id = BitConverter.ToUInt32(file, at), length = BitConverter.ToUInt32(file, at + 4);
-                if (id == 0x20746d66)
-                {
-                    tag = BitConverter.ToUInt16(file, at + 8);
-                    bits = BitConverter.ToUInt16(file, at + 22);
-                }
-                else if (id == 0x61746164)
-                {
-                    Format = (tag == 6) ? AudioFormat.Raw_aLaw8K8BitMono : (tag == 7) ? AudioFormat.Raw_uLaw8K8BitMono
-                        : (bits == 8) ? AudioFormat.Raw_PCM_8K8BitMono : AudioFormat.Raw_PCM_8K16BitMono;
-                    return (tag == 6 || tag == 7 || (tag == 1 && (bits == 8 || bits == 16))) ? file.Skip(at + 8).Take((int)length).ToArray() : null;
-                }
-            }
-            return null;
+            int code = Code ^ (ALaw ? 0x55 : 0xFF), segment = (code & 0x70) >> 4, value;
+            if (ALaw)
+                value = (((code & 0x0F) << 4) + ((segment == 0) ? 8 : 0x108)) << Math.Max(segment - 1, 0);
+            else
+                value = ((((code & 0x0F) << 3) + 0x84) << segment) - 0x84;
+            return (short)((((code & 0x80) != 0) == ALaw) ? value : -value);
         }
     }
 }

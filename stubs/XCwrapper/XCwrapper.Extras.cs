@@ -80,10 +80,7 @@ namespace XCsdk.net
             Call.Props[CallPropertyType.FaxDisableMR] = ((Options & FaxOptions.DisableMR) != 0) ? 1u : 0u;
         }
 
-        public static ReturnCode Connect(IntPtr hApp, IntPtr haCall, out IntPtr hdCall, string Destination, CallType Type, uint LineDevice)
-        {
-            return Place(hApp, haCall, out hdCall, Destination, LineDevice, Type, c => { });
-        }
+        public static ReturnCode Connect(IntPtr hApp, IntPtr haCall, out IntPtr hdCall, string Destination, CallType Type, uint LineDevice) { return Place(hApp, haCall, out hdCall, Destination, LineDevice, Type, c => { }); }
 
         public static ReturnCode ConnectVoice(IntPtr hApp, IntPtr haCall, out IntPtr hdCall, string Destination, uint LineDevice, string LocalNumber, string LocalSubAddress, uint VoiceOptions)
         {
@@ -103,34 +100,30 @@ namespace XCsdk.net
             });
         }
 
-        public static ReturnCode Proceeding(IntPtr hdCall, IntPtr haCall)
+        public static ReturnCode Proceeding(IntPtr hdCall, IntPtr haCall) { return OnCall(hdCall, c => c.Proceed(haCall)); }
+
+        /// <summary>Sets up a call that is offered or up.</summary>
+        static ReturnCode OnLiveCall(IntPtr hdCall, Action<Call> Action)
         {
-            return OnCall(hdCall, c => c.Proceed(haCall));
+            return OnCall(hdCall, c =>
+            {
+                if (c.State == CallState.Null || c.State == CallState.Disconnected)
+                    return ReturnCode.ErrorInvalidState;
+                Action(c);
+                return ReturnCode.Success;
+            });
         }
 
-        /// <summary>Sets the type of a call that is offered or up.</summary>
         public static ReturnCode SetCallTypeVoice(IntPtr hdCall, uint VoiceOptions)
         {
-            return OnCall(hdCall, c =>
+            return OnLiveCall(hdCall, c =>
             {
-                if (c.State == CallState.Null || c.State == CallState.Disconnected)
-                    return ReturnCode.ErrorInvalidState;
                 c.Props[CallPropertyType.CallType] = (uint)CallType.Voice;
                 c.VoiceOptions = (VoiceOption)VoiceOptions;
-                return ReturnCode.Success;
             });
         }
 
-        public static ReturnCode SetCallTypeFax(IntPtr hdCall, string LocalFaxId, string HeadLine, FaxMaxSpeed MaxSpeed, FaxOptions Options)
-        {
-            return OnCall(hdCall, c =>
-            {
-                if (c.State == CallState.Null || c.State == CallState.Disconnected)
-                    return ReturnCode.ErrorInvalidState;
-                SetFax(c, LocalFaxId, HeadLine, MaxSpeed, Options);
-                return ReturnCode.Success;
-            });
-        }
+        public static ReturnCode SetCallTypeFax(IntPtr hdCall, string LocalFaxId, string HeadLine, FaxMaxSpeed MaxSpeed, FaxOptions Options) { return OnLiveCall(hdCall, c => SetFax(c, LocalFaxId, HeadLine, MaxSpeed, Options)); }
 
         /// <summary>Drops what was set on a call not yet dialled, leaving the call type.</summary>
         public static ReturnCode DefaultCallProperties(IntPtr hdCall, CallType Type)
@@ -175,15 +168,8 @@ namespace XCsdk.net
             return OnSound(hdCall, true, s => s.Append(data, format, voice.StartOffset, voice.Duration));
         }
 
-        public static ReturnCode PauseSend(IntPtr hdCall)
-        {
-            return OnSound(hdCall, false, s => s.Pause(true));
-        }
-
-        public static ReturnCode ContinueSend(IntPtr hdCall)
-        {
-            return OnSound(hdCall, false, s => s.Pause(false));
-        }
+        public static ReturnCode PauseSend(IntPtr hdCall) { return OnSound(hdCall, false, s => s.Pause(true)); }
+        public static ReturnCode ContinueSend(IntPtr hdCall) { return OnSound(hdCall, false, s => s.Pause(false)); }
 
         public static ReturnCode ForwardSend(IntPtr hdCall, ref VoicePosition Position)
         {
@@ -214,31 +200,13 @@ namespace XCsdk.net
         }
 
         /// <summary>MaxRecordTime is in seconds, 0 for no limit.</summary>
-        public static ReturnCode RecordVoiceFile(IntPtr hdCall, string Filename, AudioFormat Format, uint MaxRecordTime)
-        {
-            return OnSound(hdCall, false, s => s.Record(Filename, Format, MaxRecordTime, false));
-        }
+        public static ReturnCode RecordVoiceFile(IntPtr hdCall, string Filename, AudioFormat Format, uint MaxRecordTime) { return OnSound(hdCall, false, s => s.Record(Filename, Format, MaxRecordTime, false)); }
 
         /// <summary>The file, where it exists, must hold audio in the format asked.</summary>
-        public static ReturnCode RecordAppendVoiceFile(IntPtr hdCall, string Filename, AudioFormat Format, uint MaxRecordTime)
-        {
-            return OnSound(hdCall, false, s => s.Record(Filename, Format, MaxRecordTime, true));
-        }
-
-        public static ReturnCode StopRecording(IntPtr hdCall)
-        {
-            return OnSound(hdCall, false, s => s.StopRecording(RecordEndReason.Stopped));
-        }
-
-        public static ReturnCode PauseRecording(IntPtr hdCall)
-        {
-            return OnSound(hdCall, false, s => s.PauseRecording(true));
-        }
-
-        public static ReturnCode ContinueRecording(IntPtr hdCall)
-        {
-            return OnSound(hdCall, false, s => s.PauseRecording(false));
-        }
+        public static ReturnCode RecordAppendVoiceFile(IntPtr hdCall, string Filename, AudioFormat Format, uint MaxRecordTime) { return OnSound(hdCall, false, s => s.Record(Filename, Format, MaxRecordTime, true)); }
+        public static ReturnCode StopRecording(IntPtr hdCall) { return OnSound(hdCall, false, s => s.StopRecording(RecordEndReason.Stopped)); }
+        public static ReturnCode PauseRecording(IntPtr hdCall) { return OnSound(hdCall, false, s => s.PauseRecording(true)); }
+        public static ReturnCode ContinueRecording(IntPtr hdCall) { return OnSound(hdCall, false, s => s.PauseRecording(false)); }
 
         /// <summary>
         /// Play is what the call or conference sends, Record what it records; with InterConnect
@@ -280,38 +248,17 @@ namespace XCsdk.net
             });
         }
 
-        public static ReturnCode ClearDTMFBuffer(IntPtr hdCall)
-        {
-            return OnCall(hdCall, c => { c.Digits.Clear(); return ReturnCode.Success; });
-        }
+        public static ReturnCode ClearDTMFBuffer(IntPtr hdCall) { return OnCall(hdCall, c => { c.Digits.Clear(); return ReturnCode.Success; }); }
 
         // Tones
 
-        public static ReturnCode ReportTones(IntPtr hdCall, bool bEnable)
-        {
-            return OnCall(hdCall, c => { c.Sound.ReportTones = bEnable; return ReturnCode.Success; });
-        }
+        public static ReturnCode ReportTones(IntPtr hdCall, bool bEnable) { return OnCall(hdCall, c => { c.Sound.ReportTones = bEnable; return ReturnCode.Success; }); }
 
         /// <summary>MaxSeconds 0 sends the tone until it is stopped.</summary>
-        public static ReturnCode SendContinuousTone(IntPtr hdCall, ContinuousTone Tone, uint MaxSeconds)
-        {
-            return OnSound(hdCall, true, s => s.StartTone(Tone, MaxSeconds));
-        }
-
-        public static ReturnCode StopContinuousTone(IntPtr hdCall)
-        {
-            return OnSound(hdCall, false, s => s.StopTone());
-        }
-
-        public static ReturnCode DetectSingleTone(IntPtr hdCall, uint ReportFlags, uint MinDuration, int MinSNR, int MinLevel, uint MaxAM, uint MaxFM)
-        {
-            return OnSound(hdCall, false, s => s.StartDetector(1, MinDuration, MinSNR, MinLevel, 10));
-        }
-
-        public static ReturnCode DetectDualTone(IntPtr hdCall, uint ReportFlags, uint MinDuration, int MinSNR, int MinLevel, int MaxDiffHighToLow, int MaxDiffLowToHigh)
-        {
-            return OnSound(hdCall, false, s => s.StartDetector(2, MinDuration, MinSNR, MinLevel, Math.Max(MaxDiffHighToLow, MaxDiffLowToHigh)));
-        }
+        public static ReturnCode SendContinuousTone(IntPtr hdCall, ContinuousTone Tone, uint MaxSeconds) { return OnSound(hdCall, true, s => s.StartTone(Tone, MaxSeconds)); }
+        public static ReturnCode StopContinuousTone(IntPtr hdCall) { return OnSound(hdCall, false, s => s.StopTone()); }
+        public static ReturnCode DetectSingleTone(IntPtr hdCall, uint ReportFlags, uint MinDuration, int MinSNR, int MinLevel, uint MaxAM, uint MaxFM) { return OnSound(hdCall, false, s => s.StartDetector(1, MinDuration, MinSNR, MinLevel, 10)); }
+        public static ReturnCode DetectDualTone(IntPtr hdCall, uint ReportFlags, uint MinDuration, int MinSNR, int MinLevel, int MaxDiffHighToLow, int MaxDiffLowToHigh) { return OnSound(hdCall, false, s => s.StartDetector(2, MinDuration, MinSNR, MinLevel, Math.Max(MaxDiffHighToLow, MaxDiffLowToHigh))); }
 
         public static ReturnCode GetToneDetectorResult(IntPtr hdCall, ref ToneDetectorResults Results)
         {
@@ -321,10 +268,7 @@ namespace XCsdk.net
             return rc;
         }
 
-        public static ReturnCode DetectorStop(IntPtr hdCall)
-        {
-            return OnSound(hdCall, false, s => s.StopDetector());
-        }
+        public static ReturnCode DetectorStop(IntPtr hdCall) { return OnSound(hdCall, false, s => s.StopDetector()); }
 
         // Data
 
@@ -337,10 +281,7 @@ namespace XCsdk.net
         }
 
         /// <summary>Data the far end sends while this is off is not received.</summary>
-        public static ReturnCode EnableRxData(IntPtr hdCall, bool bEnable)
-        {
-            return OnCall(hdCall, c => { c.RxData = bEnable; return ReturnCode.Success; });
-        }
+        public static ReturnCode EnableRxData(IntPtr hdCall, bool bEnable) { return OnCall(hdCall, c => { c.RxData = bEnable; return ReturnCode.Success; }); }
 
         /// <summary>The data received (and the interconnect's audio where LIEnableRxData is on); ErrorNoDataAvailable where there is none.</summary>
         public static ReturnCode ReceiveData(IntPtr hdCall, byte[] Data, uint Capacity, out uint Received)
@@ -359,10 +300,7 @@ namespace XCsdk.net
 
         // Fax documents appended during a send
 
-        public static ReturnCode AppendFax(IntPtr hdCall, string Filename, FaxFormat Format, bool bNewDocument)
-        {
-            return AppendFaxFiles(hdCall, 1, new[] { Filename }, Format, bNewDocument);
-        }
+        public static ReturnCode AppendFax(IntPtr hdCall, string Filename, FaxFormat Format, bool bNewDocument) { return AppendFaxFiles(hdCall, 1, new[] { Filename }, Format, bNewDocument); }
 
         /// <summary>
         /// Adds the files of a connected fax call to its last document still to send, or as a
@@ -393,15 +331,8 @@ namespace XCsdk.net
 
         // Timers and line status
 
-        public static ReturnCode StartCallTimer(IntPtr hdCall, uint WaitTime)
-        {
-            return OnCall(hdCall, c => c.StartTimer(WaitTime));
-        }
-
-        public static ReturnCode StopCallTimer(IntPtr hdCall)
-        {
-            return OnCall(hdCall, c => c.StopTimer());
-        }
+        public static ReturnCode StartCallTimer(IntPtr hdCall, uint WaitTime) { return OnCall(hdCall, c => c.StartTimer(WaitTime)); }
+        public static ReturnCode StopCallTimer(IntPtr hdCall) { return OnCall(hdCall, c => c.StopTimer()); }
 
         /// <summary>DeviceStatusChanged for the events asked (None: none) when the line's layers go up or down.</summary>
         public static ReturnCode SetLineDeviceStatusEvents(IntPtr hApp, uint LineDevice, DeviceStatusEvents Events)
@@ -448,10 +379,7 @@ namespace XCsdk.net
             }
         }
 
-        public static ReturnCode DestroyConference(IntPtr hdConf, bool bDisconnectCalls)
-        {
-            return OnConference(hdConf, c => { c.Destroy(bDisconnectCalls); return ReturnCode.Success; });
-        }
+        public static ReturnCode DestroyConference(IntPtr hdConf, bool bDisconnectCalls) { return OnConference(hdConf, c => { c.Destroy(bDisconnectCalls); return ReturnCode.Success; }); }
 
         /// <summary>Fills in the conference's figures and raises ConferenceInfo.</summary>
         public static ReturnCode GetConferenceInfo(IntPtr hdConf, ref ConferenceInfo Info)
@@ -469,23 +397,16 @@ namespace XCsdk.net
             return rc;
         }
 
-        public static ReturnCode AddToConference(IntPtr hdConf, IntPtr hdCall)
-        {
-            return OnConference(hdConf, c => c.Add(Sim.GetCall(hdCall)));
-        }
-
-        public static ReturnCode RemoveFromConference(IntPtr hdConf, IntPtr hdCall)
-        {
-            return OnConference(hdConf, c => c.Remove(Sim.GetCall(hdCall)));
-        }
+        public static ReturnCode AddToConference(IntPtr hdConf, IntPtr hdCall) { return OnConference(hdConf, c => c.Add(Sim.GetCall(hdCall))); }
+        public static ReturnCode RemoveFromConference(IntPtr hdConf, IntPtr hdCall) { return OnConference(hdConf, c => c.Remove(Sim.GetCall(hdCall))); }
 
         public static ReturnCode ConferenceGetProperties(IntPtr hdConf, ConferencePropertyType Type, ref ConferenceMemberRights Value, uint Size, out uint Returned)
         {
             ConferenceMemberRights value = Value;
             ReturnCode rc = OnConference(hdConf, c =>
             {
-                Call call = Sim.GetCall(value.hdCall);
-                if (Type != ConferencePropertyType.MemberRights || call == null || !c.Members.ContainsKey(call))
+                Call call = c.Member(value.hdCall);
+                if (Type != ConferencePropertyType.MemberRights || call == null)
                     return ReturnCode.ErrorInvalidState;
                 value.Rights = c.Members[call];
                 return ReturnCode.Success;
@@ -538,8 +459,8 @@ namespace XCsdk.net
             ConferenceMemberRights value = Value;
             return OnConference(hdConf, c =>
             {
-                Call call = Sim.GetCall(value.hdCall);
-                if (Type != ConferencePropertyType.MemberRights || call == null || !c.Members.ContainsKey(call))
+                Call call = c.Member(value.hdCall);
+                if (Type != ConferencePropertyType.MemberRights || call == null)
                     return ReturnCode.ErrorInvalidState;
                 c.Members[call] = value.Rights;
                 c.Post(Event.ConferenceInfo, 0);
@@ -553,8 +474,7 @@ namespace XCsdk.net
             ConferenceSupervisor value = Value;
             return OnConference(hdConf, c =>
             {
-                Func<IntPtr, bool> member = h => c.Members.Keys.Any(m => m.Handle == h);
-                if (Type != ConferencePropertyType.Supervisor || !member(value.hdSupervisor) || (value.hdTalkTo != IntPtr.Zero && !member(value.hdTalkTo)))
+                if (Type != ConferencePropertyType.Supervisor || c.Member(value.hdSupervisor) == null || (value.hdTalkTo != IntPtr.Zero && c.Member(value.hdTalkTo) == null))
                     return ReturnCode.ErrorInvalidState;
                 c.Supervisor = value;
                 return ReturnCode.Success;
@@ -579,10 +499,7 @@ namespace XCsdk.net
         }
 
         /// <summary>While enabled, what the members say reaches the application as 16-bit audio with DataAvailable.</summary>
-        public static ReturnCode ConferenceEnableRxData(IntPtr hdConf, bool bEnable)
-        {
-            return OnConference(hdConf, c => { c.RxData = bEnable; return ReturnCode.Success; });
-        }
+        public static ReturnCode ConferenceEnableRxData(IntPtr hdConf, bool bEnable) { return OnConference(hdConf, c => { c.RxData = bEnable; return ReturnCode.Success; }); }
 
         public static bool IsConferenceMaster(IntPtr hdConf, IntPtr hdCall)
         {
@@ -597,31 +514,18 @@ namespace XCsdk.net
         {
             return OnConference(hdConf, c =>
             {
-                Call call = Sim.GetCall(hdCall);
-                if (call == null || !c.Members.ContainsKey(call))
-                    return ReturnCode.ErrorInvalidState;
-                c.Master = call;
-                return ReturnCode.Success;
+                c.Master = c.Member(hdCall) ?? c.Master;
+                return (c.Member(hdCall) == null) ? ReturnCode.ErrorInvalidState : ReturnCode.Success;
             });
         }
 
         // Line interconnect
 
-        public static ReturnCode LIConnect(IntPtr hdCall, IntPtr hdOther)
-        {
-            return OnCall(hdCall, c => c.Link(Sim.GetCall(hdOther)));
-        }
-
-        public static ReturnCode LIDisconnect(IntPtr hdCall, bool bDisconnectCalls)
-        {
-            return OnCall(hdCall, c => c.Unlink(bDisconnectCalls));
-        }
+        public static ReturnCode LIConnect(IntPtr hdCall, IntPtr hdOther) { return OnCall(hdCall, c => c.Link(Sim.GetCall(hdOther))); }
+        public static ReturnCode LIDisconnect(IntPtr hdCall, bool bDisconnectCalls) { return OnCall(hdCall, c => c.Unlink(bDisconnectCalls)); }
 
         /// <summary>While enabled, what the call passes into the interconnect reaches the application as 16-bit audio with DataAvailable.</summary>
-        public static ReturnCode LIEnableRxData(IntPtr hdCall, bool bEnable)
-        {
-            return OnCall(hdCall, c => { c.LiRx = bEnable; return ReturnCode.Success; });
-        }
+        public static ReturnCode LIEnableRxData(IntPtr hdCall, bool bEnable) { return OnCall(hdCall, c => { c.LiRx = bEnable; return ReturnCode.Success; }); }
 
         // SIP extras
 
@@ -670,15 +574,8 @@ namespace XCsdk.net
         }
 
         /// <summary>The message handle is not used: no header values are copied to the call.</summary>
-        public static ReturnCode SendSIPInfoMessage(IntPtr hdCall, string Message, IntPtr hMessage)
-        {
-            return OnCall(hdCall, c => c.SendInfo(Message));
-        }
-
-        public static ReturnCode ReportSIPInfoMessages(IntPtr hdCall, bool bEnable)
-        {
-            return OnCall(hdCall, c => { c.ReportSipInfo = bEnable; return ReturnCode.Success; });
-        }
+        public static ReturnCode SendSIPInfoMessage(IntPtr hdCall, string Message, IntPtr hMessage) { return OnCall(hdCall, c => c.SendInfo(Message)); }
+        public static ReturnCode ReportSIPInfoMessages(IntPtr hdCall, bool bEnable) { return OnCall(hdCall, c => { c.ReportSipInfo = bEnable; return ReturnCode.Success; }); }
 
         /// <summary>The body of the INFO message with the handle (IntPtr.Zero: the latest received).</summary>
         public static ReturnCode GetSIPInfoMessage(IntPtr hdCall, IntPtr hMessage, StringBuilder Buffer, uint Capacity, out uint SizeNeeded)
