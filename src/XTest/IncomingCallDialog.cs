@@ -221,6 +221,16 @@ namespace XTest
         #endregion
 
         #region Private utility methods
+        /// <summary>
+        /// Placed on top of the page it is added to, so the page's controls that stay shown (the
+        /// message waiting view) don't cover it.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            this.BringToFront();
+        }
+
         private void OnButtonAnswer(object sender, EventArgs e)
         {
             if (AnswerButtonClicked != null)
