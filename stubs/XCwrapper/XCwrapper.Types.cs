@@ -101,8 +101,8 @@ namespace XCsdk.net
         public enum FaxMediaMode : uint { Softfax = 0, T38 }
         public enum FaxScaleDown : uint { }
         public enum LineCodec : uint { }
-        public enum NumberPresentation : uint { }
-        public enum DtmfMode : uint { PlatformDefined = 0 }
+        public enum NumberPresentation : uint { Allowed = 0, Restricted = 1 }
+        [Flags] public enum DtmfMode : uint { PlatformDefined = 0, Signaling = 1, Rtp = 2, Inband = 4 }
         public enum TransportProtocol : uint { UDP = 0, TCP }
         public enum VoiceDataSource : uint { Memory = 0 }
         public enum VoicePositionFormat : uint { Bytes = 0 }

@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using static XCsdk.net.XCwrapper;
+
+namespace XTest.Tests
+{
+    /// <summary>
+    /// The program's jobs, run from the main form as the program starts it: the form is shown
+    /// under Xvfb and driven through its controls' handlers; the calls go to the SDK stand-in's
+    /// loopback line 1.
+    /// </summary>
+    public class MainFormTests : IDisposable
+    {
+        readonly MainForm m_Form;
+
+        public MainFormTests()
+        {
+            Properties.Settings.Default.Reset();
+            m_Form = new MainForm();
+            m_Form.Show();
+            WaitFor(() => Dialogs.Count == 1);
+        }
+
+        public void Dispose()
+        {
+            m_Form.Close();
+            m_Form.Dispose();
+        }
+
+        #region Helpers
+        internal static object Get(object Owner, string Name)
+        {
+            for (Type Type = Owner.GetType(); Type != null; Type = Type.BaseType)
+            {
+                FieldInfo Field = Type.GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (Field != null)
+                    return Field.GetValue(Owner);
+            }
+            throw new MissingMemberException(Name);
+        }
+        internal static void Run(object Owner, string Handler, object Sender = null, EventArgs Args = null)
+        {
+            Owner.GetType().GetMethod(Handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Owner, new object[] { Sender, Args ?? EventArgs.Empty });
+        }
+        /// <summary>Pumps the UI until the condition holds, or fails after a while.</summary>
+        internal static void WaitFor(Func<bool> Condition, int Milliseconds = 10000)
+        {
+            DateTime End = DateTime.Now.AddMilliseconds(Milliseconds);
+            while (!Condition())
+            {
+                Assert.True(DateTime.Now < End, "Timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+        List<CallDialog> Dialogs
+        {
+            get
+            {
+                List<CallDialog> List = new List<CallDialog>();
+                foreach (Control Item in ((Control)Get(m_Form, "CallDialogPanel")).Controls)
+                    List.Add((CallDialog)Item);
+                return List;
+            }
+        }
+        static string Status(CallDialog Dialog)
+        {
+            return ((Label)Get(Dialog, "LabelVoiceStatus")).Text;
+        }
+        static CallState State(CallDialog Dialog)
+        {
+            return (CallState)Get(Dialog, "m_CallState");
+        }
+        static IncomingCallDialog Panel(CallDialog Dialog)
+        {
+            return (IncomingCallDialog)Get(Dialog, "m_IncomingCallDialog");
+        }
+        /// <summary>The dialog that shows the answer panel for a call to Number.</summary>
+        CallDialog Offered(string Number)
+        {
+            CallDialog Callee = null;
+            WaitFor(() => (Callee = Dialogs.Find(d => Panel(d).Visible && ((Label)Get(Panel(d), "LabelCalledNumber")).Text == Number)) != null);
+            return Callee;
+        }
+        /// <summary>Dials from the caller; the call is offered back in another dialog.</summary>
+        CallDialog Dial(CallDialog Caller, string Number)
+        {
+            DialPad Pad = (DialPad)Get(Caller, "ControlCall");
+            Pad.Number = Number;
+            Run(Pad, "OnButtonDial");
+            return Offered(Number);
+        }
+        void Answer(CallDialog Caller, CallDialog Callee)
+        {
+            Run(Panel(Callee), "OnButtonAnswer");
+            WaitFor(() => State(Caller) == CallState.Connected && State(Callee) == CallState.Connected);
+        }
+        #endregion
+
+        [Fact]
+        public void VoiceCallIsAnsweredHeldRetrievedAndReported()
+        {
+            CallDialog Caller = Dialogs[0];
+            CallDialog Callee = Dial(Caller, "200");
+            Answer(Caller, Callee);
+
+            Run(Caller, "OnButtonHold");
+            WaitFor(() => Status(Caller) == Properties.Resources.CallStateHold);
+            WaitFor(() => Status(Callee) == Properties.Resources.CallStateHoldNotify);
+            Run(Caller, "OnButtonHold");
+            WaitFor(() => Status(Caller) != Properties.Resources.CallStateHold && Status(Callee) != Properties.Resources.CallStateHoldNotify);
+
+            Run(Caller, "OnButtonDisconnect");
+            WaitFor(() => Caller.Idle && Callee.Idle);
+            string FileName = (string)m_Form.GetType().GetMethod("WriteReport", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, null);
+            XmlDocument Report = new XmlDocument();
+            Report.Load(FileName);
+            Assert.Equal(2, Report.SelectNodes("/XTestReport/Summary/Call[@Result='Success']").Count);
+            Assert.Equal(2, Report.SelectNodes("/XTestReport/Details/Call").Count);
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(FileName), "report.xsl")));
+            File.Delete(FileName);
+        }
+    
+        [Fact]
+        public void OfferedCallIsDeclined()
+        {
+            CallDialog Caller = Dialogs[0];
+            Run(Panel(Dial(Caller, "200")), "OnButtonDecline");
+            WaitFor(() => ((Label)Get(Caller, "LabelVoiceFailureReason")).Text.Contains(Properties.Resources.Cause021));
+        }
+
+        [Fact]
+        public void OfferedCallIsRedirected()
+        {
+            IncomingCallDialog Answer = Panel(Dial(Dialogs[0], "200"));
+            Run(Answer, "OnButtonRedirect");
+            DialPad Pad = (DialPad)Get(Answer, "RedirectPad");
+            Pad.Number = "300";
+            Run(Pad, "OnButtonRedirect");
+            Offered("300");
+        }
+
+        [Fact]
+        public void DtmfSentShowsAtTheFarEnd()
+        {
+            CallDialog Caller = Dialogs[0];
+            CallDialog Callee = Dial(Caller, "200");
+            Answer(Caller, Callee);
+            Run(Get(Caller, "ControlCall"), "OnButtonDigit5");
+            Control Key = (Control)Get(Get(Callee, "ControlCall"), "ButtonDigit5");
+            WaitFor(() => Key.BackColor == System.Drawing.Color.LightBlue);
+        }
+
+        [Fact]
+        public void CallIsTransferredBlind()
+        {
+            CallDialog Caller = Dialogs[0];
+            CallDialog Callee = Dial(Caller, "200");
+            Answer(Caller, Callee);
+            Run(Caller, "OnButtonTransfer", Get(Caller, "ButtonTransferCall"));
+            ContextMenuStrip Menu = (ContextMenuStrip)Get(Caller, "m_ContextMenu");
+            BlindTransferToolStripControl Blind = (BlindTransferToolStripControl)((ToolStripMenuItem)Menu.Items[0]).DropDownItems[0];
+            ((DialPad)Get(Blind, "m_TransferDestination")).Number = "300";
+            Run(Blind, "OnButtonTransferClicked");
+            Assert.NotSame(Callee, Offered("300"));
+        }
+
+        [Fact]
+        public void CallIsTransferredAttendedToTheOtherParty()
+        {
+            Properties.Settings.Default.LocalPhoneNumber = "100";
+            CallDialog First = Dialogs[0];
+            CallDialog FirstCallee = Dial(First, "200");
+            Answer(First, FirstCallee);
+            Run(m_Form, "OnRibbonNewCall");
+            CallDialog Second = Dialogs[2];
+            CallDialog SecondCallee = Dial(Second, "300");
+            Answer(Second, SecondCallee);
+
+            Run(First, "OnButtonTransfer", Get(First, "ButtonTransferCall"));
+            ContextMenuStrip Menu = (ContextMenuStrip)Get(First, "m_ContextMenu");
+            ToolStripItem Item = null;
+            foreach (ToolStripItem Entry in Menu.Items)
+                if (Entry.Text == string.Format(Properties.Resources.MenuTextAttendedTransfer, "300"))
+                    Item = Entry;
+            Assert.NotNull(Item);
+            Run(First, "OnMenuItemAttendedTransferClicked", Menu, new ToolStripItemClickedEventArgs(Item));
+            WaitFor(() => First.Idle && Second.Idle);
+            Assert.Equal(CallState.Connected, State(FirstCallee));
+            Assert.Equal(CallState.Connected, State(SecondCallee));
+        }
+
+        [Fact]
+        public void MessageWaitingIsSwitchedOnAndOff()
+        {
+            CallDialog Dialog = Dialogs[0];
+            Run(Dialog, "OnButtonMediaMWI");
+            CustomControls.MessageWaitingControl Mwi = (CustomControls.MessageWaitingControl)Get(Dialog, "MessageWaiting");
+            ((TextBox)Get(Mwi, "TextBoxDestinationNumber")).Text = "200";
+            Run(Mwi, "OnButtonActivate");
+            WaitFor(() => Mwi.ResultText == Properties.Resources.MwiActivateSuccess);
+            Run(Mwi, "OnButtonDeactivate");
+            WaitFor(() => Mwi.ResultText == Properties.Resources.MwiDeactivateSuccess);
+        }
+
+        [Fact]
+        public void OptionsReachTheDialogs()
+        {
+            m_Form.BeginInvoke(new MethodInvoker(delegate
+            {
+                WaitFor(() => Application.OpenForms["Configuration"] != null);
+                Form Options = Application.OpenForms["Configuration"];
+                ((TextBox)Get(Options, "TextBoxLocalName")).Text = "Alice";
+                Options.DialogResult = DialogResult.OK;
+            }));
+            Run(m_Form, "OnRibbonOptions");
+            Assert.Equal("Alice", Get(Dialogs[0], "m_LocalName"));
+        }
+    }
+}
