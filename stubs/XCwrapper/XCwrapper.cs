@@ -319,7 +319,7 @@ namespace XCsdk.net
         public static ReturnCode GetCallInfo(IntPtr hdCall, ref CallInfo Info)
         {
             CallInfo info = Info;
-            ReturnCode rc = OnCall(hdCall, c => { info = c.Info; return ReturnCode.Success; });
+            ReturnCode rc = OnCall(hdCall, c => { info = c.CurrentInfo; return ReturnCode.Success; });
             info.Size = Info.Size;
             Info = info;
             return rc;

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
+using System.IO;
+using System.Runtime.InteropServices;
 using Xunit;
 using static XCsdk.net.XCwrapper;
 
@@ -16,12 +19,16 @@ namespace XTest.Tests
         {
             readonly BlockingCollection<string> m_Events = new BlockingCollection<string>();
             internal CommCall Call;
+            /// <summary>The data received: 16-bit samples of a voice call, the document of a fax call.</summary>
+            internal readonly MemoryStream Received = new MemoryStream();
+            internal bool Fax;
 
-            /// <summary>Waits for the event, passing over others.</summary>
+            /// <summary>Waits up to 5 s for the event, passing over others.</summary>
             internal void Expect(string Event)
             {
                 string next;
-                while (m_Events.TryTake(out next, 5000))
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (m_Events.TryTake(out next, Math.Max(0, (int)(end - DateTime.Now).TotalMilliseconds)))
                 {
                     if (next == Event)
                         return;
@@ -41,17 +48,42 @@ namespace XTest.Tests
             }
             public void OnCallHoldNotify() { m_Events.Add("HoldNotify"); }
             public void OnCallRetrievedNotify() { m_Events.Add("RetrievedNotify"); }
-            public void OnSendVoiceEnded(SendVoiceEndReason Reason) { }
-            public void OnSendVoiceCanceled() { }
+            public void OnSendVoiceEnded(SendVoiceEndReason Reason) { m_Events.Add("SendVoiceEnded"); }
+            public void OnSendVoiceCanceled() { m_Events.Add("SendVoiceCanceled"); }
             public void OnDTMFReceived(uint DTMFDigit) { m_Events.Add("DTMF " + (char)DTMFDigit); }
-            public void OnDataAvailable(uint DataAvailable) { }
-            public void OnFaxPageSent() { }
-            public void OnFaxSent() { }
-            public void OnFaxPageReceived() { }
-            public void OnFaxReceived() { }
+            /// <summary>Reads the data as the call dialog does.</summary>
+            public void OnDataAvailable(uint DataAvailable)
+            {
+                byte[] data = new byte[Fax ? DataAvailable : DataAvailable * 2];
+                uint read;
+                if (Fax)
+                    Call.ReceiveData(data, out read);
+                else
+                    Call.ReceiveAudio(data, out read, AudioFormat.Raw_PCM_8K16BitMono);
+                Received.Write(data, 0, (int)read);
+            }
+            public void OnFaxPageSent() { m_Events.Add("FaxPageSent"); }
+            public void OnFaxSent() { m_Events.Add("FaxSent" + FaxResult()); }
+            public void OnFaxPageReceived() { m_Events.Add("FaxPageReceived"); }
+            public void OnFaxReceived() { m_Events.Add("FaxReceived" + FaxResult()); }
+            string FaxResult()
+            {
+                CallInfo info;
+                Call.GetCallInfo(out info);
+                return " " + info.RemoteFaxId + " " + info.dwFaxPages;
+            }
             public void OnFaxDocumentSent() { }
-            public void OnDetailedFaxStatus(FaxStatusType Type) { }
-            public void OnRtpStatistics() { }
+            public void OnDetailedFaxStatus(FaxStatusType Type)
+            {
+                if ((Type & FaxStatusType.PhaseReport) != 0)
+                    m_Events.Add("Phase " + Call.FaxT30Phase);
+            }
+            public void OnRtpStatistics()
+            {
+                RtpStatistics interval, cumulated;
+                Call.GetRtpStatistics(out interval, out cumulated);
+                m_Events.Add("Rtp " + (cumulated.PacketsTotal + interval.PacketsTotal) + " " + interval.RxActiveCodec.Codec);
+            }
             public void OnT38Statistics() { }
             public void OnSIPSignaling(IntPtr MessageHandle)
             {
@@ -97,11 +129,12 @@ namespace XTest.Tests
             Assert.True(m_Instance.Stop());
         }
 
-        Party Dial(string Number)
+        Party Dial(string Number, CallType Type = CallType.Voice)
         {
             Party caller = new Party();
             caller.Call = new CommCall(caller, m_Instance);
             caller.Call.LineDevice = m_Instance.LineDevice;
+            caller.Call.CallType = Type;
             caller.Call.CallingName = "Alice";
             caller.Call.Dial(Number);
             return caller;
@@ -267,6 +300,101 @@ namespace XTest.Tests
             Assert.NotEqual("8 0", result);
             Assert.True(m_Host.Mwi.TryTake(out result, 5000));
             Assert.Equal("9 0", result);
+        }
+
+        /// <summary>Plays the audio into the call as CallDialog.StartPlay does.</summary>
+        static void Play(Party From, WaveAudio Audio)
+        {
+            VoiceDescriptorMemory descriptor = new VoiceDescriptorMemory();
+            descriptor.DataFormat = AudioFormat.Raw_PCM_8K16BitMono;
+            descriptor.DataLength = (uint)Audio.DataLength;
+            descriptor.DataSource = VoiceDataSource.Memory;
+            descriptor.pBuffer = Audio.GetBuffer();
+            descriptor.PositionFormat = VoicePositionFormat.Bytes;
+            descriptor.Size = (uint)Marshal.SizeOf(typeof(VoiceDescriptorMemory));
+            From.Call.SendVoiceEx(new ArrayList { descriptor }, false, 0);
+        }
+
+        [Fact]
+        public void AnnouncementArrivesAtTheFarEnd()
+        {
+            Party[] call = Connect("200");
+            WaveAudio announcement = new WaveAudio(Properties.Resources.Announcement);
+            Play(call[0], announcement);
+            call[0].Expect("SendVoiceEnded");
+            byte[] sent = new byte[announcement.DataLength], received = call[1].Received.ToArray();
+            Marshal.Copy(announcement.GetBuffer(), sent, 0, sent.Length);
+            announcement.FreeBuffer();
+            Assert.Equal(sent.Length, received.Length);
+            // The line's G.711 A-law keeps each sample within half its quantization step.
+            for (int i = 0; i < sent.Length; i += 2)
+                Assert.InRange(BitConverter.ToInt16(received, i) - BitConverter.ToInt16(sent, i), -Math.Abs(BitConverter.ToInt16(sent, i)) / 32 - 16, Math.Abs(BitConverter.ToInt16(sent, i)) / 32 + 16);
+        }
+
+        [Fact]
+        public void RtpStatisticsCountTheFramesReceived()
+        {
+            Party[] call = Connect("200");
+            call[1].Call.RtpReportStatisticsInterval = 200;
+            Play(call[0], new WaveAudio(Properties.Resources.Announcement));
+            call[1].Expect("Rtp 50 G711alaw");
+        }
+
+        /// <summary>A two-page TIFF: 32x12 pels at 204x98 dpi, then 32x24 pels at 204x196 dpi.</summary>
+        const string TwoPages = "SUkqAEgAAADw8PDwDw8PD/Dw8PAPDw8P8PDw8A8PDw/w8PDwDw8PD/Dw8PAPDw8P8PDw8A8PDw/MAAAAAQAAAGIAAAABAAAADAAAAQQAAQAAACAAAAABAQQAAQAAAAwAAAACAQMAAQAAAAEAAAADAQMAAQAAAAEAAAAGAQMAAQAAAAAAAAARAQQAAQAAAAgAAAAVAQMAAQAAAAEAAAAWAQQAAQAAAAwAAAAXAQQAAQAAADAAAAAaAQUAAQAAADgAAAAbAQUAAQAAAEAAAAAoAQMAAQAAAAIAAABOAQAADw8PD/Dw8PAPDw8P8PDw8A8PDw/w8PDwDw8PD/Dw8PAPDw8P8PDw8A8PDw/w8PDwDw8PD/Dw8PAPDw8P8PDw8A8PDw/w8PDwDw8PD/Dw8PAPDw8P8PDw8A8PDw/w8PDwzAAAAAEAAADEAAAAAQAAAAwAAAEEAAEAAAAgAAAAAQEEAAEAAAAYAAAAAgEDAAEAAAABAAAAAwEDAAEAAAABAAAABgEDAAEAAAAAAAAAEQEEAAEAAADeAAAAFQEDAAEAAAABAAAAFgEEAAEAAAAYAAAAFwEEAAEAAABgAAAAGgEFAAEAAAA+AQAAGwEFAAEAAABGAQAAKAEDAAEAAAACAAAAAAAAAA==";
+
+        /// <summary>A fax call as the call dialog answers it; the answering end may accept polling.</summary>
+        Party[] ConnectFax(bool Polling)
+        {
+            Party caller = Dial("200", CallType.Fax);
+            caller.Call.FaxLocalId = "Caller";
+            Party called = TakeOffered();
+            called.Call.FaxLocalId = "Called";
+            called.Call.FaxEnablePolling = Polling;
+            called.Call.Answer(CallType.Fax);
+            foreach (Party end in new[] { caller, called })
+            {
+                end.Call.EnableFaxStatusReporting = true;
+                end.Expect("CallConnected");
+            }
+            return new[] { caller, called };
+        }
+
+        /// <summary>Sends the document as CallDialog.DataChannelUp does; answers the receiver's file.</summary>
+        static string SendTwoPages(Party Sender, Party Receiver)
+        {
+            string document = Path.GetTempFileName(), received = Path.GetTempFileName();
+            File.WriteAllBytes(document, Convert.FromBase64String(TwoPages));
+            Receiver.Fax = true;
+            Receiver.Call.FaxPassReceiveData = true;
+            Receiver.Call.ReceiveFax(received, FaxFormat.TIFF_G4);
+            Sender.Call.SendFax(document, FaxFormat.Autodetect);
+            return received;
+        }
+
+        [Fact]
+        public void TwoPageFaxArrivesAsTheFile()
+        {
+            Party[] call = ConnectFax(false);
+            string received = SendTwoPages(call[0], call[1]);
+            foreach (string sent in new[] { "Phase B", "Phase C", "Phase D", "FaxPageSent", "Phase C", "Phase D", "FaxPageSent", "FaxSent Called 2", "CallDisconnected 16 NormalCallClearing" })
+                call[0].Expect(sent);
+            foreach (string got in new[] { "Phase B", "Phase C", "Phase D", "FaxPageReceived", "Phase C", "Phase D", "FaxPageReceived", "FaxReceived Caller 2", "CallDisconnected 16 NormalCallClearing" })
+                call[1].Expect(got);
+            Assert.Equal(Convert.FromBase64String(TwoPages), File.ReadAllBytes(received));
+            Assert.Equal(Convert.FromBase64String(TwoPages), call[1].Received.ToArray());
+        }
+
+        [Fact]
+        public void PollingTurnsTheDirection()
+        {
+            Party[] call = ConnectFax(true);
+            CallInfo info;
+            call[0].Call.GetCallInfo(out info);
+            Assert.True(info.bPollingActive);
+            string received = SendTwoPages(call[1], call[0]);
+            call[0].Expect("FaxReceived Called 2");
+            Assert.Equal(Convert.FromBase64String(TwoPages), File.ReadAllBytes(received));
         }
     }
 }

@@ -1,0 +1,328 @@
+// Stand-in for the SDK's native library: the media of a call on a simulated line device. A media
+// clock moves the audio being sent to the far end in 20 ms frames at real-time pace, coded with
+// the call's codec (G.711 A-law or µ-law; other codecs pass linear samples), runs the fax
+// sessions (Fax.cs) and raises the statistics events from the frames passed.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using static XCsdk.net.XCwrapper;
+
+namespace XCsdk.net.Simulation
+{
+    internal static partial class Sim
+    {
+        /// <summary>
+        /// The media clock. Its thread starts with the simulation's first use and ticks every
+        /// call every 10 ms under the lock.
+        /// </summary>
+        static readonly Stopwatch s_Clock = StartClock();
+
+        internal static long Now
+        {
+            get { return s_Clock.ElapsedMilliseconds; }
+        }
+
+        static Stopwatch StartClock()
+        {
+            Thread thread = new Thread(() =>
+            {
+                while (true)
+                {
+                    Thread.Sleep(10);
+                    lock (Lock)
+                    {
+                        foreach (Call call in Calls.Values.ToArray())
+                            call.Tick(Now);
+                    }
+                }
+            });
+            thread.IsBackground = true;
+            thread.Name = "XCwrapper stand-in media clock";
+            thread.Start();
+            return Stopwatch.StartNew();
+        }
+    }
+
+    internal partial class Call
+    {
+        /// <summary>Samples in a 20 ms frame at 8 kHz.</summary>
+        const int FrameSamples = 160;
+
+        /// <summary>The audio being sent, null while none is.</summary>
+        short[] TxAudio;
+        bool TxContinuous;
+        int TxPosition, TxFrames, TxMaxFrames;
+        long TxStart;
+        /// <summary>The audio received and not yet read with ReceiveAudio.</summary>
+        readonly List<short> RxAudio = new List<short>();
+        /// <summary>RTP packets received and codecs passed since the last RtpStatistics event.</summary>
+        uint RtpPackets;
+        CodecInfo TxCodec, RxCodec;
+        long RtpReported = -1, T38Reported = -1;
+        internal RtpStatistics RtpInterval, RtpCumulated;
+        /// <summary>T.38 packets received since the last T38Statistics event.</summary>
+        internal uint T38Packets;
+        internal T38Statistics T38Interval, T38Cumulated;
+
+        /// <summary>
+        /// Starts sending the audio: ended with SendVoiceEnded, after MaxSeconds (0: no limit)
+        /// too; continuous audio starts again with SendVoiceRestarted.
+        /// </summary>
+        internal ReturnCode SendVoice(short[] Audio, bool Continuous, uint MaxSeconds)
+        {
+            if (!Active || Audio == null || Audio.Length == 0)
+                return ReturnCode.ErrorInvalidState;
+            TxAudio = Audio;
+            TxContinuous = Continuous;
+            TxMaxFrames = (int)MaxSeconds * 1000 / 20;
+            TxPosition = TxFrames = 0;
+            TxStart = Sim.Now;
+            return ReturnCode.Success;
+        }
+
+        internal ReturnCode StopSending()
+        {
+            if (TxAudio == null)
+                return ReturnCode.ErrorInvalidState;
+            TxAudio = null;
+            Post(Event.SendVoiceCanceled);
+            return ReturnCode.Success;
+        }
+
+        /// <summary>
+        /// Hands out the received audio in the format asked for, as much as fits.
+        /// </summary>
+        internal uint ReceiveAudio(byte[] Data, uint Capacity, AudioFormat Format)
+        {
+            int size = (Format == AudioFormat.Raw_PCM_8K16BitMono) ? 2 : 1;
+            int count = Math.Min((int)Math.Min(Capacity, (uint)Data.Length) / size, RxAudio.Count);
+            for (int i = 0; i < count; i++)
+                G711.Encode(RxAudio[i], Format, Data, i * size);
+            RxAudio.RemoveRange(0, count);
+            return (uint)(count * size);
+        }
+
+        /// <summary>
+        /// Moves the call's media on to the time: the audio frames due, the fax session, and the
+        /// statistics events. A call no longer up stops sending.
+        /// </summary>
+        internal void Tick(long Now)
+        {
+            if (!Active)
+            {
+                TxAudio = null;
+                return;
+            }
+            while (TxAudio != null && TxFrames < (Now - TxStart) / 20)
+                SendFrame();
+            if (Fax != null && Fax.Sender == this)
+                Fax.Tick(Now);
+            if (!Active)
+                return;
+            if (RtpReported < 0)
+                RtpReported = T38Reported = Now;
+            uint interval = Get(CallPropertyType.RtpReportStatisticsInterval, 0u);
+            if (Line.Sip && interval > 0 && Now - RtpReported >= interval)
+            {
+                RtpReported = Now;
+                ReportRtp();
+            }
+            interval = Get(CallPropertyType.T38ReportStatisticsInterval, 0u);
+            if (Line.Sip && interval > 0 && Now - T38Reported >= interval && Get(CallPropertyType.FaxMediaMode, 0u) == (uint)FaxMediaMode.T38)
+            {
+                T38Reported = Now;
+                T38Cumulated.PacketsReceived += T38Interval.PacketsReceived;
+                T38Interval = new T38Statistics { PacketsReceived = T38Packets };
+                T38Packets = 0;
+                Post(Event.T38Statistics);
+            }
+        }
+
+        /// <summary>
+        /// Sends the next frame through the codec to the far end, which gets DataAvailable with
+        /// the samples it has waiting (while both ends are connected).
+        /// </summary>
+        void SendFrame()
+        {
+            if (TxPosition >= TxAudio.Length)
+            {
+                TxPosition = 0;
+                Post(Event.SendVoiceRestarted);
+            }
+            int count = Math.Min(FrameSamples, TxAudio.Length - TxPosition);
+            short[] frame = new short[count];
+            for (int i = 0; i < count; i++)
+                frame[i] = G711.Pass(TxAudio[TxPosition + i], Codec.Codec);
+            TxPosition += count;
+            TxFrames++;
+            TxCodec = Codec;
+            if (State == CallState.Connected && Far != null && Far.State == CallState.Connected)
+            {
+                Far.RtpPackets++;
+                Far.RxCodec = Codec;
+                Far.RxAudio.AddRange(frame);
+                if (Far.RxAudio.Count > 80000)
+                    Far.RxAudio.RemoveRange(0, Far.RxAudio.Count - 80000);
+                Far.Post(Event.DataAvailable, (uint)Far.RxAudio.Count);
+            }
+            if ((TxPosition >= TxAudio.Length && !TxContinuous) || TxFrames == TxMaxFrames)
+            {
+                TxAudio = null;
+                Post(Event.SendVoiceEnded);
+            }
+        }
+
+        /// <summary>
+        /// The interval's figures become the new interval statistics, the earlier ones go into
+        /// the cumulated statistics. The codecs are those of the frames passed in the interval.
+        /// </summary>
+        void ReportRtp()
+        {
+            RtpCumulated.PacketsTotal += RtpInterval.PacketsTotal;
+            RtpCumulated.TxActiveCodec = RtpInterval.TxActiveCodec;
+            RtpCumulated.RxActiveCodec = RtpInterval.RxActiveCodec;
+            RtpInterval = new RtpStatistics { PacketsTotal = RtpPackets, TxActiveCodec = TxCodec, RxActiveCodec = RxCodec };
+            RtpPackets = 0;
+            TxCodec = RxCodec = new CodecInfo();
+            Post(Event.RtpStatistics);
+        }
+
+        /// <summary>
+        /// The audio of a memory descriptor, or null for another one.
+        /// </summary>
+        internal static short[] ReadVoice(object Descriptor)
+        {
+            if (!(Descriptor is VoiceDescriptorMemory))
+                return null;
+            VoiceDescriptorMemory memory = (VoiceDescriptorMemory)Descriptor;
+            if (memory.pBuffer == IntPtr.Zero || memory.StartOffset > memory.DataLength)
+                return null;
+            byte[] data = new byte[memory.DataLength - memory.StartOffset];
+            System.Runtime.InteropServices.Marshal.Copy(memory.pBuffer + (int)memory.StartOffset, data, 0, data.Length);
+            return G711.Decode(data, 0, data.Length, memory.DataFormat);
+        }
+
+        /// <summary>
+        /// The audio of a WAV file: 8 kHz mono, A-law, µ-law, or 8 or 16 bit PCM; null for
+        /// another file.
+        /// </summary>
+        internal static short[] ReadVoice(string Filename)
+        {
+            byte[] data;
+            try
+            {
+                data = File.ReadAllBytes(Filename);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            if (data.Length < 12 || Encoding.ASCII.GetString(data, 0, 4) != "RIFF" || Encoding.ASCII.GetString(data, 8, 4) != "WAVE")
+                return null;
+            AudioFormat? format = null;
+            for (int at = 12; at + 8 <= data.Length; at += 8 + BitConverter.ToInt32(data, at + 4) + (BitConverter.ToInt32(data, at + 4) & 1))
+            {
+                string id = Encoding.ASCII.GetString(data, at, 4);
+                int size = Math.Min(BitConverter.ToInt32(data, at + 4), data.Length - at - 8);
+                if (id == "fmt " && size >= 16 && BitConverter.ToUInt16(data, at + 10) == 1 && BitConverter.ToInt32(data, at + 12) == 8000)
+                {
+                    int tag = BitConverter.ToUInt16(data, at + 8), bits = BitConverter.ToUInt16(data, at + 22);
+                    format = (tag == 6) ? AudioFormat.Raw_aLaw8K8BitMono : (tag == 7) ? AudioFormat.Raw_uLaw8K8BitMono
+                        : (tag == 1 && bits == 8) ? AudioFormat.Raw_PCM_8K8BitMono : (tag == 1 && bits == 16) ? AudioFormat.Raw_PCM_8K16BitMono : (AudioFormat?)null;
+                }
+                else if (id == "data" && format != null)
+                {
+                    return G711.Decode(data, at + 8, size, format.Value);
+                }
+            }
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// G.711 A-law and µ-law coding, and the conversion of 8 kHz audio between its formats and
+    /// 16-bit linear samples.
+    /// </summary>
+    internal static class G711
+    {
+        internal static short[] Decode(byte[] Data, int Offset, int Length, AudioFormat Format)
+        {
+            int size = (Format == AudioFormat.Raw_PCM_8K16BitMono) ? 2 : 1;
+            short[] samples = new short[Length / size];
+            for (int i = 0; i < samples.Length; i++)
+            {
+                int at = Offset + i * size;
+                samples[i] = (Format == AudioFormat.Raw_PCM_8K16BitMono) ? BitConverter.ToInt16(Data, at)
+                    : (Format == AudioFormat.Raw_PCM_8K8BitMono) ? (short)((Data[at] - 128) << 8)
+                    : (Format == AudioFormat.Raw_aLaw8K8BitMono) ? ALawToLinear(Data[at]) : ULawToLinear(Data[at]);
+            }
+            return samples;
+        }
+
+        internal static void Encode(short Sample, AudioFormat Format, byte[] Data, int Offset)
+        {
+            if (Format == AudioFormat.Raw_PCM_8K16BitMono)
+            {
+                Data[Offset] = (byte)Sample;
+                Data[Offset + 1] = (byte)(Sample >> 8);
+            }
+            else
+            {
+                Data[Offset] = (Format == AudioFormat.Raw_PCM_8K8BitMono) ? (byte)((Sample >> 8) + 128)
+                    : (Format == AudioFormat.Raw_aLaw8K8BitMono) ? LinearToALaw(Sample) : LinearToULaw(Sample);
+            }
+        }
+
+        /// <summary>A sample as it comes out of the line with the codec.</summary>
+        internal static short Pass(short Sample, Codec LineCodec)
+        {
+            return (LineCodec == Codec.G711alaw) ? ALawToLinear(LinearToALaw(Sample))
+                : (LineCodec == Codec.G711ulaw) ? ULawToLinear(LinearToULaw(Sample)) : Sample;
+        }
+
+        /// <summary>The segment (0-7) of a magnitude whose segments start at First, 2 First, 4 First ...</summary>
+        static int Segment(int Magnitude, int First)
+        {
+            int segment = 0;
+            while (segment < 7 && Magnitude >= (First << segment))
+                segment++;
+            return segment;
+        }
+
+        static byte LinearToALaw(short Sample)
+        {
+            int magnitude = (Sample >= 0) ? Sample >> 3 : (-Sample - 1) >> 3;
+            int segment = Segment(magnitude, 32);
+            int mantissa = (segment < 2) ? (magnitude >> 1) & 0x0F : (magnitude >> segment) & 0x0F;
+            return (byte)(((segment << 4) | mantissa) ^ ((Sample >= 0) ? 0xD5 : 0x55));
+        }
+
+        static short ALawToLinear(byte Code)
+        {
+            int value = Code ^ 0x55;
+            int segment = (value & 0x70) >> 4;
+            int magnitude = ((value & 0x0F) << 4) + 8;
+            if (segment > 0)
+                magnitude = (magnitude + 0x100) << (segment - 1);
+            return (short)(((value & 0x80) != 0) ? magnitude : -magnitude);
+        }
+
+        static byte LinearToULaw(short Sample)
+        {
+            int magnitude = Math.Min((Sample < 0) ? -(Sample >> 2) : Sample >> 2, 8158) + 0x21;
+            int segment = Segment(magnitude, 64);
+            return (byte)(((segment << 4) | ((magnitude >> (segment + 1)) & 0x0F)) ^ ((Sample < 0) ? 0x7F : 0xFF));
+        }
+
+        static short ULawToLinear(byte Code)
+        {
+            int value = ~Code;
+            int magnitude = (((value & 0x0F) << 3) + 0x84) << ((value & 0x70) >> 4);
+            return (short)(((value & 0x80) != 0) ? 0x84 - magnitude : magnitude - 0x84);
+        }
+    }
+}
