@@ -402,15 +402,16 @@ namespace XCsdk.net
         }
 
         /// <summary>
-        /// The message with the handle of a SIPSignaling event, or for IntPtr.Zero the call's
-        /// latest one; ErrorNoDataAvailable where there is none.
+        /// The message with the handle of a SIPSignaling event, or for IntPtr.Zero the message the
+        /// call is currently taking in (its latest received one); ErrorNoDataAvailable where there
+        /// is none.
         /// </summary>
         public static ReturnCode GetSIPSignaling(IntPtr hdCall, IntPtr hMessage, out bool bReceived, ref SIPSignalingDetails Details, StringBuilder Buffer, uint Capacity, out uint SizeNeeded)
         {
             SipEntry message = null;
             ReturnCode rc = OnCall(hdCall, c =>
             {
-                int index = (hMessage == IntPtr.Zero) ? c.Sip.Count - 1 : (int)hMessage - 1;
+                int index = (hMessage == IntPtr.Zero) ? c.Sip.FindLastIndex(m => m.Received) : (int)hMessage - 1;
                 message = (index >= 0 && index < c.Sip.Count) ? c.Sip[index] : null;
                 return (message == null) ? ReturnCode.ErrorNoDataAvailable : ReturnCode.Success;
             });

@@ -17,9 +17,12 @@ namespace XTest.Tests
     public class MainFormTests : IDisposable
     {
         readonly MainForm m_Form;
+        readonly string m_SpeakerFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 
         public MainFormTests()
         {
+            Directory.CreateDirectory(m_SpeakerFolder);
+            Environment.SetEnvironmentVariable("XTEST_WAVEOUT_DIR", m_SpeakerFolder);
             Properties.Settings.Default.Reset();
             m_Form = new MainForm();
             m_Form.Show();
@@ -30,6 +33,7 @@ namespace XTest.Tests
         {
             m_Form.Close();
             m_Form.Dispose();
+            Directory.Delete(m_SpeakerFolder, true);
         }
 
         #region Helpers
@@ -220,6 +224,87 @@ namespace XTest.Tests
             }));
             Run(m_Form, "OnRibbonOptions");
             Assert.Equal("Alice", Get(Dialogs[0], "m_LocalName"));
+        }
+    
+        [Fact]
+        public void AnnouncementIsPlayedAndTheRecordingPlayedBack()
+        {
+            CallDialog Caller = Dialogs[0];
+            CallDialog Callee = Dial(Caller, "200");
+            Answer(Caller, Callee);
+            Control Play = (Control)Get(Caller, "ButtonPlayDefault");
+            Control PlayRecorded = (Control)Get(Callee, "ButtonPlayRecorded");
+            Run(Callee, "OnButtonRecord");
+            Run(Caller, "OnButtonPlayDefault");
+            Assert.Equal(Properties.Resources.ButtonTextStopPlay, Play.Text);
+            WaitFor(() => ((ProgressBar)Get(Callee, "RxVoiceMeter")).Value > 0);
+            WaitFor(() => Play.Text != Properties.Resources.ButtonTextStopPlay);
+            Run(Callee, "OnButtonRecord");
+            Assert.True(PlayRecorded.Enabled);
+
+            Run(Callee, "OnButtonPlayRecorded");
+            Assert.Equal(Properties.Resources.ButtonTextStopPlayRecorded, PlayRecorded.Text);
+            WaitFor(() => ((ProgressBar)Get(Caller, "RxVoiceMeter")).Value > 0);
+            WaitFor(() => PlayRecorded.Text != Properties.Resources.ButtonTextStopPlayRecorded);
+        }
+
+        [Fact]
+        public void SpeakerPlaysTheFarEndIntoTheWaveDevice()
+        {
+            CallDialog Caller = Dialogs[0];
+            CallDialog Callee = Dial(Caller, "200");
+            Answer(Caller, Callee);
+            Run(Callee, "OnButtonSpeaker");
+            Run(Caller, "OnButtonPlayDefault");
+            Control Play = (Control)Get(Caller, "ButtonPlayDefault");
+            WaitFor(() => Play.Text != Properties.Resources.ButtonTextStopPlay);
+            m_Form.Close();
+
+            string[] Files = Directory.GetFiles(m_SpeakerFolder, "*.wav");
+            Assert.Single(Files);
+            byte[] Heard = File.ReadAllBytes(Files[0]);
+            Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(Heard, 0, 4));
+            Assert.True(BitConverter.ToInt32(Heard, 40) >= 16000);
+        }
+
+        [Fact]
+        public void FaxSentIsReceivedAndPreviewed()
+        {
+            string Document = Path.Combine(m_SpeakerFolder, "page.tif");
+            using (System.Drawing.Bitmap Page = new System.Drawing.Bitmap(1728, 400))
+            {
+                using (System.Drawing.Graphics Paper = System.Drawing.Graphics.FromImage(Page))
+                    Paper.Clear(System.Drawing.Color.White);
+                Page.Save(Document, System.Drawing.Imaging.ImageFormat.Tiff);
+            }
+            m_Form.GetType().GetMethod("AddFaxDocuments", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, new object[] { new string[] { Document } });
+            Properties.Settings.Default.IncomingAnswerFax = true;
+            CallDialog Sender = Dialogs[0];
+            Run(Sender, "OnButtonMediaFax");
+            DialPad Pad = (DialPad)Get(Sender, "ControlCall");
+            Pad.Number = "200";
+            Run(Pad, "OnButtonDial", Get(Pad, "ButtonSendFax"));
+            CallDialog Receiver = Offered("200");
+            Run(Panel(Receiver), "OnButtonAnswer");
+
+            WaitFor(() => Sender.Idle && Receiver.Idle, 20000);
+            Assert.Equal(Properties.Resources.FaxStatusSuccess, ((Label)Get(Receiver, "LabelValueStatus")).Text);
+            Assert.NotNull(((PictureBox)Get(Receiver, "FaxImageProgress")).Image);
+            Assert.True(((Control)Get(Receiver, "ButtonViewFax")).Visible);
+        }
+
+        [Fact]
+        public void QualityViewAndCallDetailsFillDuringACall()
+        {
+            Properties.Settings.Default.QualityRefresh = (uint)ConfigOptions.RefreshInterval.High;
+            CallDialog Caller = Dialogs[0];
+            CallDialog Callee = Dial(Caller, "200");
+            Answer(Caller, Callee);
+            Run(Caller, "OnButtonPlayDefault");
+            CustomControls.CallDetailsControl Details = (CustomControls.CallDetailsControl)Get(Callee, "CallDetails");
+            Label Loss = (Label)Get(Get(Callee, "DataQuality"), "LabelValueFour");
+            WaitFor(() => Details.RxCodec == Properties.Resources.CodecG711alaw && Loss.Text == "0 / 0");
+            Assert.Contains("200", Details.ToHeader);
         }
     }
 }
