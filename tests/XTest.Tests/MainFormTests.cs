@@ -281,10 +281,7 @@ namespace XTest.Tests
             Properties.Settings.Default.IncomingAnswerFax = true;
             CallDialog Sender = Dialogs[0];
             Run(Sender, "OnButtonMediaFax");
-            DialPad Pad = (DialPad)Get(Sender, "ControlCall");
-            Pad.Number = "200";
-            Run(Pad, "OnButtonDial", Get(Pad, "ButtonSendFax"));
-            CallDialog Receiver = Offered("200");
+            CallDialog Receiver = Dial(Sender, "200");
             Run(Panel(Receiver), "OnButtonAnswer");
 
             WaitFor(() => Sender.Idle && Receiver.Idle, 20000);
