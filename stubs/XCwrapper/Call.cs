@@ -354,30 +354,7 @@ namespace XCsdk.net.Simulation
             Sim.Calls.Remove(Handle);
         }
 
-        // Hooks for the media of the call (XCwrapper.Media.cs) and the other features (CallExtras.cs).
-        // Audio passes between the ends as 8 kHz 16-bit linear samples, one 20 ms frame at a time.
-
-        /// <summary>Audio reaching this call from the line; whatever carries audio to a call calls Deliver.</summary>
-        internal event Action<short[]> Delivered;
-
-        internal void Deliver(short[] Samples)
-        {
-            if (Delivered != null)
-                Delivered(Samples);
-        }
-
-        /// <summary>Sends audio from this end: the far end hears it while both ends are connected.</summary>
-        internal void Transmit(short[] Samples)
-        {
-            if (State == CallState.Connected && Far != null && Far.State == CallState.Connected)
-                Far.Deliver(Samples);
-        }
-
-        /// <summary>
-        /// The fax documents still to send, each a list of files: the fax sender takes them in
-        /// order (FaxDocumentSent after each), and AppendFax adds to them.
-        /// </summary>
-        internal readonly List<List<string>> FaxDocuments = new List<List<string>>();
+        // Hooks for the features of CallExtras.cs.
 
         /// <summary>Runs after each change of state that the call reports.</summary>
         partial void StateChanged();

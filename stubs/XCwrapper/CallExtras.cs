@@ -1,7 +1,7 @@
 // Stand-in for the SDK's native library: what calls on the simulated lines do besides being
-// placed, taken, held and transferred (their audio, collected DTMF digits, line interconnect,
-// call timer, consultation calls, data and SIP INFO messages), the line devices' layer status, and
-// the clock that paces the audio.
+// placed, taken, held and transferred (their audio features, collected DTMF digits, line
+// interconnect, call timer, consultation calls, data and SIP INFO messages), and the line
+// devices' layer status.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +18,7 @@ namespace XCsdk.net.Simulation
         Alarm m_Timer;
         /// <summary>The call this one is interconnected with, null while there is none.</summary>
         internal Call Li;
-        internal bool LiRx, RxData, ReportSipInfo;
+        internal bool LiRx, RxEnabled, ReportSipInfo;
         internal double LiGain = 1;
         internal Conference Conference;
 
@@ -61,7 +61,7 @@ namespace XCsdk.net.Simulation
                 {
                     Li.Transmit(Sound.Scale(Samples, LiGain));
                     if (LiRx)
-                        m_Sound.Receive(Sound.Encode(Samples, AudioFormat.Raw_PCM_8K16BitMono));
+                        Receive(Sound.Encode(Samples, AudioFormat.Raw_PCM_8K16BitMono));
                 }
                 if (Conference != null)
                     Conference.Heard(this, Samples);
@@ -184,10 +184,17 @@ namespace XCsdk.net.Simulation
         {
             if (State != CallState.Connected || Far == null || Far.State != CallState.Connected)
                 return ReturnCode.ErrorInvalidState;
-            if (Far.RxData)
-                Far.Sound.Receive(Data);
+            if (Far.RxEnabled)
+                Far.Receive(Data);
             Post(Event.DataSent, DataHandle);
             return ReturnCode.Success;
+        }
+
+        /// <summary>Received data for ReceiveData, with DataAvailable.</summary>
+        void Receive(byte[] Data)
+        {
+            RxData.AddRange(Data);
+            Post(Event.DataAvailable, (uint)RxData.Count);
         }
 
         /// <summary>
@@ -363,42 +370,11 @@ namespace XCsdk.net.Simulation
         internal static readonly Dictionary<IntPtr, Conference> Conferences = new Dictionary<IntPtr, Conference>();
         /// <summary>Set while audio passes on through an interconnect or conference, so it passes on no further.</summary>
         internal static bool Forwarding;
-        static readonly List<Sound> s_Senders = new List<Sound>();
-        static Timer s_Clock;
 
         internal static Conference GetConference(IntPtr hdConf)
         {
             Conference conference;
             return Conferences.TryGetValue(hdConf, out conference) ? conference : null;
-        }
-
-        /// <summary>Has the clock tick the sound every 20 ms until it has nothing more to send.</summary>
-        internal static void Sending(Sound Sound)
-        {
-            if (!s_Senders.Contains(Sound))
-                s_Senders.Add(Sound);
-            if (s_Clock != null)
-                return;
-            Timer clock = null;
-            clock = new Timer(State =>
-            {
-                lock (Lock)
-                {
-                    if (clock != s_Clock)
-                        return;
-                    foreach (Sound sender in s_Senders.ToList())
-                    {
-                        if (!sender.Tick())
-                            s_Senders.Remove(sender);
-                    }
-                    if (s_Senders.Count == 0)
-                    {
-                        s_Clock.Dispose();
-                        s_Clock = null;
-                    }
-                }
-            }, null, 20, 20);
-            s_Clock = clock;
         }
     }
 

@@ -19,6 +19,8 @@ namespace XCsdk.net.Simulation
         internal ConferenceRight DefRights = ConferenceRight.ListenSpeak;
         internal ConferenceSupervisor Supervisor;
         internal bool RxData;
+        /// <summary>What the members said while RxData is on, not yet read with ReceiveAudio.</summary>
+        internal readonly List<short> RxAudio = new List<short>();
         internal readonly Sound Sound;
         /// <summary>Stands for the application in the event queue, so that a destroyed conference gets no more events.</summary>
         readonly App m_Events;
@@ -115,7 +117,10 @@ namespace XCsdk.net.Simulation
             }
             Sound.Hear(Samples);
             if (RxData)
-                Sound.Receive(Sound.Encode(Samples, AudioFormat.Raw_PCM_8K16BitMono));
+            {
+                RxAudio.AddRange(Samples);
+                Post(Event.DataAvailable, (uint)RxAudio.Count);
+            }
         }
     }
 }

@@ -25,10 +25,12 @@ namespace XCsdk.net.Simulation
         readonly Action<short[]> m_Send;
         readonly Action<Event, uint> m_Post;
         internal double PlayGain = 1, RecordGain = 1;
-        /// <summary>The clips being sent, each with the bytes of a sample in its format.</summary>
-        readonly List<KeyValuePair<short[], int>> m_Clips = new List<KeyValuePair<short[], int>>();
-        int m_Clip, m_At;
-        bool m_Paused;
+        /// <summary>The time sending began, and the frames sent since (while anything is sent).</summary>
+        long m_Start, m_Frames;
+        /// <summary>The voice clips being sent, the place in them, and the frames of voice sent and allowed (0: any).</summary>
+        List<short[]> m_Clips = new List<short[]>();
+        int m_Clip, m_At, m_VoiceFrames, m_MaxFrames;
+        bool m_Paused, m_Continuous;
         double[] m_Tone;
         long m_ToneAt, m_ToneLeft;
         string m_File;
@@ -44,19 +46,11 @@ namespace XCsdk.net.Simulation
         uint m_MinDuration;
         ToneDetectorResults m_Candidate;
         internal ToneDetectorResults? Result;
-        /// <summary>Received data and audio the application fetches after DataAvailable.</summary>
-        internal readonly List<byte> Rx = new List<byte>();
 
         internal Sound(Action<short[]> Send, Action<Event, uint> Post)
         {
             m_Send = Send;
             m_Post = Post;
-        }
-
-        internal void Receive(byte[] Data)
-        {
-            Rx.AddRange(Data);
-            m_Post(Event.DataAvailable, (uint)Data.Length);
         }
 
         // Sending
@@ -66,17 +60,54 @@ namespace XCsdk.net.Simulation
             get { return m_Clips.Count > 0; }
         }
 
-        /// <summary>Adds audio to what is being sent (StartOffset and Duration in bytes), and starts sending where nothing was.</summary>
-        internal ReturnCode Append(byte[] Data, AudioFormat Format, uint StartOffset, uint Duration)
+        /// <summary>The clock starts counting frames where nothing was being sent.</summary>
+        void Begin()
         {
-            int start = (int)Math.Min(StartOffset, (uint)Data.Length);
-            int length = (int)Math.Min((Duration == 0) ? uint.MaxValue : Duration, (uint)(Data.Length - start));
-            m_Clips.Add(new KeyValuePair<short[], int>(Decode(Data.Skip(start).Take(length).ToArray(), Format), Width(Format)));
-            Sim.Sending(this);
+            if (!Sending && m_Tone == null)
+            {
+                m_Start = Sim.Now;
+                m_Frames = 0;
+            }
+        }
+
+        /// <summary>
+        /// Sends the clips one after the other in place of any being sent: ended with
+        /// SendVoiceEnded, after MaxSeconds (0: no limit) too; continuous clips start again with
+        /// SendVoiceRestarted.
+        /// </summary>
+        internal ReturnCode Play(List<short[]> Clips, bool Continuous, uint MaxSeconds)
+        {
+            Begin();
+            m_Clips = Clips;
+            m_Clip = m_At = m_VoiceFrames = 0;
+            m_MaxFrames = (int)MaxSeconds * Rate / Frame;
+            m_Continuous = Continuous;
+            m_Paused = false;
             return ReturnCode.Success;
         }
 
-        /// <summary>Pauses or continues the voice; continuing raises SendVoiceRestarted.</summary>
+        /// <summary>Adds a clip to those being sent, or sends it where none are.</summary>
+        internal ReturnCode Append(short[] Clip)
+        {
+            if (Clip == null || Clip.Length == 0)
+                return ReturnCode.ErrorInvalidState;
+            if (!Sending)
+                return Play(new List<short[]> { Clip }, false, 0);
+            m_Clips.Add(Clip);
+            return ReturnCode.Success;
+        }
+
+        /// <summary>Stops the clips, with SendVoiceCanceled.</summary>
+        internal ReturnCode Stop()
+        {
+            if (!Sending)
+                return ReturnCode.ErrorInvalidState;
+            m_Clips = new List<short[]>();
+            m_Post(Event.SendVoiceCanceled, 0);
+            return ReturnCode.Success;
+        }
+
+        /// <summary>Pauses or continues the clips; continuing raises SendVoiceRestarted.</summary>
         internal ReturnCode Pause(bool Pause)
         {
             if (!Sending || m_Paused == Pause)
@@ -90,17 +121,16 @@ namespace XCsdk.net.Simulation
         internal ReturnCode GetPosition(ref VoicePosition Position)
         {
             Position.FileNameId = Sending ? (uint)m_Clip + 1 : 0;
-            Position.Offset = Sending ? (uint)(m_At * m_Clips[m_Clip].Value) : 0;
+            Position.Offset = Sending ? (uint)m_At * 2 : 0;
             return ReturnCode.Success;
         }
 
         /// <summary>Moves to a place ahead of (Forward) or behind the one being sent.</summary>
         internal ReturnCode Seek(VoicePosition Position, bool Forward)
         {
-            int clip = (int)Position.FileNameId - 1;
-            int at = (clip < 0 || clip >= m_Clips.Count) ? -1 : (int)Position.Offset / m_Clips[clip].Value;
+            int clip = (int)Position.FileNameId - 1, at = (int)Position.Offset / 2;
             int order = (clip != m_Clip) ? clip.CompareTo(m_Clip) : at.CompareTo(m_At);
-            if (at < 0 || at >= m_Clips[clip].Key.Length || (order != 0 && (order > 0) != Forward))
+            if (clip < 0 || clip >= m_Clips.Count || at >= m_Clips[clip].Length || (order != 0 && (order > 0) != Forward))
                 return ReturnCode.ErrorInvalidState;
             m_Clip = clip;
             m_At = at;
@@ -112,10 +142,10 @@ namespace XCsdk.net.Simulation
         {
             if ((uint)Tone == 0 || (uint)Tone >= s_Tones.Length)
                 return ReturnCode.ErrorInvalidState;
+            Begin();
             m_Tone = s_Tones[(int)Tone];
             m_ToneAt = 0;
             m_ToneLeft = (MaxSeconds == 0) ? -1L : MaxSeconds * Rate;
-            Sim.Sending(this);
             return ReturnCode.Success;
         }
 
@@ -128,38 +158,61 @@ namespace XCsdk.net.Simulation
             return ReturnCode.Success;
         }
 
-        /// <summary>Sends the next frame of voice and tone; false once nothing is left to send.</summary>
-        internal bool Tick()
+        /// <summary>Sends the frames due by the time.</summary>
+        internal void Tick(long Now)
         {
-            short[] frame = new short[Frame];
+            while ((Sending || m_Tone != null) && m_Frames < (Now - m_Start) / 20)
+                SendFrame();
+        }
+
+        /// <summary>
+        /// Sends the next 20 ms of voice and tone; the last frame of voice without a tone holds
+        /// only the samples left.
+        /// </summary>
+        void SendFrame()
+        {
+            m_Frames++;
+            List<short> frame = new List<short>(Frame);
             bool voice = Sending && !m_Paused;
-            for (int n = 0; voice && n < Frame; ++n)
+            while (voice && frame.Count < Frame && m_Clip < m_Clips.Count)
             {
-                for (; m_Clip < m_Clips.Count && m_At >= m_Clips[m_Clip].Key.Length; m_At = 0)
-                    ++m_Clip;
-                if (m_Clip == m_Clips.Count)
-                    break;
-                frame[n] = m_Clips[m_Clip].Key[m_At++];
+                int count = Math.Min(Frame - frame.Count, m_Clips[m_Clip].Length - m_At);
+                frame.AddRange(m_Clips[m_Clip].Skip(m_At).Take(count));
+                m_At += count;
+                if (m_At == m_Clips[m_Clip].Length)
+                {
+                    m_At = 0;
+                    m_Clip++;
+                    if (m_Clip == m_Clips.Count && m_Continuous)
+                    {
+                        m_Clip = 0;
+                        m_Post(Event.SendVoiceRestarted, 0);
+                    }
+                }
             }
             for (int n = 0; m_Tone != null && n < Frame; ++n, ++m_ToneAt)
-                frame[n] = Clip16(frame[n] + m_Tone.Sum(f => 6000 * Math.Sin(2 * Math.PI * f * m_ToneAt / Rate)));
-            if (voice || m_Tone != null)
-                m_Send(Scale(frame, PlayGain));
-            if (m_Clip == m_Clips.Count && Sending)
             {
-                m_Clips.Clear();
-                m_Clip = m_At = 0;
+                double tone = m_Tone.Sum(f => 6000 * Math.Sin(2 * Math.PI * f * m_ToneAt / Rate));
+                if (n < frame.Count)
+                    frame[n] = Clip16(frame[n] + tone);
+                else
+                    frame.Add(Clip16(tone));
+            }
+            if (frame.Count > 0)
+                m_Send(Scale(frame.ToArray(), PlayGain));
+            if (voice && (m_Clip == m_Clips.Count || ++m_VoiceFrames == m_MaxFrames))
+            {
+                m_Clips = new List<short[]>();
                 m_Post(Event.SendVoiceEnded, 0);
             }
             if (m_ToneLeft > 0 && (m_ToneLeft -= Frame) <= 0)
                 StopTone();
-            return Sending || m_Tone != null;
         }
 
         /// <summary>Ends sending, recording and detecting when the call ends.</summary>
         internal void End()
         {
-            m_Clips.Clear();
+            m_Clips = new List<short[]>();
             m_Tone = null;
             m_Detect = 0;
             ReportTones = false;
@@ -168,16 +221,18 @@ namespace XCsdk.net.Simulation
 
         // Recording
 
-        /// <summary>Records into the file for MaxSeconds (0: until stopped); an appended file must hold audio in the format asked.</summary>
+        /// <summary>
+        /// Records into the file for MaxSeconds (0: until stopped); appending keeps the audio of
+        /// a WAV file there, in the format asked.
+        /// </summary>
         internal ReturnCode Record(string Filename, AudioFormat Format, uint MaxSeconds, bool Append)
         {
-            AudioFormat format = Format;
-            byte[] kept = (Append && File.Exists(Filename)) ? ReadWave(Filename, out format) : new byte[0];
-            if (m_Recorded != null || kept == null || format != Format || !Write(Filename, new byte[0]))
+            short[] kept = (Append && File.Exists(Filename)) ? Call.ReadVoice(Filename) : new short[0];
+            if (m_Recorded != null || kept == null || !Write(Filename, new byte[0]))
                 return ReturnCode.ErrorInvalidState;
             m_File = Filename;
             m_Format = Format;
-            m_Recorded = new List<byte>(kept);
+            m_Recorded = new List<byte>(Encode(kept, Format));
             m_RecordPaused = false;
             m_RecordAlarm = (MaxSeconds == 0) ? null : new Alarm(MaxSeconds * 1000, () => StopRecording(RecordEndReason.MaxRecordTime));
             return ReturnCode.Success;
@@ -206,7 +261,8 @@ namespace XCsdk.net.Simulation
                 return ReturnCode.ErrorInvalidState;
             if (m_RecordAlarm != null)
                 m_RecordAlarm.Stop();
-            int width = Width(m_Format), tag = (m_Format == AudioFormat.Raw_aLaw8K8BitMono) ? 6 : (m_Format == AudioFormat.Raw_uLaw8K8BitMono) ? 7 : 1;
+            int width = (m_Format == AudioFormat.Raw_PCM_8K16BitMono) ? 2 : 1;
+            int tag = (m_Format == AudioFormat.Raw_aLaw8K8BitMono) ? 6 : (m_Format == AudioFormat.Raw_uLaw8K8BitMono) ? 7 : 1;
             byte[] header = new uint[] { 0x46464952u, 36u + (uint)m_Recorded.Count, 0x45564157u, 0x20746d66u, 16u, (uint)(tag | 1 << 16), Rate, (uint)(Rate * width),
                 (uint)(width | 8 * width << 16), 0x61746164u, (uint)m_Recorded.Count }.SelectMany(u => BitConverter.GetBytes(u)).ToArray();
             Write(m_File, header.Concat(m_Recorded).ToArray());
@@ -226,28 +282,6 @@ namespace XCsdk.net.Simulation
             {
                 return false;
             }
-        }
-
-        /// <summary>The data of an 8 kHz mono WAV file and its format; null where it is none of the formats.</summary>
-        internal static byte[] ReadWave(string Filename, out AudioFormat Format)
-        {
-            Format = AudioFormat.Raw_PCM_8K16BitMono;
-            byte[] file = File.ReadAllBytes(Filename);
-            int tag = 0, bits = 0;
-            for (int at = 12; file.Length >= 12 && BitConverter.ToUInt32(file, 8) == 0x45564157 && at + 8 <= file.Length; at += 8 + Math.Max(0, BitConverter.ToInt32(file, at + 4)))
-            {
-                if (BitConverter.ToUInt32(file, at) == 0x20746d66)
-                {
-                    tag = BitConverter.ToUInt16(file, at + 8);
-                    bits = BitConverter.ToUInt16(file, at + 22);
-                }
-                else if (BitConverter.ToUInt32(file, at) == 0x61746164 && (tag == 6 || tag == 7 || (tag == 1 && (bits == 8 || bits == 16))))
-                {
-                    Format = (tag == 6) ? AudioFormat.Raw_aLaw8K8BitMono : (tag == 7) ? AudioFormat.Raw_uLaw8K8BitMono : (bits == 8) ? AudioFormat.Raw_PCM_8K8BitMono : Format;
-                    return file.Skip(at + 8).Take(BitConverter.ToInt32(file, at + 4)).ToArray();
-                }
-            }
-            return null;
         }
 
         // Hearing
@@ -365,47 +399,13 @@ namespace XCsdk.net.Simulation
             return (step == 0) ? 0 : Math.Pow(10, 3 * (step - (int)Volume.Normal) / 20.0);
         }
 
-        static int Width(AudioFormat Format)
-        {
-            return (Format == AudioFormat.Raw_PCM_8K16BitMono) ? 2 : 1;
-        }
-
         internal static byte[] Encode(short[] Samples, AudioFormat Format)
         {
-            return (Format == AudioFormat.Raw_PCM_8K16BitMono) ? Samples.SelectMany(s => BitConverter.GetBytes(s)).ToArray()
-                : Samples.Select(s => (Format == AudioFormat.Raw_PCM_8K8BitMono) ? (byte)((s >> 8) + 128) : G711(s, Format == AudioFormat.Raw_aLaw8K8BitMono)).ToArray();
-        }
-
-        static short[] Decode(byte[] Data, AudioFormat Format)
-        {
-            if (Format == AudioFormat.Raw_PCM_8K16BitMono)
-                return Enumerable.Range(0, Data.Length / 2).Select(i => BitConverter.ToInt16(Data, 2 * i)).ToArray();
-            return Data.Select(b => (Format == AudioFormat.Raw_PCM_8K8BitMono) ? (short)((b - 128) << 8) : G711(b, Format == AudioFormat.Raw_aLaw8K8BitMono)).ToArray();
-        }
-
-        /// <summary>
-        /// G.711 A-law or µ-law of a sample: the sign, a segment of 3 bits and 4 bits within it,
-        /// with every other bit (A-law) or all bits (µ-law) inverted.
-        /// </summary>
-        static byte G711(short Sample, bool ALaw)
-        {
-            int value = ALaw ? Sample >> 3 : Math.Min(Math.Abs(Sample >> 2), 8159) + 33, sign = ((Sample >= 0) == ALaw) ? 0x80 : 0;
-            value = ALaw ? ((Sample < 0) ? -value - 1 : value) : value;
-            int segment = 0;
-            while (segment < 8 && value >= (ALaw ? 0x20 : 0x40) << segment)
-                ++segment;
-            int code = (segment >= 8) ? 0x7F : (segment << 4) | ((ALaw && segment < 2 ? value >> 1 : value >> (segment + (ALaw ? 0 : 1))) & 0x0F);
-            return (byte)((code | sign) ^ (ALaw ? 0x55 : 0xFF));
-        }
-
-        static short G711(byte Code, bool ALaw)
-        {
-            int code = Code ^ (ALaw ? 0x55 : 0xFF), segment = (code & 0x70) >> 4, value;
-            if (ALaw)
-                value = (((code & 0x0F) << 4) + ((segment == 0) ? 8 : 0x108)) << Math.Max(segment - 1, 0);
-            else
-                value = ((((code & 0x0F) << 3) + 0x84) << segment) - 0x84;
-            return (short)((((code & 0x80) != 0) == ALaw) ? value : -value);
+            int width = (Format == AudioFormat.Raw_PCM_8K16BitMono) ? 2 : 1;
+            byte[] data = new byte[Samples.Length * width];
+            for (int i = 0; i < Samples.Length; i++)
+                G711.Encode(Samples[i], Format, data, i * width);
+            return data;
         }
     }
 }

@@ -144,28 +144,15 @@ namespace XCsdk.net
 
         public static ReturnCode AppendVoice(IntPtr hdCall, ref VoiceDescriptorMemory Descriptor)
         {
-            VoiceDescriptorMemory voice = Descriptor;
-            if (voice.pBuffer == IntPtr.Zero)
-                return ReturnCode.ErrorInvalidState;
-            byte[] data = new byte[voice.DataLength];
-            Marshal.Copy(voice.pBuffer, data, 0, data.Length);
-            return OnSound(hdCall, true, s => s.Append(data, voice.DataFormat, voice.StartOffset, voice.Duration));
+            short[] clip = Call.ReadVoice((object)Descriptor);
+            return OnSound(hdCall, true, s => s.Append(clip));
         }
 
-        /// <summary>A WAV file is sent in its own format, any other file as raw audio in the descriptor's format.</summary>
+        /// <summary>Sends a WAV file (8 kHz mono; A-law, µ-law, 8 or 16 bit PCM).</summary>
         public static ReturnCode AppendVoice(IntPtr hdCall, ref VoiceDescriptorFile Descriptor)
         {
-            VoiceDescriptorFile voice = Descriptor;
-            if (string.IsNullOrEmpty(voice.FileName) || !File.Exists(voice.FileName))
-                return ReturnCode.ErrorInvalidState;
-            AudioFormat format;
-            byte[] data = Sound.ReadWave(voice.FileName, out format);
-            if (data == null)
-            {
-                data = File.ReadAllBytes(voice.FileName);
-                format = voice.DataFormat;
-            }
-            return OnSound(hdCall, true, s => s.Append(data, format, voice.StartOffset, voice.Duration));
+            short[] clip = Call.ReadVoice(Descriptor.FileName);
+            return OnSound(hdCall, true, s => s.Append(clip));
         }
 
         public static ReturnCode PauseSend(IntPtr hdCall) { return OnSound(hdCall, false, s => s.Pause(true)); }
@@ -281,40 +268,27 @@ namespace XCsdk.net
         }
 
         /// <summary>Data the far end sends while this is off is not received.</summary>
-        public static ReturnCode EnableRxData(IntPtr hdCall, bool bEnable) { return OnCall(hdCall, c => { c.RxData = bEnable; return ReturnCode.Success; }); }
-
-        /// <summary>The data received (and the interconnect's audio where LIEnableRxData is on); ErrorNoDataAvailable where there is none.</summary>
-        public static ReturnCode ReceiveData(IntPtr hdCall, byte[] Data, uint Capacity, out uint Received)
-        {
-            int count = 0;
-            ReturnCode rc = OnCall(hdCall, c =>
-            {
-                count = (int)Math.Min(Math.Min(Capacity, (uint)Data.Length), (uint)c.Sound.Rx.Count);
-                c.Sound.Rx.CopyTo(0, Data, 0, count);
-                c.Sound.Rx.RemoveRange(0, count);
-                return (count == 0) ? ReturnCode.ErrorNoDataAvailable : ReturnCode.Success;
-            });
-            Received = (uint)count;
-            return rc;
-        }
+        public static ReturnCode EnableRxData(IntPtr hdCall, bool bEnable) { return OnCall(hdCall, c => { c.RxEnabled = bEnable; return ReturnCode.Success; }); }
 
         // Fax documents appended during a send
 
         public static ReturnCode AppendFax(IntPtr hdCall, string Filename, FaxFormat Format, bool bNewDocument) { return AppendFaxFiles(hdCall, 1, new[] { Filename }, Format, bNewDocument); }
 
         /// <summary>
-        /// Adds the files of a connected fax call to its last document still to send, or as a
-        /// new document.
+        /// Adds TIFF files to the last document still to send after the one SendFax gave, or as
+        /// a new document (as one where none is left to send).
         /// </summary>
         public static ReturnCode AppendFaxFiles(IntPtr hdCall, int Count, string[] Files, FaxFormat Format, bool bNewDocument)
         {
+            string[] files = (Files == null || Count <= 0) ? new string[0] : Files.Take(Count).ToArray();
+            bool valid = files.Length > 0 && Tiff.Read(files) != null;
             return OnCall(hdCall, c =>
             {
-                if (c.Type != CallType.Fax || c.State != CallState.Connected || Files == null || Count <= 0 || Count > Files.Length || !Files.Take(Count).All(File.Exists))
+                if (!valid || c.FaxDocument == null || c.State != CallState.Connected)
                     return ReturnCode.ErrorInvalidState;
                 if (bNewDocument || c.FaxDocuments.Count == 0)
                     c.FaxDocuments.Add(new System.Collections.Generic.List<string>());
-                c.FaxDocuments[c.FaxDocuments.Count - 1].AddRange(Files.Take(Count));
+                c.FaxDocuments[c.FaxDocuments.Count - 1].AddRange(files);
                 return ReturnCode.Success;
             });
         }
@@ -498,7 +472,7 @@ namespace XCsdk.net
             });
         }
 
-        /// <summary>While enabled, what the members say reaches the application as 16-bit audio with DataAvailable.</summary>
+        /// <summary>While enabled, what the members say reaches the application, read with ReceiveAudio.</summary>
         public static ReturnCode ConferenceEnableRxData(IntPtr hdConf, bool bEnable) { return OnConference(hdConf, c => { c.RxData = bEnable; return ReturnCode.Success; }); }
 
         public static bool IsConferenceMaster(IntPtr hdConf, IntPtr hdCall)
@@ -524,7 +498,7 @@ namespace XCsdk.net
         public static ReturnCode LIConnect(IntPtr hdCall, IntPtr hdOther) { return OnCall(hdCall, c => c.Link(Sim.GetCall(hdOther))); }
         public static ReturnCode LIDisconnect(IntPtr hdCall, bool bDisconnectCalls) { return OnCall(hdCall, c => c.Unlink(bDisconnectCalls)); }
 
-        /// <summary>While enabled, what the call passes into the interconnect reaches the application as 16-bit audio with DataAvailable.</summary>
+        /// <summary>While enabled, what the call passes into the interconnect reaches the application as 16-bit audio, read with ReceiveData.</summary>
         public static ReturnCode LIEnableRxData(IntPtr hdCall, bool bEnable) { return OnCall(hdCall, c => { c.LiRx = bEnable; return ReturnCode.Success; }); }
 
         // SIP extras

@@ -165,8 +165,8 @@ namespace XTest.Tests
             Assert.Equal(position.Offset, BitConverter.ToUInt32(wave, 40));
             Assert.InRange(Enumerable.Range(0, wave.Length / 2 - 22).Max(i => BitConverter.ToInt16(wave, 44 + 2 * i)), 3900, 4100);
 
-            Assert.Throws<XCsdkException>(() => call[1].RecordAppendVoiceFile(file, AudioFormat.Raw_aLaw8K8BitMono, 0));
             call[1].RecordAppendVoiceFile(file, AudioFormat.Raw_PCM_8K16BitMono, 1);
+            Assert.Throws<XCsdkException>(() => call[1].RecordVoiceFile(file, AudioFormat.Raw_PCM_8K16BitMono, 0));
             call[1].PauseRecording();
             call[1].ContinueRecording();
             call[0].AppendVoice(ref voice);
@@ -235,7 +235,8 @@ namespace XTest.Tests
             call[0].Expect("DataSent 7");
             byte[] data = new byte[8];
             uint received;
-            Assert.Throws<XCsdkException>(() => call[1].ReceiveData(data, out received));
+            call[1].ReceiveData(data, out received);
+            Assert.Equal(0u, received);
             call[1].EnableRxData(true);
             call[0].SendData(new byte[] { 4, 5, 6 }, 2, 8);
             call[1].Expect("DataAvailable");
@@ -244,15 +245,19 @@ namespace XTest.Tests
         }
 
         [Fact]
-        public void FaxFilesAreAppendedToAConnectedFaxCallOnly()
+        public void FaxDocumentsAppendedDuringTheSendFollowIt()
         {
-            Probe[] call = Answered("200");
-            string page = Path.GetTempFileName();
-            Assert.Throws<XCsdkException>(() => call[0].AppendFax(page, FaxFormat.Autodetect, true));
-            call[0].SetCallTypeFax("", "", FaxMaxSpeed.Automatic, FaxOptions.Default);
-            call[0].AppendFax(page, FaxFormat.Autodetect, true);
-            call[0].AppendFaxFiles(new[] { page, page }, FaxFormat.Autodetect, false);
-            File.Delete(page);
+            Party[] call = ConnectFax(false);
+            string more = Path.GetTempFileName();
+            File.WriteAllBytes(more, Convert.FromBase64String(TwoPages));
+            Assert.Throws<XCsdkException>(() => call[0].Call.AppendFax(more, FaxFormat.Autodetect, true));
+            SendTwoPages(call[0], call[1]);
+            call[0].Call.AppendFaxFiles(new[] { more }, FaxFormat.Autodetect, true);
+            call[0].Expect("FaxDocumentSent");
+            call[0].Expect("FaxDocumentSent");
+            call[0].Expect("FaxSent Called 4");
+            call[1].Expect("FaxReceived Caller 4");
+            File.Delete(more);
         }
 
         [Fact]
@@ -356,7 +361,10 @@ namespace XTest.Tests
             second[0].ReportTones(true);
             first[0].SendContinuousTone(ContinuousTone.DialTone, 1);
             second[0].Expect("ToneDetected DialTone");
-            first[1].Expect("DataAvailable");
+            byte[] data = new byte[320];
+            uint received;
+            first[1].ReceiveData(data, out received);
+            Assert.Equal(320u, received);
             first[1].LIDisconnect(false);
             second[1].Expect("LIDisconnected");
         }
