@@ -1,7 +1,7 @@
 // Stand-in for the SDK's XCwrapper: the Framework functions XTest's dialogs don't call, answered
 // by the simulated calls, conferences and line devices (CallExtras.cs, Sound.cs, Conference.cs).
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -287,7 +287,7 @@ namespace XCsdk.net
                 if (!valid || c.FaxDocument == null || c.State != CallState.Connected)
                     return ReturnCode.ErrorInvalidState;
                 if (bNewDocument || c.FaxDocuments.Count == 0)
-                    c.FaxDocuments.Add(new System.Collections.Generic.List<string>());
+                    c.FaxDocuments.Add(new List<string>());
                 c.FaxDocuments[c.FaxDocuments.Count - 1].AddRange(files);
                 return ReturnCode.Success;
             });
@@ -418,7 +418,7 @@ namespace XCsdk.net
             {
                 if (Type != ConferencePropertyType.Members || Buffer == null)
                     return ReturnCode.ErrorInvalidState;
-                foreach (var member in c.Members.Take((int)Math.Min(Size / size, (uint)Buffer.Length)))
+                foreach (KeyValuePair<Call, ConferenceRight> member in c.Members.Take((int)Math.Min(Size / size, (uint)Buffer.Length)))
                 {
                     Buffer[count++] = new ConferenceMemberInfo { haCall = member.Key.AppHandle, hdCall = member.Key.Handle, Rights = member.Value, bTalking = (member.Value & ConferenceRight.Speak) != 0 };
                 }
