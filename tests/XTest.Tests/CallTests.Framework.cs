@@ -165,13 +165,15 @@ namespace XTest.Tests
             Assert.Equal(position.Offset, BitConverter.ToUInt32(wave, 40));
             Assert.InRange(Enumerable.Range(0, wave.Length / 2 - 22).Max(i => BitConverter.ToInt16(wave, 44 + 2 * i)), 3900, 4100);
 
-            call[1].RecordAppendVoiceFile(file, AudioFormat.Raw_PCM_8K16BitMono, 1);
+            call[1].RecordAppendVoiceFile(file, AudioFormat.Raw_aLaw8K8BitMono, 1);
             Assert.Throws<XCsdkException>(() => call[1].RecordVoiceFile(file, AudioFormat.Raw_PCM_8K16BitMono, 0));
             call[1].PauseRecording();
             call[1].ContinueRecording();
             call[0].AppendVoice(ref voice);
             call[1].Expect("RecordVoiceEnded MaxRecordTime");
-            Assert.True(new FileInfo(file).Length > wave.Length + 8000);
+            byte[] appended = File.ReadAllBytes(file);
+            Assert.Equal(6, BitConverter.ToInt16(appended, 20));
+            Assert.True(appended.Length > 44 + (wave.Length - 44) / 2 + 7000);
             announcement.FreeBuffer();
             File.Delete(file);
         }
