@@ -225,7 +225,9 @@ namespace XTest
 					Dialog.AddController(Device.LineDev, Device.Name);
 				foreach (NumberPresentation Presentation in Enum.GetValues(typeof(NumberPresentation)))
 					Dialog.AddPresentationMode((uint)Presentation, Presentation.ToString());
-				foreach (uint Rate in new uint[] { 2400, 4800, 7200, 9600, 14400, 33600 })
+				// Rate 0 leaves the speed to the line (LineDevice.SetLineDeviceParamsFax).
+				Dialog.AddFaxTransmissionRate(0, "Automatic");
+				foreach (uint Rate in new uint[] { 2400, 4800, 7200, 9600, 14400, 28800, 33600 })
 					Dialog.AddFaxTransmissionRate(Rate, Rate.ToString());
 				foreach (ConfigOptions.FaxOutgoingMode Mode in Enum.GetValues(typeof(ConfigOptions.FaxOutgoingMode)))
 					Dialog.AddFaxOutgoingMode((uint)Mode, Mode.ToString());
