@@ -266,7 +266,18 @@ namespace XTest
 		private void AddFaxDocuments(string[] FileNames)
 		{
 			foreach (string FileName in FileNames)
-				m_FaxDocuments.Add(Path.GetFileName(FileName), "", File.ReadAllBytes(FileName));
+			{
+				byte[] Data = File.ReadAllBytes(FileName);
+				try
+				{
+					// The list shows each document's resolution; a file that is no image is left out.
+					using (System.Drawing.Image Page = System.Drawing.Image.FromStream(new MemoryStream(Data)))
+						m_FaxDocuments.Add(Path.GetFileName(FileName), string.Format(Resources.FaxResolutionFormat, Page.HorizontalResolution, Page.VerticalResolution), Data);
+				}
+				catch (ArgumentException)
+				{
+				}
+			}
 			foreach (CallDialog Dialog in CallDialogs)
 				Dialog.Documents = m_FaxDocuments.Documents;
 		}
@@ -277,7 +288,17 @@ namespace XTest
 		{
 			string FileName = WriteReport();
 			if (FileName != null)
-				Process.Start(FileName);
+			{
+				try
+				{
+					// The report opens with the shell's associated program, and failures are
+					// ignored, as for a received fax.
+					Process.Start(FileName);
+				}
+				catch
+				{
+				}
+			}
 		}
 		private string WriteReport()
 		{
