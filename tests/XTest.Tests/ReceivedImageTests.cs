@@ -1,6 +1,5 @@
+using System;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using Xunit;
 
 namespace XTest.Tests
@@ -8,26 +7,18 @@ namespace XTest.Tests
     public class ReceivedImageTests
     {
         [Fact]
-        public void DecodesTiffOnceAllPiecesAreWritten()
+        public void DecodesOnlyCompletePagesAtEveryLength()
         {
-            byte[] tiff;
-            using (Bitmap page = new Bitmap(64, 32))
-            using (MemoryStream stream = new MemoryStream())
-            {
-                page.Save(stream, ImageFormat.Tiff);
-                tiff = stream.ToArray();
-            }
+            // The first page's directory ends the first 222 bytes; the second page ends the file.
+            byte[] tiff = Convert.FromBase64String(CallTests.TwoPages);
             ReceivedImage received = new ReceivedImage();
             received.Reset();
-            int half = tiff.Length / 2;
-            received.WriteData(tiff, half);
-            Assert.False(received.Decode());
-
-            byte[] rest = new byte[tiff.Length - half];
-            System.Array.Copy(tiff, half, rest, 0, rest.Length);
-            received.WriteData(rest, rest.Length);
-            Assert.True(received.Decode());
-            Assert.Equal(new Size(64, 32), received.Image.Size);
+            for (int length = 1; length <= tiff.Length; length++)
+            {
+                received.WriteData(new[] { tiff[length - 1] }, 1);
+                Assert.Equal(length >= 222, received.Decode());
+                Assert.Equal((length < 222) ? (Size?)null : (length < tiff.Length) ? new Size(32, 12) : new Size(32, 24), received.Image?.Size);
+            }
         }
     }
 }
