@@ -1385,8 +1385,15 @@ namespace XTest
 						m_FaxPollingActive = true;
 						m_CallDirectionOutgoing = false;
 					}
+					// An answering call under polling sends the document selected in its list.
+					ISendFaxDocument PolledDocument = (!m_CallDirectionOutgoing && !m_FaxPollingActive && Info.bPollingActive && FaxDocumentList.SelectedItems.Count != 0) ? FaxDocumentList.SelectedItems[0].Tag as ISendFaxDocument : null;
+					if (PolledDocument != null)
+					{
+						m_FaxSendFileName = PolledDocument.Filename;
+						m_FaxSendPageCount = (uint)FaxDocumentPagesUpDown.Value;
+					}
 
-					if (m_CallDirectionOutgoing)
+					if (m_CallDirectionOutgoing || PolledDocument != null)
 					{
 						// Send fax from a file
 						if (m_FaxSendPageCount <= 1)

@@ -63,12 +63,19 @@ namespace XCsdk.net.Simulation
             return ReturnCode.Success;
         }
 
-        /// <summary>The caller sends, or under polling the answering end.</summary>
+        /// <summary>
+        /// The caller sends, or under polling the answering end. A connected voice call turned
+        /// to fax sends before its far end is a fax call: the far end hears the calling tone,
+        /// reported as DTMF 'X', and the session starts once it receives.
+        /// </summary>
         internal ReturnCode SendFax(Tiff Document)
         {
-            if (Document == null || !FaxConnected || Fax != null || FaxDocument != null || Outgoing == Polling)
+            bool calling = State == CallState.Connected && Type == CallType.Fax && Far != null && Far.State == CallState.Connected && Far.Type == CallType.Voice;
+            if (Document == null || !(FaxConnected || calling) || Fax != null || FaxDocument != null || Outgoing == Polling)
                 return ReturnCode.ErrorInvalidState;
             FaxDocument = Document;
+            if (calling && Far.ReportDtmf)
+                Far.Post(Event.DTMFReceived, 'X');
             FaxSession.Start(this, Far);
             return ReturnCode.Success;
         }

@@ -267,8 +267,8 @@ namespace XTest.Tests
             Assert.True(BitConverter.ToInt32(Heard, 40) >= 16000);
         }
 
-        [Fact]
-        public void FaxSentIsReceivedAndPreviewed()
+        /// <summary>Adds a one-page document to the fax documents every dialog can send.</summary>
+        void AddFaxDocument()
         {
             string Document = Path.Combine(m_SpeakerFolder, "page.tif");
             using (System.Drawing.Bitmap Page = new System.Drawing.Bitmap(1728, 400))
@@ -278,9 +278,22 @@ namespace XTest.Tests
                 Page.Save(Document, System.Drawing.Imaging.ImageFormat.Tiff);
             }
             m_Form.GetType().GetMethod("AddFaxDocuments", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, new object[] { new string[] { Document } });
+        }
+        /// <summary>The pages of the fax the dialog received, as its Save would write them.</summary>
+        static int ReceivedPages(CallDialog Dialog)
+        {
+            using (System.Drawing.Image Fax = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes((string)Get(Dialog, "m_FaxReceiveTempFilename")))))
+                return Fax.GetFrameCount(System.Drawing.Imaging.FrameDimension.Page);
+        }
+
+        [Fact]
+        public void FaxSentIsReceivedAndPreviewed()
+        {
+            AddFaxDocument();
             Properties.Settings.Default.IncomingAnswerFax = true;
             CallDialog Sender = Dialogs[0];
             Run(Sender, "OnButtonMediaFax");
+            ((NumericUpDown)Get(Sender, "FaxDocumentPagesUpDown")).Value = 2;
             CallDialog Receiver = Dial(Sender, "200");
             Run(Panel(Receiver), "OnButtonAnswer");
 
@@ -288,6 +301,40 @@ namespace XTest.Tests
             Assert.Equal(Properties.Resources.FaxStatusSuccess, ((Label)Get(Receiver, "LabelValueStatus")).Text);
             Assert.NotNull(((PictureBox)Get(Receiver, "FaxImageProgress")).Image);
             Assert.True(((Control)Get(Receiver, "ButtonViewFax")).Visible);
+            Assert.Equal(2, ReceivedPages(Receiver));
+        }
+
+        [Fact]
+        public void VoiceCallSwitchedToFaxDeliversIt()
+        {
+            AddFaxDocument();
+            CallDialog Caller = Dialogs[0];
+            CallDialog Callee = Dial(Caller, "200");
+            Answer(Caller, Callee);
+            Run(Caller, "OnButtonSwitchToFax");
+            Run(Caller, "OnButtonSendFax");
+
+            WaitFor(() => Caller.Idle && Callee.Idle, 20000);
+            Assert.Equal(Properties.Resources.FaxStatusSuccess, ((Label)Get(Callee, "LabelValueStatus")).Text);
+            Assert.Equal(1, ReceivedPages(Callee));
+        }
+
+        [Fact]
+        public void PolledDocumentArrivesAtTheCaller()
+        {
+            AddFaxDocument();
+            Properties.Settings.Default.IncomingAnswerFax = true;
+            Properties.Settings.Default.FaxAcceptPolling = true;
+            Run(m_Form, "OnRibbonNewCall");
+            CallDialog Caller = Dialogs[0];
+            Run(Dialogs[1], "OnButtonMediaFax");
+            Run(Caller, "OnButtonMediaFax");
+            CallDialog Callee = Dial(Caller, "200");
+            Run(Panel(Callee), "OnButtonAnswer");
+
+            WaitFor(() => Caller.Idle && Callee.Idle, 20000);
+            Assert.NotNull(((PictureBox)Get(Caller, "FaxImageProgress")).Image);
+            Assert.Equal(1, ReceivedPages(Caller));
         }
 
         [Fact]
