@@ -117,6 +117,9 @@ namespace XTest
             SelectViewTab.SelectedIndex = 0;
             SelectViewTab.Size = new Size(766, 237);
             SelectViewTab.TabIndex = 0;
+            SelectViewTab.MouseLeave += OnMouseLeave;
+            SelectViewTab.MouseMove += OnMouseMove;
+            SelectViewTab.MouseUp += OnMouseUp;
             // 
             // CommunicationTabPage
             // 
@@ -855,7 +858,6 @@ namespace XTest
             MouseLeave += OnMouseLeave;
             MouseMove += OnMouseMove;
             MouseUp += OnMouseUp;
-            Resize += OnResize;
             SelectViewTab.ResumeLayout(false);
             CommunicationTabPage.ResumeLayout(false);
             MediaTabControl.ResumeLayout(false);

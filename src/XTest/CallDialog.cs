@@ -368,9 +368,11 @@ namespace XTest
 		{
 			InitializeComponent();
 			// The sizes are captured right after the designer layout and before any resize.
-			// OnResize uses them as its baseline.
+			// OnResize uses them as its baseline, so it is attached only here: under Mono, the
+			// designer layout already resizes the control when it scales for a missing font.
 			m_InitialSelectViewTabSize = SelectViewTab.Size;
 			m_InitialControlSize = this.Size;
+			Resize += OnResize;
 			m_FaxProgressTimer = new System.Windows.Forms.Timer();
 			// The preview timer ticks once per second. It is enabled only when fax phase C begins,
 			// and disabled at disconnect.

@@ -104,6 +104,13 @@ namespace XTest.Tests
             Run(Panel(Callee), "OnButtonAnswer");
             WaitFor(() => State(Caller) == CallState.Connected && State(Callee) == CallState.Connected);
         }
+        /// <summary>Points at the dialog's top right corner, on its tab control, and clicks there.</summary>
+        static void ClickTopRight(CallDialog Dialog)
+        {
+            MouseEventArgs Click = new MouseEventArgs(MouseButtons.Left, 1, Dialog.Width - 12, 8, 0);
+            foreach (string Handler in new[] { "OnMouseMove", "OnMouseUp" })
+                typeof(Control).GetMethod(Handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Get(Dialog, "SelectViewTab"), new object[] { Click });
+        }
         #endregion
 
         [Fact]
@@ -172,6 +179,27 @@ namespace XTest.Tests
             ((DialPad)Get(Blind, "m_TransferDestination")).Number = "300";
             Run(Blind, "OnButtonTransferClicked");
             Assert.NotSame(Callee, Offered("300"));
+        }
+
+        [Fact]
+        public void CloseButtonClosesTheDialogAndHangsUp()
+        {
+            Run(m_Form, "OnRibbonNewCall");
+            CallDialog Caller = Dialogs[1];
+            CallDialog Callee = Dial(Caller, "200");
+            ClickTopRight(Caller);
+            Assert.DoesNotContain(Caller, Dialogs);
+            WaitFor(() => Callee.Idle);
+        }
+
+        [Fact]
+        public void RibbonButtonHidesAndShowsTheRibbon()
+        {
+            Control Ribbon = (Control)Get(m_Form, "Ribbon");
+            ClickTopRight(Dialogs[0]);
+            Assert.False(Ribbon.Visible);
+            ClickTopRight(Dialogs[0]);
+            Assert.True(Ribbon.Visible);
         }
 
         [Fact]
