@@ -15,6 +15,8 @@ namespace XTest
             {
                 this.components.Dispose();
             }
+            if (disposing)
+                DisposeContextMenu();
             base.Dispose(disposing);
         }
 

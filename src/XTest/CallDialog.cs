@@ -2707,6 +2707,7 @@ namespace XTest
 			BlindTransferToolStripControl NewBlindTransferToolStripControl = new BlindTransferToolStripControl();
 			NewBlindTransferToolStripControl.RecentNumbers = m_RecentNumbers;
 			NewBlindTransferToolStripControl.TransferButtonClicked += new NumberEventHandler(OnMenuBlindTransferClicked);
+			DisposeContextMenu();
 			// Create a context menu
 			m_ContextMenu = new ContextMenuStrip();
 			// If other calls than the mine are present add a submenu to select from
@@ -2742,6 +2743,19 @@ namespace XTest
 				// pressed.
 				m_ContextMenu.Show(new Point(ButtonLocation.X, ButtonLocation.Y + ((Control)sender).Height));
 			}
+		}
+		/// <summary>
+		/// Disposes the transfer menu. Mono does not dispose a submenu with its item, so the blind
+		/// transfer submenu goes first; left to the finalizer, they crash XTest at exit.
+		/// </summary>
+		private void DisposeContextMenu()
+		{
+			if (m_ContextMenu == null)
+				return;
+			foreach (ToolStripItem Item in m_ContextMenu.Items)
+				if (Item is ToolStripMenuItem && ((ToolStripMenuItem)Item).HasDropDownItems)
+					((ToolStripMenuItem)Item).DropDown.Dispose();
+			m_ContextMenu.Dispose();
 		}
 		/// <summary>
 		/// Event handling delegate for the speaker button

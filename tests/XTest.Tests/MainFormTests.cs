@@ -182,6 +182,17 @@ namespace XTest.Tests
         }
 
         [Fact]
+        public void TransferMenuMadeAgainDisposesThePreviousPad()
+        {
+            CallDialog Caller = Dialogs[0];
+            Answer(Caller, Dial(Caller, "200"));
+            Run(Caller, "OnButtonTransfer", Get(Caller, "ButtonTransferCall"));
+            ToolStripItem Pad = ((ToolStripMenuItem)((ContextMenuStrip)Get(Caller, "m_ContextMenu")).Items[0]).DropDownItems[0];
+            Run(Caller, "OnButtonTransfer", Get(Caller, "ButtonTransferCall"));
+            Assert.True(Pad.IsDisposed);
+        }
+
+        [Fact]
         public void CloseButtonClosesTheDialogAndHangsUp()
         {
             Run(m_Form, "OnRibbonNewCall");
