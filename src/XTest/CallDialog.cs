@@ -368,9 +368,11 @@ namespace XTest
 		{
 			InitializeComponent();
 			// The sizes are captured right after the designer layout and before any resize.
-			// OnResize uses them as its baseline.
+			// OnResize uses them as its baseline, so it is attached only here: under Mono, the
+			// designer layout already resizes the control when it scales for a missing font.
 			m_InitialSelectViewTabSize = SelectViewTab.Size;
 			m_InitialControlSize = this.Size;
+			Resize += OnResize;
 			m_FaxProgressTimer = new System.Windows.Forms.Timer();
 			// The preview timer ticks once per second. It is enabled only when fax phase C begins,
 			// and disabled at disconnect.
@@ -2712,6 +2714,7 @@ namespace XTest
 			BlindTransferToolStripControl NewBlindTransferToolStripControl = new BlindTransferToolStripControl();
 			NewBlindTransferToolStripControl.RecentNumbers = m_RecentNumbers;
 			NewBlindTransferToolStripControl.TransferButtonClicked += new NumberEventHandler(OnMenuBlindTransferClicked);
+			DisposeContextMenu();
 			// Create a context menu
 			m_ContextMenu = new ContextMenuStrip();
 			// If other calls than the mine are present add a submenu to select from
@@ -2747,6 +2750,19 @@ namespace XTest
 				// pressed.
 				m_ContextMenu.Show(new Point(ButtonLocation.X, ButtonLocation.Y + ((Control)sender).Height));
 			}
+		}
+		/// <summary>
+		/// Disposes the transfer menu. Mono does not dispose a submenu with its item, so the blind
+		/// transfer submenu goes first; left to the finalizer, they crash XTest at exit.
+		/// </summary>
+		private void DisposeContextMenu()
+		{
+			if (m_ContextMenu == null)
+				return;
+			foreach (ToolStripItem Item in m_ContextMenu.Items)
+				if (Item is ToolStripMenuItem && ((ToolStripMenuItem)Item).HasDropDownItems)
+					((ToolStripMenuItem)Item).DropDown.Dispose();
+			m_ContextMenu.Dispose();
 		}
 		/// <summary>
 		/// Event handling delegate for the speaker button
