@@ -46,30 +46,21 @@ namespace XCsdk.net.Simulation
         }
 
         /// <summary>
-        /// What reaches the call is recorded and searched for tones, and passes on (one hop) to
-        /// the interconnected call, and to the other members of the call's conference.
+        /// What reaches the call is recorded and searched for tones, and passes on to the
+        /// interconnected call and to the other members of the call's conference, each of which
+        /// sends it in its next frame, summed with the rest it sends.
         /// </summary>
         void Heard(short[] Samples)
         {
             m_Sound.Hear(Samples);
-            if (Sim.Forwarding)
-                return;
-            Sim.Forwarding = true;
-            try
+            if (Li != null)
             {
-                if (Li != null)
-                {
-                    Li.Transmit(Sound.Scale(Samples, LiGain));
-                    if (LiRx)
-                        Receive(Sound.Encode(Samples, AudioFormat.Raw_PCM_8K16BitMono));
-                }
-                if (Conference != null)
-                    Conference.Heard(this, Samples);
+                Li.Transmit(Sound.Scale(Samples, LiGain));
+                if (LiRx)
+                    Receive(Sound.Encode(Samples, AudioFormat.Raw_PCM_8K16BitMono));
             }
-            finally
-            {
-                Sim.Forwarding = false;
-            }
+            if (Conference != null)
+                Conference.Heard(this, Samples);
         }
 
         /// <summary>An ended call stops its audio, timers and interconnect, and leaves its conference.</summary>
@@ -368,8 +359,6 @@ namespace XCsdk.net.Simulation
     internal static partial class Sim
     {
         internal static readonly Dictionary<IntPtr, Conference> Conferences = new Dictionary<IntPtr, Conference>();
-        /// <summary>Set while audio passes on through an interconnect or conference, so it passes on no further.</summary>
-        internal static bool Forwarding;
 
         internal static Conference GetConference(IntPtr hdConf)
         {

@@ -1,5 +1,6 @@
 // Stand-in for the SDK's native library: a conference of calls on the simulated lines. Its members
-// hear each other, and what the conference sends reaches every member's far end.
+// hear each other, and what the conference sends reaches every member's far end; what meets in one
+// 20 ms slot is summed into one frame, for each member and for the conference's recording.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +23,8 @@ namespace XCsdk.net.Simulation
         /// <summary>What the members said while RxData is on, not yet read with ReceiveAudio.</summary>
         internal readonly List<short> RxAudio = new List<short>();
         internal readonly Sound Sound;
+        /// <summary>The sum of what the members said in the slot, null where none spoke.</summary>
+        int[] m_Heard;
         /// <summary>Stands for the application in the event queue, so that a destroyed conference gets no more events.</summary>
         readonly App m_Events;
         volatile bool m_Destroyed;
@@ -101,9 +104,29 @@ namespace XCsdk.net.Simulation
         }
 
         /// <summary>
-        /// What a member hears goes to the other members that listen (a supervisor's only to
-        /// the member it talks to), into the conference's recording, and to the application
-        /// where it receives the conference's data.
+        /// The conference's 20 ms slot: what the members said in the one before, summed, goes
+        /// into the conference's recording and to the application where it receives the
+        /// conference's data; then the conference sends its part of the members' frames.
+        /// </summary>
+        internal void Tick()
+        {
+            if (m_Heard != null)
+            {
+                short[] heard = m_Heard.Select(s => Sound.Clip16(s)).ToArray();
+                m_Heard = null;
+                Sound.Hear(heard);
+                if (RxData)
+                {
+                    RxAudio.AddRange(heard);
+                    Post(Event.DataAvailable, (uint)RxAudio.Count);
+                }
+            }
+            Sound.Tick();
+        }
+
+        /// <summary>
+        /// What a member hears goes into the next frame of the other members that listen (a
+        /// supervisor's only to the member it talks to), and into the sum the conference hears.
         /// </summary>
         internal void Heard(Call From, short[] Samples)
         {
@@ -115,12 +138,7 @@ namespace XCsdk.net.Simulation
                 if (member.Key != From && (member.Value & ConferenceRight.Listen) != 0 && (!whisper || member.Key.Handle == Supervisor.hdTalkTo))
                     member.Key.Transmit(Samples);
             }
-            Sound.Hear(Samples);
-            if (RxData)
-            {
-                RxAudio.AddRange(Samples);
-                Post(Event.DataAvailable, (uint)RxAudio.Count);
-            }
+            Sound.Mix(ref m_Heard, Samples);
         }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the SDK's native library: the media of a call on a simulated line device. A media
-// clock has the audio being sent (Sound.cs) reach the far end in 20 ms frames at real-time pace,
-// coded with the call's codec (G.711 A-law or µ-law; other codecs pass linear samples), runs the
-// fax sessions (Fax.cs) and raises the statistics events from the frames passed.
+// clock has every connected call send a 20 ms frame per slot at real-time pace: the sum of the
+// audio sent into it (Sound.cs, interconnect, conference), coded with the call's codec (G.711
+// A-law or µ-law; other codecs pass linear samples); on the SIP line a voice call sends silence
+// where nothing plays, as RTP does. It runs the fax sessions (Fax.cs) and raises the statistics
+// events: the RTP figures are measured from the frames received (sequence number, send time).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -16,10 +18,12 @@ namespace XCsdk.net.Simulation
     internal static partial class Sim
     {
         /// <summary>
-        /// The media clock. Its thread starts with the simulation's first use and ticks every
-        /// call and conference every 10 ms under the lock.
+        /// The media clock. Its thread starts with the simulation's first use and every 10 ms
+        /// under the lock sends the frames of the 20 ms slots due, then moves the calls on.
         /// </summary>
         static readonly Stopwatch s_Clock = StartClock();
+        /// <summary>The last 20 ms slot whose frames were sent.</summary>
+        static long s_Slot;
 
         internal static long Now
         {
@@ -35,10 +39,11 @@ namespace XCsdk.net.Simulation
                     Thread.Sleep(10);
                     lock (Lock)
                     {
+                        long now = Now;
+                        while (s_Slot < now / 20)
+                            Frames(++s_Slot * 20);
                         foreach (Call call in Calls.Values.ToArray())
-                            call.Tick(Now);
-                        foreach (Conference conference in Conferences.Values.ToArray())
-                            conference.Sound.Tick(Now);
+                            call.Tick(now);
                     }
                 }
             });
@@ -47,15 +52,53 @@ namespace XCsdk.net.Simulation
             thread.Start();
             return Stopwatch.StartNew();
         }
+
+        /// <summary>
+        /// The frames of the 20 ms slot that begins at the time: the conferences and calls play
+        /// into them, then all go out at once, so that what a call passes on (interconnect,
+        /// conference) goes out in the next slot, summed with the rest.
+        /// </summary>
+        static void Frames(long Time)
+        {
+            foreach (Conference conference in Conferences.Values.ToArray())
+                conference.Tick();
+            Call[] calls = Calls.Values.Where(c => c.Active).ToArray();
+            short[][] frames = calls.Select(c => c.NextFrame()).ToArray();
+            for (int i = 0; i < calls.Length; i++)
+            {
+                if (frames[i] != null)
+                    calls[i].Send(frames[i], Time);
+            }
+        }
     }
 
     internal partial class Call
     {
+        /// <summary>
+        /// A frame that comes more than this many milliseconds after its slot began has missed
+        /// its playout (a jitter buffer of ten frames).
+        /// </summary>
+        const long Playout = 200;
         /// <summary>The audio received and not yet read with ReceiveAudio.</summary>
         internal readonly List<short> RxAudio = new List<short>();
-        /// <summary>RTP packets received and codecs passed since the last RtpStatistics event.</summary>
-        uint RtpPackets;
+        /// <summary>The sum of the audio sent into this end's next frame, null where none was.</summary>
+        int[] m_Mix;
+        /// <summary>The sequence number of the last frame sent.</summary>
+        uint m_TxSeq;
+        /// <summary>
+        /// The stream received: its sender, the sequence number and transit time (in timestamp
+        /// units, 1/8000 s) of its last frame, and the RFC 3550 interarrival jitter.
+        /// </summary>
+        Call m_RxFrom;
+        uint m_RxSeq;
+        long m_RxTransit;
+        double m_Jitter;
+        /// <summary>The figures of the frames received and codecs passed since the last RtpStatistics event, and the sum of their jitter.</summary>
+        RtpStatistics m_Rtp;
         CodecInfo TxCodec, RxCodec;
+        double m_JitterSum;
+        /// <summary>The sums of the jitter of the frames in RtpInterval and in RtpCumulated.</summary>
+        double m_IntervalJitterSum, m_CumulatedJitterSum;
         long RtpReported = -1, T38Reported = -1;
         internal RtpStatistics RtpInterval, RtpCumulated;
         /// <summary>T.38 packets received since the last T38Statistics event.</summary>
@@ -81,21 +124,48 @@ namespace XCsdk.net.Simulation
             return (m_Sound == null) ? ReturnCode.ErrorInvalidState : m_Sound.Stop();
         }
 
-        /// <summary>Sends audio from this end through the call's codec: the far end hears it while both ends are connected.</summary>
+        /// <summary>Sends audio from this end: it goes into the call's next frame, summed with whatever else goes there.</summary>
         internal void Transmit(short[] Samples)
         {
-            TxCodec = Codec;
-            if (State == CallState.Connected && Far != null && Far.State == CallState.Connected)
-                Far.Deliver(Samples.Select(s => G711.Pass(s, Codec.Codec)).ToArray());
+            Sound.Mix(ref m_Mix, Samples);
         }
 
         /// <summary>
-        /// Audio reaching this call: counted for the statistics, kept for ReceiveAudio with
+        /// The call's frame of the slot: the call's sound plays its part, and the audio sent
+        /// into the frame is summed, clipped and coded with the call's codec. On the SIP line a
+        /// frame holds 20 ms, and a voice call sends silence where nothing was sent. Null where
+        /// no frame goes out: nothing was sent, or this end or the far end is not connected.
+        /// </summary>
+        internal short[] NextFrame()
+        {
+            if (m_Sound != null)
+                m_Sound.Tick();
+            int[] mix = m_Mix;
+            m_Mix = null;
+            if (State != CallState.Connected || Far == null || Far.State != CallState.Connected || (mix == null && !(Line.Sip && Type == CallType.Voice)))
+                return null;
+            short[] frame = new short[Math.Max((mix == null) ? 0 : mix.Length, Line.Sip ? Sound.Frame : 0)];
+            for (int i = 0; i < frame.Length; i++)
+                frame[i] = G711.Pass(Sound.Clip16((mix != null && i < mix.Length) ? mix[i] : 0), Codec.Codec);
+            return frame;
+        }
+
+        /// <summary>Sends the frame of the slot that began at the time to the far end, with the next sequence number.</summary>
+        internal void Send(short[] Frame, long Time)
+        {
+            TxCodec = Codec;
+            Far.Deliver(Frame, this, ++m_TxSeq, Time, Codec.Codec);
+        }
+
+        /// <summary>
+        /// A frame reaching this call. On the SIP line it is measured first (see Measure), and
+        /// one the receiver discards goes no further. The audio is kept for ReceiveAudio with
         /// DataAvailable, and handed on to Delivered.
         /// </summary>
-        void Deliver(short[] Samples)
+        void Deliver(short[] Samples, Call From, uint Seq, long Time, Codec Coded)
         {
-            RtpPackets++;
+            if (Line.Sip && !Measure(From, Seq, Time, Coded))
+                return;
             RxCodec = Codec;
             RxAudio.AddRange(Samples);
             if (RxAudio.Count > 80000)
@@ -106,15 +176,55 @@ namespace XCsdk.net.Simulation
         }
 
         /// <summary>
-        /// Moves the call's media on to the time: the audio frames due, the fax session, and the
-        /// statistics events.
+        /// Counts the frame for the RTP statistics, and answers false where it is discarded. Its
+        /// transit time is its arrival now less the start of the slot it was sent in; RFC 3550
+        /// takes the interarrival jitter from the differences of the transit times of frames in
+        /// sequence: J += (|D| - J) / 16. A gap in the sequence numbers counts the frames that
+        /// never came as lost. Discarded are a frame whose number came before (overlapping),
+        /// one coded with another codec than the call's (error), and one that comes before its
+        /// slot (early) or too late for its playout (late). A new sender starts a new stream.
+        /// </summary>
+        bool Measure(Call From, uint Seq, long Time, Codec Coded)
+        {
+            long transit = (Sim.Now - Time) * Sound.Rate / 1000;
+            m_Rtp.PacketsTotal++;
+            if (From != m_RxFrom)
+            {
+                m_RxFrom = From;
+                m_RxSeq = Seq - 1;
+                m_RxTransit = transit;
+                m_Jitter = 0;
+            }
+            bool repeated = Seq <= m_RxSeq;
+            if (!repeated)
+            {
+                m_Rtp.PacketLossConditions += Seq - m_RxSeq - 1;
+                m_RxSeq = Seq;
+                m_Jitter += (Math.Abs(transit - m_RxTransit) - m_Jitter) / 16;
+                m_RxTransit = transit;
+            }
+            m_JitterSum += m_Jitter;
+            m_Rtp.JitterMax = Math.Max(m_Rtp.JitterMax, (uint)Math.Round(m_Jitter));
+            if (repeated)
+                m_Rtp.PacketsOverlapping++;
+            else if (Coded != Codec.Codec)
+                m_Rtp.PacketsError++;
+            else if (transit < 0)
+                m_Rtp.PacketsEarly++;
+            else if (transit > Playout * Sound.Rate / 1000)
+                m_Rtp.PacketsLate++;
+            else
+                return true;
+            return false;
+        }
+
+        /// <summary>
+        /// Moves the call's media on to the time: the fax session, and the statistics events.
         /// </summary>
         internal void Tick(long Now)
         {
             if (!Active)
                 return;
-            if (m_Sound != null)
-                m_Sound.Tick(Now);
             if (Fax != null && Fax.Sender == this)
                 Fax.Tick(Now);
             if (!Active)
@@ -140,15 +250,28 @@ namespace XCsdk.net.Simulation
 
         /// <summary>
         /// The interval's figures become the new interval statistics, the earlier ones go into
-        /// the cumulated statistics. The codecs are those of the frames passed in the interval.
+        /// the cumulated statistics: the counts added, the average jitter over all their frames,
+        /// the largest jitter. The codecs are those of the frames passed in the interval.
         /// </summary>
         void ReportRtp()
         {
-            RtpCumulated.PacketsTotal += RtpInterval.PacketsTotal;
-            RtpCumulated.TxActiveCodec = RtpInterval.TxActiveCodec;
-            RtpCumulated.RxActiveCodec = RtpInterval.RxActiveCodec;
-            RtpInterval = new RtpStatistics { PacketsTotal = RtpPackets, TxActiveCodec = TxCodec, RxActiveCodec = RxCodec };
-            RtpPackets = 0;
+            RtpStatistics c = RtpCumulated, i = RtpInterval;
+            m_CumulatedJitterSum += m_IntervalJitterSum;
+            RtpCumulated = new RtpStatistics
+            {
+                PacketsTotal = c.PacketsTotal + i.PacketsTotal, PacketsEarly = c.PacketsEarly + i.PacketsEarly, PacketsError = c.PacketsError + i.PacketsError,
+                PacketsLate = c.PacketsLate + i.PacketsLate, PacketsOverlapping = c.PacketsOverlapping + i.PacketsOverlapping,
+                PacketLossConditions = c.PacketLossConditions + i.PacketLossConditions, JitterMax = Math.Max(c.JitterMax, i.JitterMax),
+                TxActiveCodec = i.TxActiveCodec, RxActiveCodec = i.RxActiveCodec
+            };
+            RtpCumulated.JitterAvarage = (uint)Math.Round(m_CumulatedJitterSum / Math.Max(1u, RtpCumulated.PacketsTotal));
+            RtpInterval = m_Rtp;
+            RtpInterval.JitterAvarage = (uint)Math.Round(m_JitterSum / Math.Max(1u, m_Rtp.PacketsTotal));
+            RtpInterval.TxActiveCodec = TxCodec;
+            RtpInterval.RxActiveCodec = RxCodec;
+            m_IntervalJitterSum = m_JitterSum;
+            m_Rtp = new RtpStatistics();
+            m_JitterSum = 0;
             TxCodec = RxCodec = new CodecInfo();
             Post(Event.RtpStatistics);
         }

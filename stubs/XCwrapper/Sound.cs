@@ -1,6 +1,6 @@
 // Stand-in for the SDK's native library: the audio side of a call or conference on the simulated
-// lines. It sends voice buffers and files and continuous tones in 20 ms frames at real-time pace,
-// records what it hears into WAV files, and finds tones in what it hears.
+// lines. It sends voice buffers and files and continuous tones, 20 ms a slot of the media clock
+// (Media.cs), records what it hears into WAV files, and finds tones in what it hears.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,8 +25,6 @@ namespace XCsdk.net.Simulation
         readonly Action<short[]> m_Send;
         readonly Action<Event, uint> m_Post;
         internal double PlayGain = 1, RecordGain = 1;
-        /// <summary>The time sending began, and the frames sent since (while anything is sent).</summary>
-        long m_Start, m_Frames;
         /// <summary>The voice clips being sent, the place in them, and the frames of voice sent and allowed (0: any).</summary>
         List<short[]> m_Clips = new List<short[]>();
         int m_Clip, m_At, m_VoiceFrames, m_MaxFrames;
@@ -60,16 +58,6 @@ namespace XCsdk.net.Simulation
             get { return m_Clips.Count > 0; }
         }
 
-        /// <summary>The clock starts counting frames where nothing was being sent.</summary>
-        void Begin()
-        {
-            if (!Sending && m_Tone == null)
-            {
-                m_Start = Sim.Now;
-                m_Frames = 0;
-            }
-        }
-
         /// <summary>
         /// Sends the clips one after the other in place of any being sent: ended with
         /// SendVoiceEnded, after MaxSeconds (0: no limit) too; continuous clips start again with
@@ -77,7 +65,6 @@ namespace XCsdk.net.Simulation
         /// </summary>
         internal ReturnCode Play(List<short[]> Clips, bool Continuous, uint MaxSeconds)
         {
-            Begin();
             m_Clips = Clips;
             m_Clip = m_At = m_VoiceFrames = 0;
             m_MaxFrames = (int)MaxSeconds * Rate / Frame;
@@ -142,7 +129,6 @@ namespace XCsdk.net.Simulation
         {
             if ((uint)Tone == 0 || (uint)Tone >= s_Tones.Length)
                 return ReturnCode.ErrorInvalidState;
-            Begin();
             m_Tone = s_Tones[(int)Tone];
             m_ToneAt = 0;
             m_ToneLeft = (MaxSeconds == 0) ? -1L : MaxSeconds * Rate;
@@ -158,10 +144,10 @@ namespace XCsdk.net.Simulation
             return ReturnCode.Success;
         }
 
-        /// <summary>Sends the frames due by the time.</summary>
-        internal void Tick(long Now)
+        /// <summary>Sends the frame of a 20 ms slot, while anything is being sent.</summary>
+        internal void Tick()
         {
-            while ((Sending || m_Tone != null) && m_Frames < (Now - m_Start) / 20)
+            if (Sending || m_Tone != null)
                 SendFrame();
         }
 
@@ -171,7 +157,6 @@ namespace XCsdk.net.Simulation
         /// </summary>
         void SendFrame()
         {
-            m_Frames++;
             List<short> frame = new List<short>(Frame);
             bool voice = Sending && !m_Paused;
             while (voice && frame.Count < Frame && m_Clip < m_Clips.Count)
@@ -387,9 +372,18 @@ namespace XCsdk.net.Simulation
             return (Gain == 1) ? Samples : Samples.Select(s => Clip16(s * Gain)).ToArray();
         }
 
-        static short Clip16(double Value)
+        internal static short Clip16(double Value)
         {
             return (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, Math.Round(Value)));
+        }
+
+        /// <summary>Adds the samples to the sum of the audio that meets in one frame (null: none yet).</summary>
+        internal static void Mix(ref int[] Sum, short[] Samples)
+        {
+            if (Sum == null || Sum.Length < Samples.Length)
+                Array.Resize(ref Sum, Samples.Length);
+            for (int i = 0; i < Samples.Length; i++)
+                Sum[i] += Samples[i];
         }
 
         /// <summary>The gain of a Volume level: 3 dB a step from Normal, none for Mute.</summary>

@@ -257,6 +257,11 @@ namespace XCsdk.net
             public string FileName;
         }
 
+        /// <summary>
+        /// The RTP frames received: counts, of them those discarded (early, error, late,
+        /// overlapping) and the frames lost, and the RFC 3550 interarrival jitter in timestamp
+        /// units (1/8000 s), its average over the frames and its largest value.
+        /// </summary>
         public struct RtpStatistics
         {
             public uint PacketsTotal, PacketsEarly, PacketsError, PacketsLate, PacketsOverlapping, PacketLossConditions, JitterAvarage, JitterMax;

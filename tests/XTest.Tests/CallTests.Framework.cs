@@ -162,7 +162,8 @@ namespace XTest.Tests
             byte[] wave = File.ReadAllBytes(file);
             Assert.Equal(1, BitConverter.ToInt16(wave, 20));
             Assert.Equal(16, BitConverter.ToInt16(wave, 34));
-            Assert.Equal(position.Offset, BitConverter.ToUInt32(wave, 40));
+            // The call goes on hearing silence after the announcement.
+            Assert.InRange(BitConverter.ToUInt32(wave, 40), position.Offset, position.Offset + 8000);
             Assert.InRange(Enumerable.Range(0, wave.Length / 2 - 22).Max(i => BitConverter.ToInt16(wave, 44 + 2 * i)), 3900, 4100);
 
             call[1].RecordAppendVoiceFile(file, AudioFormat.Raw_aLaw8K8BitMono, 1);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using Xunit;
 using static XCsdk.net.XCwrapper;
@@ -22,6 +23,8 @@ namespace XTest.Tests
             /// <summary>The data received: 16-bit samples of a voice call, the document of a fax call.</summary>
             internal readonly MemoryStream Received = new MemoryStream();
             internal bool Fax;
+            /// <summary>The last RTP statistics: interval, cumulated.</summary>
+            internal volatile RtpStatistics[] Rtp;
 
             /// <summary>Waits up to 5 s for the event, passing over others.</summary>
             internal void Expect(string Event)
@@ -82,7 +85,8 @@ namespace XTest.Tests
             {
                 RtpStatistics interval, cumulated;
                 Call.GetRtpStatistics(out interval, out cumulated);
-                m_Events.Add("Rtp " + (cumulated.PacketsTotal + interval.PacketsTotal) + " " + interval.RxActiveCodec.Codec);
+                Rtp = new[] { interval, cumulated };
+                m_Events.Add("Rtp " + interval.TxActiveCodec.Codec + " " + interval.RxActiveCodec.Codec);
             }
             public void OnT38Statistics() { }
             public void OnSIPSignaling(IntPtr MessageHandle)
@@ -322,22 +326,37 @@ namespace XTest.Tests
             WaveAudio announcement = new WaveAudio(Properties.Resources.Announcement);
             Play(call[0], announcement);
             call[0].Expect("SendVoiceEnded");
+            call[0].Call.Disconnect();
+            call[1].Expect("CallDisconnected 16 NormalCallClearing");
             byte[] sent = new byte[announcement.DataLength], received = call[1].Received.ToArray();
             Marshal.Copy(announcement.GetBuffer(), sent, 0, sent.Length);
             announcement.FreeBuffer();
-            Assert.Equal(sent.Length, received.Length);
-            // The line's G.711 A-law keeps each sample within half its quantization step.
-            for (int i = 0; i < sent.Length; i += 2)
-                Assert.InRange(BitConverter.ToInt16(received, i) - BitConverter.ToInt16(sent, i), -Math.Abs(BitConverter.ToInt16(sent, i)) / 32 - 16, Math.Abs(BitConverter.ToInt16(sent, i)) / 32 + 16);
+            // The announcement starts with a 20 ms frame, silence before and after; the line's
+            // G.711 A-law keeps each sample within half its quantization step (silence is 8).
+            Func<int, int, bool> near = (At, i) => Math.Abs(BitConverter.ToInt16(received, At + i) - BitConverter.ToInt16(sent, i)) <= Math.Abs(BitConverter.ToInt16(sent, i)) / 32 + 16;
+            int start = Enumerable.Range(0, (received.Length - sent.Length) / 320 + 1).Select(f => f * 320)
+                .Where(At => Enumerable.Range(0, sent.Length / 2).All(i => near(At, 2 * i))).DefaultIfEmpty(-1).First();
+            Assert.NotEqual(-1, start);
+            Assert.All(Enumerable.Range(0, received.Length / 2).Where(i => i < start / 2 || i >= (start + sent.Length) / 2), i => Assert.InRange(BitConverter.ToInt16(received, 2 * i), -8, 8));
         }
 
         [Fact]
-        public void RtpStatisticsCountTheFramesReceived()
+        public void RtpStatisticsMeasureTheFramesOfTheWholeCall()
         {
+            DateTime begin = DateTime.Now;
             Party[] call = Connect("200");
             call[1].Call.RtpReportStatisticsInterval = 200;
             Play(call[0], new WaveAudio(Properties.Resources.Announcement));
-            call[1].Expect("Rtp 50 G711alaw");
+            // A frame every 20 ms, during the 1 s announcement and after it, with the codec.
+            for (int i = 0; i < 10; i++)
+                call[1].Expect("Rtp G711alaw G711alaw");
+            RtpStatistics[] rtp = call[1].Rtp;
+            Assert.InRange(rtp[0].PacketsTotal + rtp[1].PacketsTotal, 95u, (uint)((DateTime.Now - begin).TotalMilliseconds / 20) + 2);
+            foreach (RtpStatistics figures in rtp)
+            {
+                Assert.Equal(0u, figures.PacketLossConditions + figures.PacketsOverlapping + figures.PacketsError + figures.PacketsEarly);
+                Assert.InRange(figures.JitterAvarage, 0u, figures.JitterMax);
+            }
         }
 
         /// <summary>A two-page TIFF: 32x12 pels at 204x98 dpi, then 32x24 pels at 204x196 dpi.</summary>

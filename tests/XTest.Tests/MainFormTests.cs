@@ -237,14 +237,14 @@ namespace XTest.Tests
             Run(Callee, "OnButtonRecord");
             Run(Caller, "OnButtonPlayDefault");
             Assert.Equal(Properties.Resources.ButtonTextStopPlay, Play.Text);
-            WaitFor(() => ((ProgressBar)Get(Callee, "RxVoiceMeter")).Value > 0);
+            WaitFor(() => ((ProgressBar)Get(Callee, "RxVoiceMeter")).Value > 1000);
             WaitFor(() => Play.Text != Properties.Resources.ButtonTextStopPlay);
             Run(Callee, "OnButtonRecord");
             Assert.True(PlayRecorded.Enabled);
 
             Run(Callee, "OnButtonPlayRecorded");
             Assert.Equal(Properties.Resources.ButtonTextStopPlayRecorded, PlayRecorded.Text);
-            WaitFor(() => ((ProgressBar)Get(Caller, "RxVoiceMeter")).Value > 0);
+            WaitFor(() => ((ProgressBar)Get(Caller, "RxVoiceMeter")).Value > 1000);
             WaitFor(() => PlayRecorded.Text != Properties.Resources.ButtonTextStopPlayRecorded);
         }
 
@@ -297,7 +297,6 @@ namespace XTest.Tests
             CallDialog Caller = Dialogs[0];
             CallDialog Callee = Dial(Caller, "200");
             Answer(Caller, Callee);
-            Run(Caller, "OnButtonPlayDefault");
             CustomControls.CallDetailsControl Details = (CustomControls.CallDetailsControl)Get(Callee, "CallDetails");
             Label Loss = (Label)Get(Get(Callee, "DataQuality"), "LabelValueFour");
             WaitFor(() => Details.RxCodec == Properties.Resources.CodecG711alaw && Loss.Text == "0 / 0");
