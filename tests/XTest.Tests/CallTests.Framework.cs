@@ -351,6 +351,58 @@ namespace XTest.Tests
             first[0].Expect("CallDisconnected");
         }
 
+        /// <summary>How many 20 ms frames of a 16-bit WAV file carry 1100 Hz or 2100 Hz (Goertzel), and how many both.</summary>
+        static int[] TonesInFrames(string File)
+        {
+            byte[] wave = System.IO.File.ReadAllBytes(File);
+            int[] frames = new int[2];
+            for (int at = 44; at + 320 <= wave.Length; at += 320)
+            {
+                int heard = new[] { 1100.0, 2100.0 }.Count(f =>
+                {
+                    double k = 2 * Math.Cos(2 * Math.PI * f / 8000), s1 = 0, s2 = 0;
+                    for (int i = 0; i < 160; i++)
+                    {
+                        double s0 = BitConverter.ToInt16(wave, at + 2 * i) + k * s1 - s2;
+                        s2 = s1;
+                        s1 = s0;
+                    }
+                    return s1 * s1 + s2 * s2 - k * s1 * s2 > 1e10;
+                });
+                frames[0] += (heard > 0) ? 1 : 0;
+                frames[1] += (heard == 2) ? 1 : 0;
+            }
+            return frames;
+        }
+
+        [Fact]
+        public void ConferenceMixesTwoMembersTalkingAtOnce()
+        {
+            Probe[] first = Answered("201"), second = Answered("202"), third = Answered("203");
+            Meeting meeting = new Meeting(m_Instance, first[1]);
+            meeting.AddMember(second[1]);
+            meeting.AddMember(third[1]);
+            string[] files = { Path.GetTempFileName(), Path.GetTempFileName() };
+            third[0].RecordVoiceFile(files[0], AudioFormat.Raw_PCM_8K16BitMono, 0);
+            meeting.RecordVoiceFile(files[1], AudioFormat.Raw_PCM_8K16BitMono, 0);
+            first[0].SendContinuousTone(ContinuousTone.FaxCNG, 1);
+            second[0].SendContinuousTone(ContinuousTone.FaxCED, 1);
+            first[0].Expect("SendToneEnded");
+            second[0].Expect("SendToneEnded");
+            System.Threading.Thread.Sleep(200);
+            third[0].StopRecording();
+            meeting.StopRecording();
+            // 1 s of both: about 50 frames (8,000 samples), nearly all of them with both tones.
+            foreach (string file in files)
+            {
+                int[] frames = TonesInFrames(file);
+                Assert.InRange(frames[0], 45, 55);
+                Assert.InRange(frames[1], 40, frames[0]);
+                File.Delete(file);
+            }
+            meeting.Destroy(true);
+        }
+
         [Fact]
         public void InterconnectedCallsLetTheirFarEndsHearEachOther()
         {
