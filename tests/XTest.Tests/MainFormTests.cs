@@ -387,6 +387,7 @@ namespace XTest.Tests
             Label Loss = (Label)Get(Get(Callee, "DataQuality"), "LabelValueFour");
             WaitFor(() => Details.RxCodec == Properties.Resources.CodecG711alaw && Loss.Text == "0 / 0");
             Assert.Contains("200", Details.ToHeader);
+            Assert.InRange(Loss.Right, 1, ((Control)Get(Callee, "DataQuality")).Width);
         }
     }
 }
