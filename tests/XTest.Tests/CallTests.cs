@@ -352,6 +352,8 @@ namespace XTest.Tests
                 call[1].Expect("Rtp G711alaw G711alaw");
             RtpStatistics[] rtp = call[1].Rtp;
             Assert.InRange(rtp[0].PacketsTotal + rtp[1].PacketsTotal, 95u, (uint)((DateTime.Now - begin).TotalMilliseconds / 20) + 2);
+            // The frames arrive at the media clock's 10 ms ticks, not exactly at their 20 ms slots.
+            Assert.NotEqual(0u, rtp[1].JitterMax);
             foreach (RtpStatistics figures in rtp)
             {
                 Assert.Equal(0u, figures.PacketLossConditions + figures.PacketsOverlapping + figures.PacketsError + figures.PacketsEarly);
