@@ -369,8 +369,8 @@ namespace XTest
 			InitializeComponent();
 			// The sizes are captured right after the designer layout and before any resize.
 			// OnResize uses them as its baseline, so it is attached only here: under Mono, the
-			// designer layout already resizes the control when it scales for a missing font. It also
-			// runs once here, so that the pages' controls fill the scaled pages.
+			// designer layout already resizes the control when it scales for a missing font. It
+			// also runs once here, so that the pages' controls fill the scaled pages.
 			m_InitialSelectViewTabSize = SelectViewTab.Size;
 			m_InitialControlSize = this.Size;
 			Resize += OnResize;
