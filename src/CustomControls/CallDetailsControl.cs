@@ -232,6 +232,10 @@ namespace CustomControls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                m_ToolTip.Dispose();
+            }
             base.Dispose(disposing);
         }
 

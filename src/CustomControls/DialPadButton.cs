@@ -91,7 +91,8 @@ namespace CustomControls
                 m_Timer.Enabled = false;
             }
             // Same rule as Selected: if already selected, keep the colour saved before selection.
-            if (!m_Selected) { m_UnselectedBackground = BackColor; }
+            // While a flash still shows, keep the colour saved before that flash.
+            if (!m_Selected && !m_Timer.Enabled) { m_UnselectedBackground = BackColor; }
 
             m_Timer.Stop();
             m_Timer.Interval = Milliseconds;

@@ -65,10 +65,10 @@ namespace CustomControls
 
             // Draw the display area
             Rectangle DisplayArea = DisplayRectangle;
-            e.Graphics.FillRectangle(new SolidBrush(Color.White), ClientRectangle);
+            e.Graphics.FillRectangle(Brushes.White, ClientRectangle);
             if (ItemSize.Width != 0)
             {
-                Pen LinePen = new Pen(SystemColors.ControlDark);
+                Pen LinePen = SystemPens.ControlDark;
                 // Grow by one pixel so the border sits just outside the page area.
                 DisplayArea.Inflate(1, 1);
                 e.Graphics.DrawRectangle(LinePen, DisplayArea);
@@ -87,11 +87,12 @@ namespace CustomControls
                     // Mouse over?
                     if (rect.Contains(MousePosition) && (i != SelectedIndex))
                     {
-                        e.Graphics.FillRectangle(new SolidBrush(SystemColors.ControlLight),
+                        e.Graphics.FillRectangle(SystemBrushes.ControlLight,
                             rect.X + 2, rect.Y + 2, rect.Width - 4, rect.Height - 4);
                     }
 
-                    e.Graphics.DrawString (TabPages[i].Text, this.Font, new SolidBrush(ForeColor), rect, format);
+                    using (SolidBrush TextBrush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString (TabPages[i].Text, this.Font, TextBrush, rect, format);
 
                     // Draw bounding box for selected
                     if ((i == SelectedIndex))
@@ -102,10 +103,11 @@ namespace CustomControls
                         e.Graphics.DrawLine(LinePen, rect.X + rect.Width, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
 
                         // Erase line so that tab is connected to surface below
-                        e.Graphics.DrawLine(new Pen(Color.White), rect.X + 2, rect.Y + rect.Height + 1, 
+                        e.Graphics.DrawLine(Pens.White, rect.X + 2, rect.Y + rect.Height + 1, 
                             rect.X + rect.Width - 1, rect.Y + rect.Height + 1);
                     }
                 }
+                format.Dispose();
 
                 // Draw button (if any)
                 if (m_ButtonImage != null)
@@ -116,7 +118,7 @@ namespace CustomControls
                         m_ButtonImage.Width, m_ButtonImage.Height);
                     if (m_MouseOnButton)
                     {
-                        e.Graphics.FillRectangle(new SolidBrush(Color.LightGray), r);
+                        e.Graphics.FillRectangle(Brushes.LightGray, r);
                     }
                     e.Graphics.DrawImage(m_ButtonImage, r);
                 }

@@ -111,12 +111,13 @@ namespace CustomControls
         }
 
         /// <summary>
-        /// Both buttons are enabled only while the destination number is non-empty.
+        /// Both buttons are enabled only while the destination number is non-empty, and the one
+        /// locked by a pending operation stays disabled.
         /// </summary>
         private void OnDestinationNumberTextChanged(object sender, EventArgs e)
         {
-            ButtonActivate.Enabled = !TextBoxDestinationNumber.Text.Equals("");
-            ButtonDeactivate.Enabled = !TextBoxDestinationNumber.Text.Equals("");
+            ButtonActivate.Enabled = !TextBoxDestinationNumber.Text.Equals("") && !ButtonDeactivate.Selected;
+            ButtonDeactivate.Enabled = !TextBoxDestinationNumber.Text.Equals("") && !ButtonActivate.Selected;
         }
 
         /// <summary>

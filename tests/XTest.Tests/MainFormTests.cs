@@ -162,9 +162,15 @@ namespace XTest.Tests
             CallDialog Caller = Dialogs[0];
             CallDialog Callee = Dial(Caller, "200");
             Answer(Caller, Callee);
+            DialPad Pad = (DialPad)Get(Callee, "ControlCall");
+            Control Key = (Control)Get(Pad, "ButtonDigit5");
+            System.Drawing.Color Normal = Key.BackColor;
             Run(Get(Caller, "ControlCall"), "OnButtonDigit5");
-            Control Key = (Control)Get(Get(Callee, "ControlCall"), "ButtonDigit5");
             WaitFor(() => Key.BackColor == System.Drawing.Color.LightBlue);
+            // A second flash while one shows still ends in the key's own colour.
+            Pad.AnimateDialButton('5', 100);
+            Pad.AnimateDialButton('5', 100);
+            WaitFor(() => Key.BackColor == Normal);
         }
 
         [Fact]
@@ -244,8 +250,12 @@ namespace XTest.Tests
             CallDialog Dialog = Dialogs[0];
             Run(Dialog, "OnButtonMediaMWI");
             CustomControls.MessageWaitingControl Mwi = (CustomControls.MessageWaitingControl)Get(Dialog, "MessageWaiting");
-            ((TextBox)Get(Mwi, "TextBoxDestinationNumber")).Text = "200";
+            TextBox Destination = (TextBox)Get(Mwi, "TextBoxDestinationNumber");
+            Destination.Text = "20";
             Run(Mwi, "OnButtonActivate");
+            // Editing the number while the operation is pending keeps the other button locked.
+            Destination.Text = "200";
+            Assert.False(((Control)Get(Mwi, "ButtonDeactivate")).Enabled);
             WaitFor(() => Mwi.ResultText == Properties.Resources.MwiActivateSuccess);
             Run(Mwi, "OnButtonDeactivate");
             WaitFor(() => Mwi.ResultText == Properties.Resources.MwiDeactivateSuccess);
