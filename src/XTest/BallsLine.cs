@@ -114,7 +114,8 @@ namespace XTest
                 int startX = (int)((float)Width * position / 100.0f);
 
                 // Redraw the rectangle
-                e.Graphics.FillEllipse(new System.Drawing.Drawing2D.LinearGradientBrush(new Point(startX, startY), new Point(startX + height, Height - 2), m_GradientColor1, m_GradientColor2), startX, startY, height, height );
+                using (System.Drawing.Drawing2D.LinearGradientBrush Brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(startX, startY), new Point(startX + height, Height - 2), m_GradientColor1, m_GradientColor2))
+                    e.Graphics.FillEllipse(Brush, startX, startY, height, height );
             }
             
             // Move to the next tick to change the place of the balls

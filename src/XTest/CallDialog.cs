@@ -1426,9 +1426,13 @@ namespace XTest
 						m_ReceivingImage.Reset();
 						// Each reception gets a new GUID-named .tif file in the user's temp
 						// folder. CleanReceivedFax deletes it when the dialog or the fax result is
-						// closed.
-						m_FaxReceiveTempFilename = System.IO.Path.GetTempPath() + System.Guid.NewGuid().ToString() + ".tif";
-						m_ActiveCall.ReceiveFax(m_FaxReceiveTempFilename, FaxFormat.TIFF_G4);
+						// closed, or when the next reception starts. The name is kept only once
+						// the SDK receives into it: with the early data channel this runs twice,
+						// and the second ReceiveFax is refused.
+						string FaxReceiveFilename = System.IO.Path.GetTempPath() + System.Guid.NewGuid().ToString() + ".tif";
+						m_ActiveCall.ReceiveFax(FaxReceiveFilename, FaxFormat.TIFF_G4);
+						CleanReceivedFax();
+						m_FaxReceiveTempFilename = FaxReceiveFilename;
 					}
 				}
 				catch (XCsdkException)
@@ -1574,7 +1578,10 @@ namespace XTest
 				// the document.
 				if (!m_CallDirectionOutgoing && m_ReceivingImage != null && m_ReceivingImage.Decode() && m_ReceivingImage.Image != null)
 				{
+					System.Drawing.Image Previous = FaxImageProgress.Image;
 					FaxImageProgress.Image = new System.Drawing.Bitmap(m_ReceivingImage.Image, FaxDocumentPreview.Size);
+					if (Previous != null)
+						Previous.Dispose();
 				}
 				ControlCall.ActionType = DialPad.ActionMode.SendFax;
 				// An incoming fax call that was never answered, and was not a polling session,
@@ -1885,9 +1892,12 @@ namespace XTest
 					{
 						LabelValueStatus.Text = (m_CallDirectionOutgoing) ? Properties.Resources.FaxStateTransmit : Properties.Resources.FaxStateReceiving;
 						// At the start of phase C the send preview restarts from row 0, and the
-						// preview timer starts.
+						// preview timer starts. The last page's preview is released.
 						m_FaxActiveImageCurrentRow = 0;
+						System.Drawing.Image Previous = FaxImageProgress.Image;
 						FaxImageProgress.Image = null;
+						if (Previous != null)
+							Previous.Dispose();
 						m_FaxProgressTimer.Enabled = true;
 					}
 					else if (Phase == FaxPhase.D)
@@ -2396,6 +2406,9 @@ namespace XTest
 				// turns digit mode back off.
 				this.ControlCall.DigitMode = true;
 				this.ControlCall.ActionType = DialPad.ActionMode.Disconnect;
+				// A report for this call exists before anything can fail, so a failed setup
+				// finishes its own report.
+				m_Report = new ReportItem(DateTime.Now, CalledNumber, string.Empty, true, m_LineDeviceId);
 				try
 				{
 					// create a new call instance
@@ -2883,8 +2896,13 @@ namespace XTest
 							System.Drawing.Rectangle R = new System.Drawing.Rectangle(0, 0, m_FaxActiveImage.Width, (int)Row);
 							imageGraphics.DrawImage(m_FaxActiveImage, R, R, System.Drawing.GraphicsUnit.Pixel);
 						}
-						// Create a scaled version for displaying
+						// Create a scaled version for displaying; the full-size copy and the
+						// preview it replaces are released.
+						System.Drawing.Image Previous = FaxImageProgress.Image;
 						FaxImageProgress.Image = new System.Drawing.Bitmap(NewAzString, FaxDocumentPreview.Size);
+						NewAzString.Dispose();
+						if (Previous != null)
+							Previous.Dispose();
 						// The sent-line count is read again here rather than reusing Row. Row may
 						// have been raised to the image height at a page change.
 						m_FaxActiveImageCurrentRow = m_ActiveCall.FaxPageImageLinesSent;
@@ -2896,7 +2914,10 @@ namespace XTest
 					// nothing until the first decode succeeds.
 					if (m_ReceivingImage.Decode() && m_ReceivingImage.Image != null)
 					{
+						System.Drawing.Image Previous = FaxImageProgress.Image;
 						FaxImageProgress.Image = new System.Drawing.Bitmap(m_ReceivingImage.Image, FaxDocumentPreview.Size);
+						if (Previous != null)
+							Previous.Dispose();
 					}
 				}
 			}
@@ -3501,9 +3522,9 @@ namespace XTest
 			// The fax parameters are cached before the disconnect is posted, so the report gets
 			// the values that held at the end of the call.
 			FaxCacheParameter();
+			CallInfo CallInfo = new CallInfo();
 			try
 			{
-				CallInfo CallInfo;
 				m_ActiveCall.GetCallInfo(out CallInfo);
 				// A cause code is taken only when the upper byte of dwISDNCause equals the checked
 				// value and the call was not ended by a local disconnect. Only the low seven bits
@@ -3514,15 +3535,15 @@ namespace XTest
 					CauseCode = (int)(CallInfo.dwISDNCause & 0x7F);
 				}
 				Reason = CallInfo.DisconnectReason;
-				// Info is read here, on the calling thread, while m_ActiveCall is still set.
-				// CallDisconnected clears m_ActiveCall on the UI thread, so it could not read the
-				// call later. If GetCallInfo throws, nothing is posted and the UI is not told
-				// about the disconnect.
-				this.BeginInvoke(new CallDisconnectedHandler(this.CallDisconnected), new object[] { CauseCode, Reason, CallInfo });
 			}
 			catch (XCsdkException)
 			{
 			}
+			// Info is read above, on the calling thread, while m_ActiveCall is still set.
+			// CallDisconnected clears m_ActiveCall on the UI thread, so it could not read the
+			// call later. If GetCallInfo throws, the disconnect is still posted, with no cause
+			// and empty call info.
+			this.BeginInvoke(new CallDisconnectedHandler(this.CallDisconnected), new object[] { CauseCode, Reason, CallInfo });
 		}
 		/// <summary>
 		/// Forward the CallHoldNotify to the UI thread.

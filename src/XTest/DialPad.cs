@@ -571,6 +571,9 @@ namespace XTest
             set
             {
                 ComboBoxDialNumber.Text = value;
+                // The pad's digits and backspace go on at the end of the new text.
+                m_ComboBoxDialNumberSelectionStart = ComboBoxDialNumber.Text.Length;
+                m_ComboboxDialNumberSelectionLength = 0;
             }
         }
         

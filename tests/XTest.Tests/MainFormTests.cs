@@ -138,6 +138,41 @@ namespace XTest.Tests
         }
     
         [Fact]
+        public void CallsEndWhenTheirInfoOrTheirLineIsGone()
+        {
+            CallDialog Caller = Dialogs[0];
+            CallDialog Callee = Dial(Caller, "200");
+            Answer(Caller, Callee);
+            // The SDK can no longer give the call's info when its disconnect arrives.
+            ((XCsdk.net.Framework.CallBase)Get(Callee, "m_ActiveCall")).Close();
+            Callee.OnCallDisconnected();
+            WaitFor(() => Caller.Idle && Callee.Idle);
+            // The next call goes to a line device that is gone: its setup fails, and it finishes a
+            // report of its own.
+            Caller.DeviceId = 9;
+            ((DialPad)Get(Caller, "ControlCall")).Number = "300";
+            Run(Get(Caller, "ControlCall"), "OnButtonDial");
+            Assert.True(Caller.Idle);
+            Assert.Equal(3, new HashSet<object>((IEnumerable<object>)Get(m_Form, "m_Reports")).Count);
+        }
+
+        [Fact]
+        public void PadEditsTheNumberSetLast()
+        {
+            DialPad Pad = (DialPad)Get(Dialogs[0], "ControlCall");
+            ComboBox Box = (ComboBox)Get(Pad, "ComboBoxDialNumber");
+            Box.Text = "12345";
+            Box.SelectionStart = 5;
+            Run(Pad, "OnComboBoxDialNumberKeyUp", Box, new KeyEventArgs(Keys.D5));
+            Pad.Number = "1";
+            Run(Pad, "OnButtonDigit2");
+            Assert.Equal("12", Pad.Number);
+            Pad.Number = "9";
+            Run(Pad, "OnButtonBackSpace");
+            Assert.Equal("", Pad.Number);
+        }
+
+        [Fact]
         public void OfferedCallIsDeclined()
         {
             CallDialog Caller = Dialogs[0];
@@ -340,15 +375,31 @@ namespace XTest.Tests
         {
             AddFaxDocument();
             Properties.Settings.Default.IncomingAnswerFax = true;
+            // With the early data channel, each end's data channel comes up twice.
+            Properties.Settings.Default.EarlyDataChannel = true;
+            ((CommInstance)Get(m_Form, "m_CommInstance")).SetOptions(Properties.Settings.Default);
             CallDialog Sender = Dialogs[0];
             Run(Sender, "OnButtonMediaFax");
             ((NumericUpDown)Get(Sender, "FaxDocumentPagesUpDown")).Value = 2;
             CallDialog Receiver = Dial(Sender, "200");
             Run(Panel(Receiver), "OnButtonAnswer");
 
-            WaitFor(() => Sender.Idle && Receiver.Idle, 20000);
+            // Each end's preview grows as the pages pass; a preview replaced is released.
+            PictureBox[] Previews = { (PictureBox)Get(Sender, "FaxImageProgress"), (PictureBox)Get(Receiver, "FaxImageProgress") };
+            List<System.Drawing.Image> Shown = new List<System.Drawing.Image>();
+            WaitFor(() =>
+            {
+                foreach (PictureBox Preview in Previews)
+                    if (Preview.Image != null && !Shown.Contains(Preview.Image))
+                        Shown.Add(Preview.Image);
+                return Sender.Idle && Receiver.Idle;
+            }, 20000);
             Assert.Equal(Properties.Resources.FaxStatusSuccess, ((Label)Get(Receiver, "LabelValueStatus")).Text);
-            Assert.NotNull(((PictureBox)Get(Receiver, "FaxImageProgress")).Image);
+            Assert.NotNull(Previews[1].Image);
+            Shown.RemoveAll(Image => Array.Exists(Previews, Preview => Preview.Image == Image));
+            Assert.NotEmpty(Shown);
+            foreach (System.Drawing.Image Replaced in Shown)
+                Assert.Throws<ArgumentException>(() => Replaced.Width);
             Assert.True(((Control)Get(Receiver, "ButtonViewFax")).Visible);
             Assert.Equal(2, ReceivedPages(Receiver));
         }
