@@ -762,6 +762,7 @@ namespace XTest
 			// TextBoxCodecPacketizationInterval
 			// 
 			this.TextBoxCodecPacketizationInterval.Location = new System.Drawing.Point(192, 66);
+			this.TextBoxCodecPacketizationInterval.MaxLength = 9;
 			this.TextBoxCodecPacketizationInterval.Name = "TextBoxCodecPacketizationInterval";
 			this.TextBoxCodecPacketizationInterval.Size = new System.Drawing.Size(192, 22);
 			this.TextBoxCodecPacketizationInterval.TabIndex = 1;
@@ -780,6 +781,7 @@ namespace XTest
 			// TextBoxCodecPayload
 			// 
 			this.TextBoxCodecPayload.Location = new System.Drawing.Point(192, 90);
+			this.TextBoxCodecPayload.MaxLength = 9;
 			this.TextBoxCodecPayload.Name = "TextBoxCodecPayload";
 			this.TextBoxCodecPayload.Size = new System.Drawing.Size(192, 22);
 			this.TextBoxCodecPayload.TabIndex = 1;

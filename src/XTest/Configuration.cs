@@ -147,8 +147,8 @@ namespace XTest
 
 			Options.CodecOverwrite = GetComboBoxSelectedValue(ComboBoxCodec);
 			Options.CodecFrameRate = GetComboBoxSelectedValue(ComboBoxCodecFrameRate);
-			// Empty text stores 0. The boxes hold only digits, so the conversion fails only on
-			// overflow: "4294967296" throws OverflowException.
+			// Empty text stores 0. The boxes hold at most nine digits, so the conversion cannot
+			// overflow.
 			Options.CodecPacketizationInterval = (string.IsNullOrEmpty(TextBoxCodecPacketizationInterval.Text)) ? 0 : Convert.ToUInt32(TextBoxCodecPacketizationInterval.Text);
 			// -1 means no payload override and shows as an empty box on load.
 			Options.CodecPayloadOverwrite = (string.IsNullOrEmpty(TextBoxCodecPayload.Text)) ? -1 : Convert.ToInt32(TextBoxCodecPayload.Text);
@@ -233,6 +233,7 @@ namespace XTest
 			{
 				ScaleManual(this, g.DpiX / DefaultDpi);
 			}
+			g.Dispose();
 		}
 
 		void OnCheckBoxSignalIncomingCallCheckedChanged(object sender, EventArgs e)
@@ -355,7 +356,7 @@ namespace XTest
 				for (int i = 0; i < Input.Length; i++)
 				{
 					char ch = Input[i];
-					if (char.IsDigit(ch))
+					if (ch >= '0' && ch <= '9')
 						Output += ch.ToString();
 					else
 						bChanged = true;

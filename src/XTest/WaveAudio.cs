@@ -123,7 +123,8 @@ namespace XTest
                         }
                         else
                             // This chunk wasn't of interest, it could be a list or something, just skip it
-                            AudioStream.Seek(ChunkLength, SeekOrigin.Current);
+                            // with the pad byte that follows a chunk of odd length
+                            AudioStream.Seek(ChunkLength + (ChunkLength & 1), SeekOrigin.Current);
                     }
                     catch (EndOfStreamException) {
                         bAtEnd = true;

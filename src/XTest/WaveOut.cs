@@ -174,6 +174,8 @@ namespace XTest
             if (m_hWaveOut != IntPtr.Zero) {
                 return false;
             }
+            // Frees the blocks an earlier Open that failed left behind.
+            Close();
 
             for (int i = 0; i < m_WaveOutBufferCount; i++) {
                 // Each block holds the WAVEHDR followed directly by its sample bytes, so one
@@ -243,7 +245,7 @@ namespace XTest
             }
 
             // If any allocation failed, Open returns false with the blocks that did succeed still
-            // held and no device handle, so Close will not free them.
+            // held and no device handle; Close or the next Open frees them.
             if (m_WaveOutBuffers.Count != m_WaveOutBufferCount) {
                 return false;
             }
@@ -273,6 +275,11 @@ namespace XTest
             lock (m_WaveOutBuffers)
             {
                 if (m_hWaveOut == IntPtr.Zero) {
+                    // Without a device only the blocks of an Open that failed are freed.
+                    foreach (IntPtr pWaveOutHdr in m_WaveOutBuffers) {
+                        Marshal.FreeHGlobal(pWaveOutHdr);
+                    }
+                    m_WaveOutBuffers.Clear();
                     return false;
                 }
                 else {
