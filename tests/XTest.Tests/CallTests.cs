@@ -404,6 +404,9 @@ namespace XTest.Tests
                 call[1].Expect(got);
             Assert.Equal(Convert.FromBase64String(TwoPages), File.ReadAllBytes(received));
             Assert.Equal(Convert.FromBase64String(TwoPages), call[1].Received.ToArray());
+            // Once the call is gone, its page quality can't be read.
+            call[1].Call.Close();
+            Assert.Throws<XCsdk.net.Framework.XCsdkException>(() => call[1].Call.FaxPageQualityDetails);
         }
 
         [Fact]

@@ -1808,9 +1808,8 @@ namespace XCsdk.net.Framework
         /// </summary>
         public string FaxHeadline
         {
-            // MaxSize 160 allows only 159 characters, one fewer than the 160 documented on
-            // SetCallTypeFax and ConnectFax.
-            set { this.SetStringProperty(XCwrapper.CallPropertyType.FaxHeadline, value, 160); }
+            // MaxSize 161 allows the 160 characters documented on SetCallTypeFax and ConnectFax.
+            set { this.SetStringProperty(XCwrapper.CallPropertyType.FaxHeadline, value, 161); }
         }
 
         /// <summary>
@@ -2164,9 +2163,12 @@ namespace XCsdk.net.Framework
                     // Unmanaged memory is used because the SDK fills a raw buffer, which is then
                     // marshalled into the struct.
                     pBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(XCwrapper.FaxPageQualityDetails)));
-                    // The return code is ignored. If the SDK fails, PtrToStructure still reads the
-                    // uninitialized buffer, and the getter never throws XCsdkException.
-                    XCwrapper.GetCallProperties(this.m_hSdkHandle, XCwrapper.CallPropertyType.FaxReportPageQuality, pBuffer, (uint)Marshal.SizeOf(typeof(XCwrapper.FaxPageQualityDetails)));
+                    // A failed query throws, so the buffer the SDK did not fill is never read.
+                    XCwrapper.ReturnCode retVal = XCwrapper.GetCallProperties(this.m_hSdkHandle, XCwrapper.CallPropertyType.FaxReportPageQuality, pBuffer, (uint)Marshal.SizeOf(typeof(XCwrapper.FaxPageQualityDetails)));
+                    if (XCwrapper.ReturnCode.Success != retVal)
+                    {
+                        throw new XCsdkException("GetCallProperties", retVal);
+                    }
                     // Copies the unmanaged bytes into a managed struct before the buffer is freed.
                     Details = (XCwrapper.FaxPageQualityDetails)Marshal.PtrToStructure(pBuffer, typeof(XCwrapper.FaxPageQualityDetails));
                 }
@@ -2188,7 +2190,7 @@ namespace XCsdk.net.Framework
                     }
                 }
 
-                // The caller cannot tell an empty result from a failed read.
+                // A failed read by the SDK has thrown XCsdkException by now.
                 return Details;
             }
         }
