@@ -1578,10 +1578,7 @@ namespace XTest
 				// the document.
 				if (!m_CallDirectionOutgoing && m_ReceivingImage != null && m_ReceivingImage.Decode() && m_ReceivingImage.Image != null)
 				{
-					System.Drawing.Image Previous = FaxImageProgress.Image;
-					FaxImageProgress.Image = new System.Drawing.Bitmap(m_ReceivingImage.Image, FaxDocumentPreview.Size);
-					if (Previous != null)
-						Previous.Dispose();
+					SetFaxImageProgress(new System.Drawing.Bitmap(m_ReceivingImage.Image, FaxDocumentPreview.Size));
 				}
 				ControlCall.ActionType = DialPad.ActionMode.SendFax;
 				// An incoming fax call that was never answered, and was not a polling session,
@@ -1894,10 +1891,7 @@ namespace XTest
 						// At the start of phase C the send preview restarts from row 0, and the
 						// preview timer starts. The last page's preview is released.
 						m_FaxActiveImageCurrentRow = 0;
-						System.Drawing.Image Previous = FaxImageProgress.Image;
-						FaxImageProgress.Image = null;
-						if (Previous != null)
-							Previous.Dispose();
+						SetFaxImageProgress(null);
 						m_FaxProgressTimer.Enabled = true;
 					}
 					else if (Phase == FaxPhase.D)
@@ -2898,11 +2892,8 @@ namespace XTest
 						}
 						// Create a scaled version for displaying; the full-size copy and the
 						// preview it replaces are released.
-						System.Drawing.Image Previous = FaxImageProgress.Image;
-						FaxImageProgress.Image = new System.Drawing.Bitmap(NewAzString, FaxDocumentPreview.Size);
+						SetFaxImageProgress(new System.Drawing.Bitmap(NewAzString, FaxDocumentPreview.Size));
 						NewAzString.Dispose();
-						if (Previous != null)
-							Previous.Dispose();
 						// The sent-line count is read again here rather than reusing Row. Row may
 						// have been raised to the image height at a page change.
 						m_FaxActiveImageCurrentRow = m_ActiveCall.FaxPageImageLinesSent;
@@ -2914,10 +2905,7 @@ namespace XTest
 					// nothing until the first decode succeeds.
 					if (m_ReceivingImage.Decode() && m_ReceivingImage.Image != null)
 					{
-						System.Drawing.Image Previous = FaxImageProgress.Image;
-						FaxImageProgress.Image = new System.Drawing.Bitmap(m_ReceivingImage.Image, FaxDocumentPreview.Size);
-						if (Previous != null)
-							Previous.Dispose();
+						SetFaxImageProgress(new System.Drawing.Bitmap(m_ReceivingImage.Image, FaxDocumentPreview.Size));
 					}
 				}
 			}
@@ -3394,6 +3382,17 @@ namespace XTest
 			catch (XCsdkException)
 			{
 			}
+		}
+		/// <summary>
+		/// Shows the image as the fax progress preview and releases the preview it replaces.
+		/// </summary>
+		/// <param name="Image"></param>
+		private void SetFaxImageProgress(System.Drawing.Image Image)
+		{
+			System.Drawing.Image Previous = FaxImageProgress.Image;
+			FaxImageProgress.Image = Image;
+			if (Previous != null)
+				Previous.Dispose();
 		}
 		/// <summary>
 		/// Clean fax document resources

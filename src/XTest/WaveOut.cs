@@ -274,26 +274,21 @@ namespace XTest
             // queuing them.
             lock (m_WaveOutBuffers)
             {
-                if (m_hWaveOut == IntPtr.Zero) {
-                    // Without a device only the blocks of an Open that failed are freed.
-                    foreach (IntPtr pWaveOutHdr in m_WaveOutBuffers) {
-                        Marshal.FreeHGlobal(pWaveOutHdr);
-                    }
-                    m_WaveOutBuffers.Clear();
-                    return false;
-                }
-                else {
+                bool bOpen = (m_hWaveOut != IntPtr.Zero);
+                if (bOpen) {
                     // Reset hands every queued block back before the close, so the memory freed
                     // below is no longer in use by the device.
                     waveOutReset(m_hWaveOut);
                     waveOutClose(m_hWaveOut);
                     m_hWaveOut = IntPtr.Zero;
-                    foreach (IntPtr pWaveOutHdr in m_WaveOutBuffers) {
-                        Marshal.FreeHGlobal(pWaveOutHdr);
-                    }
-                    m_WaveOutBuffers.Clear();
                 }
-                return true;
+                // The blocks are freed either way; without a device they are those of an Open
+                // that failed.
+                foreach (IntPtr pWaveOutHdr in m_WaveOutBuffers) {
+                    Marshal.FreeHGlobal(pWaveOutHdr);
+                }
+                m_WaveOutBuffers.Clear();
+                return bOpen;
             }
         }
 
