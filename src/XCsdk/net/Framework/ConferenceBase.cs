@@ -535,11 +535,10 @@ namespace XCsdk.net.Framework
 		public virtual void OnConferenceInfo()
 		{ // Called by XC-API when requested by app
 			UInt32						ulCount;
-			// Despite its name, this holds the byte size of one native member entry, not a count
-			// of members.
-			UInt32						ulMembers = (UInt32)System.Runtime.InteropServices.Marshal.SizeOf(typeof(XCwrapper.ConferenceMemberInfo));
+			// The byte size of one native member entry.
+			UInt32						ulMemberSize = (UInt32)System.Runtime.InteropServices.Marshal.SizeOf(typeof(XCwrapper.ConferenceMemberInfo));
 			XCwrapper.ReturnCode			rc;
-			XCwrapper.ConferenceMemberInfo[]	OldMembers;
+			XCwrapper.ConferenceMemberInfo[]	NativeMembers;
 
 			// The member count is read before the array is sized. If it grows before the next
 			// call, the native side can only fill what fits.
@@ -551,13 +550,13 @@ namespace XCsdk.net.Framework
 				m_Members = new MemberInfo[0];
 				return;
 			}
-			OldMembers = new XCwrapper.ConferenceMemberInfo[ulCount];
+			NativeMembers = new XCwrapper.ConferenceMemberInfo[ulCount];
 			UInt32			ulReturnedBytes;
 			rc = XCwrapper.ConferenceGetProperties(
 				m_hSdkHandle,
 				XCwrapper.ConferencePropertyType.Members,
-				OldMembers,
-				ulCount * ulMembers,
+				NativeMembers,
+				ulCount * ulMemberSize,
 				out ulReturnedBytes);
 			switch(rc)
 			{
@@ -566,7 +565,7 @@ namespace XCsdk.net.Framework
 				// only the entries actually returned are used.
 				case XCwrapper.ReturnCode.ErrorOutOfMemory:
 					// conference info array parameter too small
-					ulCount = ulReturnedBytes / ulMembers;
+					ulCount = ulReturnedBytes / ulMemberSize;
 					break;
 				default:
 					throw(new XCsdkException("OnConferenceInfo", rc));
@@ -576,12 +575,12 @@ namespace XCsdk.net.Framework
 			{
 				// Every member must carry an application call handle. A call that has no managed
 				// object aborts the refresh, and m_Members stays as it was.
-				if((IntPtr)OldMembers[i].haCall == XCwrapper.INVALID_APP_CALL_HANDLE)
-					throw(new ApplicationException(string.Format("Missing call object for 0x{0:X8}", (uint)(int)(IntPtr)OldMembers[i].hdCall)));
+				if((IntPtr)NativeMembers[i].haCall == XCwrapper.INVALID_APP_CALL_HANDLE)
+					throw(new ApplicationException(string.Format("Missing call object for 0x{0:X8}", (uint)(int)(IntPtr)NativeMembers[i].hdCall)));
         NewMembers[i] = new MemberInfo(
-          CallBase.FromAppHandle(OldMembers[i].haCall),
-					OldMembers[i].Rights,
-					OldMembers[i].bTalking);
+          CallBase.FromAppHandle(NativeMembers[i].haCall),
+					NativeMembers[i].Rights,
+					NativeMembers[i].bTalking);
 			}
 			// The new array is published in one reference assignment only after it is fully built,
 			// so readers see either the old list or the new one.
