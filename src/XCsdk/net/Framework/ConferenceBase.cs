@@ -575,8 +575,8 @@ namespace XCsdk.net.Framework
 			{
 				// Every member must carry an application call handle. A call that has no managed
 				// object aborts the refresh, and m_Members stays as it was.
-				if((IntPtr)NativeMembers[i].haCall == XCwrapper.INVALID_APP_CALL_HANDLE)
-					throw(new ApplicationException(string.Format("Missing call object for 0x{0:X8}", (uint)(int)(IntPtr)NativeMembers[i].hdCall)));
+				if(NativeMembers[i].haCall == XCwrapper.INVALID_APP_CALL_HANDLE)
+					throw(new ApplicationException(string.Format("Missing call object for 0x{0:X8}", (uint)(int)NativeMembers[i].hdCall)));
         NewMembers[i] = new MemberInfo(
           CallBase.FromAppHandle(NativeMembers[i].haCall),
 					NativeMembers[i].Rights,
