@@ -438,9 +438,9 @@ namespace XCsdk.net.Framework
 			{
 				// The field is read once into a local, so a concurrent swap in OnConferenceInfo
 				// cannot mix two snapshots. The copy keeps callers from altering the shared array.
-				MemberInfo[]	User = m_Members;
-				MemberInfo[]	Info = new MemberInfo[User.Length];
-				User.CopyTo(Info, 0);
+				MemberInfo[]	Snapshot = m_Members;
+				MemberInfo[]	Info = new MemberInfo[Snapshot.Length];
+				Snapshot.CopyTo(Info, 0);
 				return(Info);
 			}
 		}
@@ -453,12 +453,12 @@ namespace XCsdk.net.Framework
 			{
 				// Both passes below use the same snapshot, so the count and the fill always agree
 				// even if m_Members is replaced in between.
-				MemberInfo[]	User = m_Members;
+				MemberInfo[]	Snapshot = m_Members;
 				uint	uiTalkingMembers = 0;
 
-				for(int i = 0; i < User.Length; ++i)
+				for(int i = 0; i < Snapshot.Length; ++i)
 				{
-					if(User[i].bTalking)
+					if(Snapshot[i].bTalking)
 						++uiTalkingMembers;
 				}
 
@@ -466,10 +466,10 @@ namespace XCsdk.net.Framework
 				MemberInfo[]	Info = new MemberInfo[uiTalkingMembers];
 
 				int	j = 0;
-				for(int i = 0; i < User.Length; ++i)
+				for(int i = 0; i < Snapshot.Length; ++i)
 				{
-					if(User[i].bTalking)
-						Info[j++] = User[i];
+					if(Snapshot[i].bTalking)
+						Info[j++] = Snapshot[i];
 				}
 				return(Info);
 			}
