@@ -27,7 +27,7 @@ namespace CustomControls
         private bool m_EnableHorizontalGridLines = true;
         private int m_GridLineSpacingHorizontal = 20;
         private int m_GridLineSpacingVertical = 10;
-        private int m_ValueLineSpacing = 4;
+        private int m_StepLineSpacing = 4;
         private int m_MaxValue = 10;
         private int m_CriticalValue = 0;
 
@@ -112,8 +112,8 @@ namespace CustomControls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public int StepLineSpacing
         {
-            set { m_ValueLineSpacing = value; }
-            get { return m_ValueLineSpacing; }
+            set { m_StepLineSpacing = value; }
+            get { return m_StepLineSpacing; }
         }
 
         [Category("Appearance"), Description("Specifies the maximum in vertical display.")]
@@ -232,7 +232,7 @@ namespace CustomControls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public int StepCount
         {
-            get { return (Width - 4) / m_ValueLineSpacing; }
+            get { return (Width - 4) / m_StepLineSpacing; }
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace CustomControls
                 return;
             }
             // For example, with spacing 4 and grid spacing 10 the offset goes 4, 8, 2, 6, 10, 4.
-            m_HorizontalScrollOffset += m_ValueLineSpacing;
+            m_HorizontalScrollOffset += m_StepLineSpacing;
             if (m_HorizontalScrollOffset > m_GridLineSpacingVertical)
             {
                 m_HorizontalScrollOffset %= m_GridLineSpacingVertical;
@@ -254,7 +254,7 @@ namespace CustomControls
             m_ValueList.Insert(0, new ValuePair(m_CurrentValueOne, m_CurrentValueTwo));
             // Only one entry is dropped per step. After a shrink the list stays longer than what
             // fits until later steps trim it, and DrawGraph limits the points it draws either way.
-            if (m_ValueList.Count > ((Width - 4) / m_ValueLineSpacing + 1))
+            if (m_ValueList.Count > ((Width - 4) / m_StepLineSpacing + 1))
             {
                 m_ValueList.RemoveAt(m_ValueList.Count - 1);
             }
@@ -361,7 +361,7 @@ namespace CustomControls
         private void DrawGraph(Graphics GDI)
         {
             // Same limit as the history cap, so the oldest point lands near the left border.
-            int Steps = (Width - 4) / m_ValueLineSpacing + 1;
+            int Steps = (Width - 4) / m_StepLineSpacing + 1;
             if (Steps > m_ValueList.Count)
             {
                 Steps = m_ValueList.Count;
@@ -376,7 +376,7 @@ namespace CustomControls
             Pen LinePen = new Pen(m_ForeColorValueOne);
             for (int i = 1; i < Steps; i++)
             {
-                CurrentLocation.X = prevLocation.X - m_ValueLineSpacing;
+                CurrentLocation.X = prevLocation.X - m_StepLineSpacing;
                 CurrentLocation.Y = GetYCoordinate(m_ValueList[i].One + m_ValueList[i].Two);
                 // Segments lying entirely on the bottom row are skipped. A segment with one end on
                 // the bottom row is drawn to Height - 2 instead, so the frame's bottom line is not
@@ -425,13 +425,13 @@ namespace CustomControls
             {
                 return;
             }
-            m_HorizontalScrollOffset += m_ValueLineSpacing;
+            m_HorizontalScrollOffset += m_StepLineSpacing;
             if (m_HorizontalScrollOffset > m_GridLineSpacingVertical)
             {
                 m_HorizontalScrollOffset %= m_GridLineSpacingVertical;
             }
             m_ValueList.Insert(0, new ValuePair(m_CurrentValueOne, m_CurrentValueTwo));
-            if (m_ValueList.Count > ((Width - 4) / m_ValueLineSpacing + 1))
+            if (m_ValueList.Count > ((Width - 4) / m_StepLineSpacing + 1))
             {
                 m_ValueList.RemoveAt(m_ValueList.Count - 1);
             }
