@@ -11,7 +11,7 @@ namespace CustomControls
         /// One tooltip is shared by all the shortened labels.
         /// </summary>
         private readonly ToolTip m_ToolTip = new ToolTip();
-        private readonly int m_YSpaceGroupBoxGroupBox;
+        private readonly int m_XSpaceGroupBoxGroupBox;
         private IContainer components = null;
         private GroupBox GroupBoxSipInformation;
         private GroupBox GroupBoxTransmitMedia;
@@ -43,7 +43,7 @@ namespace CustomControls
 
             // Horizontal gap between the SIP box and the media boxes, taken from the designer
             // layout before any resize: 383 - (4 + 371) = 8. OnResize keeps this gap.
-            m_YSpaceGroupBoxGroupBox = GroupBoxTransmitMedia.Location.X -
+            m_XSpaceGroupBoxGroupBox = GroupBoxTransmitMedia.Location.X -
                                        (GroupBoxSipInformation.Location.X + GroupBoxSipInformation.Width);
 
             // The reason captions stay hidden until a reason is assigned.
@@ -162,7 +162,7 @@ namespace CustomControls
             var groupPosition = GroupBoxSipInformation.Location;
             // The top offset is used as the margin on each side. With the designer width of 758:
             // (758 - 4*2 - 8) / 2 = 371. Integer division drops an odd pixel.
-            var groupWidth = (width - groupPosition.Y*2 - m_YSpaceGroupBoxGroupBox)/2;
+            var groupWidth = (width - groupPosition.Y*2 - m_XSpaceGroupBoxGroupBox)/2;
 
             GroupBoxSipInformation.Size = new Size(groupWidth, GroupBoxSipInformation.Height);
             GroupBoxTransmitMedia.Size = new Size(groupWidth, GroupBoxTransmitMedia.Height);
@@ -170,10 +170,10 @@ namespace CustomControls
 
             // The media boxes start right after the SIP box plus the gap: 4 + 371 + 8 = 383.
             GroupBoxTransmitMedia.Location = new Point(GroupBoxSipInformation.Location.Y + groupWidth +
-                                                       m_YSpaceGroupBoxGroupBox,
+                                                       m_XSpaceGroupBoxGroupBox,
                                                        GroupBoxTransmitMedia.Location.Y);
             GroupBoxReceiveMedia.Location = new Point(GroupBoxSipInformation.Location.Y + groupWidth +
-                                                      m_YSpaceGroupBoxGroupBox,
+                                                      m_XSpaceGroupBoxGroupBox,
                                                       GroupBoxReceiveMedia.Location.Y);
         }
 
