@@ -20,8 +20,8 @@ namespace CustomControls
         }
 
         /// <summary>
-        /// Must match the offsets used to place the button in OnPaint, or the hit test and the
-        /// drawn image drift apart.
+        /// Offsets of the corner button from the right and top edges, used both to place it in
+        /// OnPaint and for the hit test in SetMousePosition.
         /// </summary>
         const int m_ButtonXOffsetRight = 2;
         const int m_ButtonYOffsetTop = 2;
@@ -114,7 +114,7 @@ namespace CustomControls
                 {
                     // Placed 2 pixels from the right and top edges, e.g. a 16-pixel image on a
                     // 300-wide control spans x 282 to 298.
-                    Rectangle r = new Rectangle (Width - m_ButtonImage.Width - 2, 2,
+                    Rectangle r = new Rectangle (Width - m_ButtonImage.Width - m_ButtonXOffsetRight, m_ButtonYOffsetTop,
                         m_ButtonImage.Width, m_ButtonImage.Height);
                     if (m_MouseOnButton)
                     {
