@@ -286,7 +286,7 @@ namespace CustomControls
             // ImageResult
             // 
             this.ImageResult.Location = new System.Drawing.Point(2, 133);
-            this.ImageResult.Name = "pictureBox1";
+            this.ImageResult.Name = "ImageResult";
             this.ImageResult.Size = new System.Drawing.Size(16, 16);
             this.ImageResult.TabIndex = 0;
             this.ImageResult.TabStop = false;

@@ -262,7 +262,7 @@ namespace CustomControls
             this.LabelValueFour.Font = new System.Drawing.Font("Segoe UI", 12.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.LabelValueFour.Location = new System.Drawing.Point(520, 170);
             this.LabelValueFour.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
-            this.LabelValueFour.Name = "LabelValueThree";
+            this.LabelValueFour.Name = "LabelValueFour";
             this.LabelValueFour.Size = new System.Drawing.Size(251, 17);
             this.LabelValueFour.TabIndex = 10;
             this.LabelValueFour.Text = "0 / 10";
