@@ -246,11 +246,11 @@ namespace XTest
         /// Sends one combined MWI activation on the given line device. Returns false instead of
         /// throwing when the SDK call fails or the device lookup raises InvalidOperationException.
         /// </summary>
-        internal bool MwiActivate(uint LineDevice, string ReceivingUser, string ControllingUser, string ControllinUserProvider, uint Count, uint Handle)
+        internal bool MwiActivate(uint LineDevice, string ReceivingUser, string ControllingUser, string ControllingUserProvided, uint Count, uint Handle)
         {
             try
             {
-                GetLineDevice(LineDevice).MwiActivate(ReceivingUser, ControllingUser, ControllinUserProvider, Count, XCsdk.net.XCwrapper.MessageInvokeMode.Combined, XCsdk.net.XCwrapper.MessageStatus.Unknown, 1, 0, Handle);
+                GetLineDevice(LineDevice).MwiActivate(ReceivingUser, ControllingUser, ControllingUserProvided, Count, XCsdk.net.XCwrapper.MessageInvokeMode.Combined, XCsdk.net.XCwrapper.MessageStatus.Unknown, 1, 0, Handle);
                 return true;
             }
             catch (InvalidOperationException)
