@@ -2881,19 +2881,19 @@ namespace XTest
 						if (Row > m_FaxActiveImage.Height)
 							Row = (uint)m_FaxActiveImage.Height;
 						// Create a new whote image
-						System.Drawing.Bitmap NewAzString = new System.Drawing.Bitmap(m_FaxActiveImage.Width, m_FaxActiveImage.Height);
+						System.Drawing.Bitmap FullSizeImage = new System.Drawing.Bitmap(m_FaxActiveImage.Width, m_FaxActiveImage.Height);
 						// Only the rectangle from the top down to Row is copied into the new
 						// bitmap, so the rows not yet sent stay blank.
-						using (System.Drawing.Graphics imageGraphics = System.Drawing.Graphics.FromImage(NewAzString))
+						using (System.Drawing.Graphics imageGraphics = System.Drawing.Graphics.FromImage(FullSizeImage))
 						{
 							// Draw the latest written area
-							System.Drawing.Rectangle R = new System.Drawing.Rectangle(0, 0, m_FaxActiveImage.Width, (int)Row);
-							imageGraphics.DrawImage(m_FaxActiveImage, R, R, System.Drawing.GraphicsUnit.Pixel);
+							System.Drawing.Rectangle SentArea = new System.Drawing.Rectangle(0, 0, m_FaxActiveImage.Width, (int)Row);
+							imageGraphics.DrawImage(m_FaxActiveImage, SentArea, SentArea, System.Drawing.GraphicsUnit.Pixel);
 						}
 						// Create a scaled version for displaying; the full-size copy and the
 						// preview it replaces are released.
-						SetFaxImageProgress(new System.Drawing.Bitmap(NewAzString, FaxDocumentPreview.Size));
-						NewAzString.Dispose();
+						SetFaxImageProgress(new System.Drawing.Bitmap(FullSizeImage, FaxDocumentPreview.Size));
+						FullSizeImage.Dispose();
 						// The sent-line count is read again here rather than reusing Row. Row may
 						// have been raised to the image height at a page change.
 						m_FaxActiveImageCurrentRow = m_ActiveCall.FaxPageImageLinesSent;
