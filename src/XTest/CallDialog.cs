@@ -312,7 +312,7 @@ namespace XTest
 		/// <summary>
 		/// The peak values of RTP statistics to be displayed.
 		/// </summary>
-		private RtpStatistics m_RtpInvervalPeaks = new RtpStatistics();
+		private RtpStatistics m_RtpIntervalPeaks = new RtpStatistics();
 		/// <summary>
 		/// The accumulated T38 statistics to be displayed.
 		/// </summary>
@@ -1470,17 +1470,17 @@ namespace XTest
 				// RTP figures go into the report for voice calls, for softfax, and for any other
 				// call that counted RTP packets.
 				m_Report.RtpRxPacketLossTotal = m_RtpCumulated.PacketLossConditions;
-				m_Report.RtpRxPacketLossPeak = m_RtpInvervalPeaks.PacketLossConditions;
+				m_Report.RtpRxPacketLossPeak = m_RtpIntervalPeaks.PacketLossConditions;
 				m_Report.RtpRxPacketEarlyTotal = m_RtpCumulated.PacketsEarly;
-				m_Report.RtpRxPacketEarlyPeak = m_RtpInvervalPeaks.PacketsEarly;
+				m_Report.RtpRxPacketEarlyPeak = m_RtpIntervalPeaks.PacketsEarly;
 				m_Report.RtpRxPacketErrorTotal = m_RtpCumulated.PacketsError;
-				m_Report.RtpRxPacketErrorPeak = m_RtpInvervalPeaks.PacketsError;
+				m_Report.RtpRxPacketErrorPeak = m_RtpIntervalPeaks.PacketsError;
 				m_Report.RtpRxPacketLateTotal = m_RtpCumulated.PacketsLate;
-				m_Report.RtpRxPacketLatePeak = m_RtpInvervalPeaks.PacketsLate;
+				m_Report.RtpRxPacketLatePeak = m_RtpIntervalPeaks.PacketsLate;
 				m_Report.RtpRxPacketOverlapTotal = m_RtpCumulated.PacketsOverlapping;
-				m_Report.RtpRxPacketOverlapPeak = m_RtpInvervalPeaks.PacketsOverlapping;
+				m_Report.RtpRxPacketOverlapPeak = m_RtpIntervalPeaks.PacketsOverlapping;
 				m_Report.RtpRxJitterAverage = m_RtpCumulated.JitterAvarage;
-				m_Report.RtpRxJitterAveragePeak = m_RtpInvervalPeaks.JitterAvarage;
+				m_Report.RtpRxJitterAveragePeak = m_RtpIntervalPeaks.JitterAvarage;
 				m_Report.RtpRxJitterMaximum = m_RtpCumulated.JitterMax;
 			}
 			// T.38 figures are reported only when the fax actually ran over T.38, using the media
@@ -1961,21 +1961,21 @@ namespace XTest
 			m_RtpCumulated.PacketLossConditions = Cumulated.PacketLossConditions + Interval.PacketLossConditions;
 			// Peaks keep the largest value seen in any single interval since ClearStatistics. For
 			// example, interval losses 2, 7, 3 leave a peak of 7.
-			if (m_RtpInvervalPeaks.PacketLossConditions < Interval.PacketLossConditions)
-				m_RtpInvervalPeaks.PacketLossConditions = Interval.PacketLossConditions;
-			if (m_RtpInvervalPeaks.PacketsEarly < Interval.PacketsEarly)
-				m_RtpInvervalPeaks.PacketsEarly = Interval.PacketsEarly;
-			if (m_RtpInvervalPeaks.PacketsError < Interval.PacketsError)
-				m_RtpInvervalPeaks.PacketsError = Interval.PacketsError;
-			if (m_RtpInvervalPeaks.PacketsLate < Interval.PacketsLate)
-				m_RtpInvervalPeaks.PacketsLate = Interval.PacketsLate;
-			if (m_RtpInvervalPeaks.PacketsOverlapping < Interval.PacketsOverlapping)
-				m_RtpInvervalPeaks.PacketsOverlapping = Interval.PacketsOverlapping;
+			if (m_RtpIntervalPeaks.PacketLossConditions < Interval.PacketLossConditions)
+				m_RtpIntervalPeaks.PacketLossConditions = Interval.PacketLossConditions;
+			if (m_RtpIntervalPeaks.PacketsEarly < Interval.PacketsEarly)
+				m_RtpIntervalPeaks.PacketsEarly = Interval.PacketsEarly;
+			if (m_RtpIntervalPeaks.PacketsError < Interval.PacketsError)
+				m_RtpIntervalPeaks.PacketsError = Interval.PacketsError;
+			if (m_RtpIntervalPeaks.PacketsLate < Interval.PacketsLate)
+				m_RtpIntervalPeaks.PacketsLate = Interval.PacketsLate;
+			if (m_RtpIntervalPeaks.PacketsOverlapping < Interval.PacketsOverlapping)
+				m_RtpIntervalPeaks.PacketsOverlapping = Interval.PacketsOverlapping;
 			// The average and maximum jitter are copied from the SDK's cumulated figures. Only the
 			// interval average jitter has a peak of its own.
 			m_RtpCumulated.JitterAvarage = Cumulated.JitterAvarage;
-			if (m_RtpInvervalPeaks.JitterAvarage < Interval.JitterAvarage)
-				m_RtpInvervalPeaks.JitterAvarage = Interval.JitterAvarage;
+			if (m_RtpIntervalPeaks.JitterAvarage < Interval.JitterAvarage)
+				m_RtpIntervalPeaks.JitterAvarage = Interval.JitterAvarage;
 			m_RtpCumulated.JitterMax = Cumulated.JitterMax;
 		}
 		/// <summary>
@@ -3826,7 +3826,7 @@ namespace XTest
 		{
 			// New instances reset the peaks and totals to zero for the next call.
 			m_RtpCumulated = new RtpStatistics();
-			m_RtpInvervalPeaks = new RtpStatistics();
+			m_RtpIntervalPeaks = new RtpStatistics();
 			m_T38Cumulated = new T38Statistics();
 			m_T38IntervalPeaks = new T38Statistics();
 		}
