@@ -1810,11 +1810,11 @@ namespace XTest
 				// The transmit meter is advanced by the number of samples just received: 320 bytes
 				// gives 160 samples. This keeps the transmit and receive meters in step without a
 				// timer of their own.
-				TxVoiceMeter.Value = (int)m_TransmitAudio.VolumePeak(Data.Length / 2);
+				TxVoiceMeter.Value = m_TransmitAudio.VolumePeak(Data.Length / 2);
 			}
 			else if (m_TransmitState == AudioTransmitState.PlayRecorded && m_RecordedAudio != null)
 			{
-				TxVoiceMeter.Value = (int)m_RecordedAudio.VolumePeak(Data.Length / 2);
+				TxVoiceMeter.Value = m_RecordedAudio.VolumePeak(Data.Length / 2);
 			}
 			else
 			{
