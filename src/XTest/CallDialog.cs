@@ -1794,7 +1794,7 @@ namespace XTest
 			short MaxSample;
 			// The peak starts at the smallest short, so the first sample always replaces it. Only
 			// the largest signed value counts, not the largest magnitude.
-			MaxSample = -32768;
+			MaxSample = short.MinValue;
 			for (int j = 0; j < Data.Length; j += 2)
 			{
 				short Value = System.BitConverter.ToInt16(Data, j);
@@ -2171,10 +2171,10 @@ namespace XTest
 			TxVoiceMeter.Minimum = 0;
 			// Both meters use the positive range of a 16-bit sample, matching the peak computed in
 			// AudioDataPCM16Received.
-			TxVoiceMeter.Maximum = 32767;
+			TxVoiceMeter.Maximum = short.MaxValue;
 			TxVoiceMeter.ForeColor = System.Drawing.Color.LightBlue;
 			RxVoiceMeter.Minimum = 0;
-			RxVoiceMeter.Maximum = 32767;
+			RxVoiceMeter.Maximum = short.MaxValue;
 			RxVoiceMeter.ForeColor = System.Drawing.Color.LightBlue;
 
 			BallsLineVoiceConnecting.Run = false;
