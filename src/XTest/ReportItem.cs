@@ -140,11 +140,11 @@ namespace XTest
 		private List<SipMessage> m_SipMessages = new List<SipMessage>();
 
 
-		internal ReportItem(DateTime StartTime, string Caller, string Callee, bool bOutgoing, uint Controller)
+		internal ReportItem(DateTime StartTime, string CalledNumber, string CallingNumber, bool bOutgoing, uint Controller)
 		{
 			this.StartTime = StartTime;
-			this.CalledNumber = Caller;
-			this.CallingNumber = Callee;
+			this.CalledNumber = CalledNumber;
+			this.CallingNumber = CallingNumber;
 			this.Outgoing = bOutgoing;
 			this.Controller = Controller;
 			// Every call starts as voice. MediaSoftFax or MediaT38 switch the mode later, and the
@@ -195,7 +195,7 @@ namespace XTest
 			}
 			else
 			{
-				text += string.Format(" FaxSpeed=\"\" FaxPages=\"\"", new object[0]);
+				text += " FaxSpeed=\"\" FaxPages=\"\"";
 			}
 			text += "></Call>";
 			return text;
@@ -234,16 +234,16 @@ namespace XTest
 			{
                 text += string.Format(@"{0}<Info Name=""Calling Name"" Value=""{1}""></Info>", indent, Report.ToXml(this.CallingName)) + Environment.NewLine;
 			}
-			string text2 = this.MediaText;
+			string media = this.MediaText;
 			// The fax-answer note applies only to incoming calls. For outgoing calls AnswerFax is
 			// ignored.
 			if (!this.Outgoing && this.AnswerFax)
 			{
-				text2 += " (Answered in fax mode)";
+				media += " (Answered in fax mode)";
 			}
             // MediaText is not escaped because only the fixed strings set by the Media methods can
             // reach it.
-            text += string.Format(@"{0}<Info Name=""Media"" Value=""{1}""></Info>", indent, text2) + Environment.NewLine;
+            text += string.Format(@"{0}<Info Name=""Media"" Value=""{1}""></Info>", indent, media) + Environment.NewLine;
 			if (!string.IsNullOrEmpty(this.RemoteUserAgent))
 			{
                 text += string.Format(@"{0}<Info Name=""Remote User Agent"" Value=""{1}""></Info>", indent, Report.ToXml(this.RemoteUserAgent)) + Environment.NewLine;
@@ -349,12 +349,10 @@ namespace XTest
 				if (this.FaxRemoteCapabilities != null && this.FaxRemoteCapabilities.Length != 0)
 				{
                     text += string.Format(@"{0}<FaxRemoteCapabilities>", indent) + Environment.NewLine;
-					string indent2 = indent + new string(' ', 2);
-					string[] array = this.FaxRemoteCapabilities;
-					for (int i = 0; i < array.Length; i++)
+					string capabilityIndent = indent + new string(' ', 2);
+					foreach (string capability in this.FaxRemoteCapabilities)
 					{
-						string text3 = array[i];
-                        text += string.Format(@"{0}<Capability Value=""{1}""></Capability>", indent2, text3) + Environment.NewLine;
+                        text += string.Format(@"{0}<Capability Value=""{1}""></Capability>", capabilityIndent, capability) + Environment.NewLine;
 					}
                     text += string.Format(@"{0}</FaxRemoteCapabilities>", indent) + Environment.NewLine;
 				}
@@ -364,21 +362,21 @@ namespace XTest
 			if (this.m_SipMessages.Count != 0)
 			{
                 text += string.Format(@"{0}<SipMessages>", indent) + Environment.NewLine;
-				string indent3 = indent + new string(' ', 2);
-				string indent4 = indent + new string(' ', 4);
-				using (List<SipMessage>.Enumerator enumerator2 = this.m_SipMessages.GetEnumerator())
+				string messageIndent = indent + new string(' ', 2);
+				string headerIndent = indent + new string(' ', 4);
+				using (List<SipMessage>.Enumerator enumerator = this.m_SipMessages.GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (enumerator.MoveNext())
 					{
-						SipMessage sipMessage = enumerator2.Current;
+						SipMessage sipMessage = enumerator.Current;
                         // Outbound messages are labeled "Send". Anything that reads the report has
                         // to match this exact text.
-                        text += string.Format(@"{0}<Message Direction=""{1}"">", indent3, sipMessage.Received ? "Received" : "Send") + Environment.NewLine;
-						foreach (string text4 in sipMessage.Headers)
+                        text += string.Format(@"{0}<Message Direction=""{1}"">", messageIndent, sipMessage.Received ? "Received" : "Send") + Environment.NewLine;
+						foreach (string header in sipMessage.Headers)
 						{
-                            text += string.Format(@"{0}<Header Value=""{1}""></Header>", indent4, Report.ToXml(text4)) + Environment.NewLine;
+                            text += string.Format(@"{0}<Header Value=""{1}""></Header>", headerIndent, Report.ToXml(header)) + Environment.NewLine;
 						}
-                        text += string.Format(@"{0}</Message>", indent3) + Environment.NewLine;
+                        text += string.Format(@"{0}</Message>", messageIndent) + Environment.NewLine;
 					}
 				}
                 text += string.Format(@"{0}</SipMessages>", indent) + Environment.NewLine;
