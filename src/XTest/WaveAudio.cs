@@ -178,25 +178,25 @@ namespace XTest
                 m_Writer.Write(m_RiffChunkMarker);
                 // The RIFF size is written as zero and is not updated when recording stops.
                 m_Writer.Write((uint)0);
-                m_Writer.Write((uint)m_RiffFormatWave);
+                m_Writer.Write(m_RiffFormatWave);
 
                 // Format chunk
                 m_Writer.Write(m_FormatChunkMarker);
                 m_Writer.Write((uint)16);
                 m_Writer.Write((ushort)m_Format);
-                m_Writer.Write((ushort)m_Channels);
-                m_Writer.Write((uint)m_SamplesPerSec);
+                m_Writer.Write(m_Channels);
+                m_Writer.Write(m_SamplesPerSec);
                 m_Writer.Write(m_AverageBytesPerSec);
-                m_Writer.Write((ushort)m_BlockAlign);
-                m_Writer.Write((ushort)m_BitsPerSample);
+                m_Writer.Write(m_BlockAlign);
+                m_Writer.Write(m_BitsPerSample);
 
                 // Data chunk - write this later
                 m_DataChunkSize = 0;
                 // Remembered so StopRecording can rewrite this chunk's size once the data length
                 // is known.
                 m_DataChunkOffset = (uint)m_WriteStream.Seek(0, SeekOrigin.Current);
-                m_Writer.Write((uint)m_DataChunkMarker);
-                m_Writer.Write((uint)m_DataChunkSize);
+                m_Writer.Write(m_DataChunkMarker);
+                m_Writer.Write(m_DataChunkSize);
 
                 m_Valid = true;
                 m_Recording = true;
@@ -242,8 +242,8 @@ namespace XTest
             try {
                 // Update the data chunk
                 m_WriteStream.Seek(m_DataChunkOffset, SeekOrigin.Begin);
-                m_Writer.Write((uint)m_DataChunkMarker);
-                m_Writer.Write((uint)m_DataChunkSize);
+                m_Writer.Write(m_DataChunkMarker);
+                m_Writer.Write(m_DataChunkSize);
 
                 // Seek to the beginning of the data
                 m_NumSamples = (uint)(m_DataChunkSize / (m_BitsPerSample / 8));
