@@ -116,13 +116,12 @@ namespace XTest
         internal static string[] GetDevices() {
             List<string> Devices = new List<string>();
             WAVEOUTCAPS stCaps = new WAVEOUTCAPS();
-            uint StructSize = (uint)Marshal.SizeOf(typeof(WAVEOUTCAPS));
 
-            uint DeviceSumInt = waveOutGetNumDevs();
-            for (uint i = 0; i < DeviceSumInt; i++) {
+            uint DeviceCount = waveOutGetNumDevs();
+            for (uint i = 0; i < DeviceCount; i++) {
                 // The ANSI variant is used so szPname arrives as an ANSI string of at most
                 // MAXPNAMELEN characters.
-                if (waveOutGetDevCapsA(i, ref stCaps, (uint)Marshal.SizeOf(typeof(WAVEOUTCAPS))) == 0) {
+                if (waveOutGetDevCapsA(i, ref stCaps, (uint)Marshal.SizeOf(typeof(WAVEOUTCAPS))) == MMSYSERR_NOERROR) {
                     Devices.Add(stCaps.szPname);
                 }
             }
