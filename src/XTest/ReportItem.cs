@@ -364,20 +364,16 @@ namespace XTest
                 text += string.Format(@"{0}<SipMessages>", indent) + Environment.NewLine;
 				string messageIndent = indent + new string(' ', 2);
 				string headerIndent = indent + new string(' ', 4);
-				using (List<SipMessage>.Enumerator enumerator = this.m_SipMessages.GetEnumerator())
+				foreach (SipMessage sipMessage in this.m_SipMessages)
 				{
-					while (enumerator.MoveNext())
+                    // Outbound messages are labeled "Send". Anything that reads the report has
+                    // to match this exact text.
+                    text += string.Format(@"{0}<Message Direction=""{1}"">", messageIndent, sipMessage.Received ? "Received" : "Send") + Environment.NewLine;
+					foreach (string header in sipMessage.Headers)
 					{
-						SipMessage sipMessage = enumerator.Current;
-                        // Outbound messages are labeled "Send". Anything that reads the report has
-                        // to match this exact text.
-                        text += string.Format(@"{0}<Message Direction=""{1}"">", messageIndent, sipMessage.Received ? "Received" : "Send") + Environment.NewLine;
-						foreach (string header in sipMessage.Headers)
-						{
-                            text += string.Format(@"{0}<Header Value=""{1}""></Header>", headerIndent, Report.ToXml(header)) + Environment.NewLine;
-						}
-                        text += string.Format(@"{0}</Message>", messageIndent) + Environment.NewLine;
+                        text += string.Format(@"{0}<Header Value=""{1}""></Header>", headerIndent, Report.ToXml(header)) + Environment.NewLine;
 					}
+                    text += string.Format(@"{0}</Message>", messageIndent) + Environment.NewLine;
 				}
                 text += string.Format(@"{0}</SipMessages>", indent) + Environment.NewLine;
 			}
