@@ -90,7 +90,7 @@ namespace XTest
 		/// </summary>
 		private uint m_LineDeviceId = 1;
 		/// <summary>
-		/// The numbers to be used for outgoing calls in local mode if no number is entered by the user.
+		/// The calling name used for outgoing calls.
 		/// </summary>
 		private string m_LocalName = "";
 		/// <summary>
@@ -158,11 +158,11 @@ namespace XTest
 		#endregion
 		#region Member (Fax Visibility)
 		/// <summary>
-		/// Backup location of redial/call button
+		/// Backup location of the fax pages label
 		/// </summary>
 		private System.Drawing.Point m_LabelFaxPagesLocation;
 		/// <summary>
-		/// Backup location of close fax buttons
+		/// Backup location of the fax pages spin box
 		/// </summary>
 		private System.Drawing.Point m_NumericSpinFaxPagesLocation;
 		#endregion
@@ -258,7 +258,7 @@ namespace XTest
 		#endregion
 		#region Member (Fax Call State Status)
 		/// <summary>
-		/// The current number of pages (1-based).
+		/// The fax media mode of the active call (soft fax or T.38).
 		/// </summary>
 		private FaxMediaMode m_FaxMediaMode;
 		/// <summary>
@@ -850,8 +850,7 @@ namespace XTest
 			}
 		}
 		/// <summary>
-		/// Sets the numbers to be used for outgoing calls in local mode if no
-		/// number is entered by the user.
+		/// Sets the calling name used for outgoing calls.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public string LocalName
