@@ -161,7 +161,7 @@ namespace CustomControls
         /// <summary>
         /// Setting the image repaints so the corner button appears or disappears at once.
         /// </summary>
-        public Image ButtomImage
+        public Image ButtonImage
         {
             get { return m_ButtonImage; }
             set 

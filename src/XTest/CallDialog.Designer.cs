@@ -109,7 +109,7 @@ namespace XTest
             // 
             // SelectViewTab
             // 
-            SelectViewTab.ButtomImage = null;
+            SelectViewTab.ButtonImage = null;
             SelectViewTab.Controls.Add(CommunicationTabPage);
             SelectViewTab.Controls.Add(QualityTabPage);
             SelectViewTab.Controls.Add(CallDetailsTabPage);
@@ -164,7 +164,7 @@ namespace XTest
             // 
             // MediaTabControl
             // 
-            MediaTabControl.ButtomImage = null;
+            MediaTabControl.ButtonImage = null;
             MediaTabControl.Controls.Add(MediaVoiceTabPage);
             MediaTabControl.Controls.Add(MediaVoiceActiveTabPage);
             MediaTabControl.Controls.Add(MediaFaxTabPage);

@@ -418,16 +418,16 @@ namespace XTest
 						default:
 							break;
 						case ControlButtonType.None:
-							SelectViewTab.ButtomImage = null;
+							SelectViewTab.ButtonImage = null;
 							break;
 						case ControlButtonType.Close:
-							SelectViewTab.ButtomImage = global::XTest.Properties.Resources.RibbonClose;
+							SelectViewTab.ButtonImage = global::XTest.Properties.Resources.RibbonClose;
 							break;
 						case ControlButtonType.RibbonShow:
-							SelectViewTab.ButtomImage = global::XTest.Properties.Resources.RibbonShow;
+							SelectViewTab.ButtonImage = global::XTest.Properties.Resources.RibbonShow;
 							break;
 						case ControlButtonType.RibbonHide:
-							SelectViewTab.ButtomImage = global::XTest.Properties.Resources.RibbonHide;
+							SelectViewTab.ButtonImage = global::XTest.Properties.Resources.RibbonHide;
 							break;
 					}
 				}

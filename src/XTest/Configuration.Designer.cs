@@ -156,7 +156,7 @@ namespace XTest
 			// 
 			// TabControlProperties
 			// 
-			this.TabControlProperties.ButtomImage = null;
+			this.TabControlProperties.ButtonImage = null;
 			this.TabControlProperties.Controls.Add(this.TabPageGeneral);
 			this.TabControlProperties.Controls.Add(this.TabPageFaxOptions);
 			this.TabControlProperties.Controls.Add(this.TabPageAudioOptions);
