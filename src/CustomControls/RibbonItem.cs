@@ -33,7 +33,7 @@ namespace CustomControls
 		private string m_ToolTipText = "";
 		private System.Drawing.Image m_Image = null;
 		private int m_Width = 50;
-		private int m_Heigth = 50;
+		private int m_Height = 50;
 		private string m_Name = "";
 		private bool m_Enabled = true;
 		private Font m_Font = new Font( "Segoe UI", 9.0f, FontStyle.Regular, GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
@@ -106,8 +106,8 @@ namespace CustomControls
 		[Category( "Appearance" )]
 		public Int32 Height
 		{
-			get { return m_Heigth; }
-			set { m_Heigth = value; }
+			get { return m_Height; }
+			set { m_Height = value; }
         }
 
         /// <summary>
