@@ -148,9 +148,9 @@ namespace XTest
                         }
                         else if (Header.StartsWith(SdpTypeMedia)) {
                             // Extract the media port
-                            string[]  MediaValues = Header.Substring(SdpTypeConnection.Length).Split(new char[] {' '});
+                            string[]  MediaValues = Header.Substring(SdpTypeMedia.Length).Split(new char[] {' '});
                             // An SDP media line is "m=<media> <port> ...", so the second field is
-                            // the port; the prefix length is the same for "c=" and "m=".
+                            // the port.
                             if (MediaValues.Length >= 2) {
                                 MediaPort = MediaValues[1];
                             }
